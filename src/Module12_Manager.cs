@@ -1,0 +1,58 @@
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.Audio;
+using TMPro;
+using GameDataEditor;
+
+/// <summary>
+/// Lazy singleton: the first call searches the scene and caches the instance.
+/// </summary>
+public class Module12_Manager : MonoBehaviour
+{
+    static Module12_Manager Module12_Manager_Window;
+
+    public static Module12_Manager Instance()
+    {
+        // Also true for a destroyed instance, so the search runs again.
+        if (!Module12_Manager_Window)
+        {
+            Module12_Manager_Window = FindObjectOfType(typeof(Module12_Manager)) as Module12_Manager;
+            
+            if (!Module12_Manager_Window)
+                Debug.LogError("There needs to be one active script on a GameObject in your scene.");
+        }
+
+        return Module12_Manager_Window;
+    }
+
+
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        
+    }
+
+
+
+    // Buttons actions from the Endgame Panel
+
+    public void Click_Button_Retry()
+    {
+        
+    }
+
+    /// <summary>
+    /// Endgame buttons do nothing yet; clicks wired to them are ignored.
+    /// </summary>
+    public void Click_Button_Continue()
+    {
+        
+    }
+
+
+    public void Click_Button_Close()
+    {
+        
+    }
+}

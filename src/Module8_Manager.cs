@@ -1,0 +1,46 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+using GameDataEditor;
+using UnityEngine.UI;
+using UnityEngine.InputSystem;
+
+/// <summary>
+/// Singleton holder for module 8; its start and button handlers have no body yet, so they do
+/// nothing.
+/// </summary>
+public class Module8_Manager : MonoBehaviour
+{
+    static Module8_Manager Module8_Manager_Window;
+    /// <summary>
+    /// Lazily finds the scene's instance; logs an error and returns null when none is active.
+    /// </summary>
+    public static Module8_Manager Instance()
+    {
+        if (!Module8_Manager_Window)
+        {
+            Module8_Manager_Window = FindObjectOfType(typeof(Module8_Manager)) as Module8_Manager;
+            if (!Module8_Manager_Window)
+                Debug.LogError("There needs to be one active script on a GameObject in your scene.");
+        }
+
+        return Module8_Manager_Window;
+    }
+    // Start is called before the first frame update
+    void Start()
+    {
+    }
+
+    public void Click_Button_Retry()
+    {
+        
+    }
+    public void Click_Button_Continue()
+    {
+        
+    }
+    public void Click_Button_Close()
+    {
+        
+    }
+}

@@ -1,0 +1,32 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+using GameDataEditor;
+using TMPro;
+
+/// <summary>
+/// Preset window for module 8; Setup_Content does nothing for now.
+/// </summary>
+public class Module8_Preset_UI : MonoBehaviour
+{
+    static Module8_Preset_UI Module8_Preset_Window;
+    /// <summary>
+    /// Lazily finds the scene's instance; logs an error and returns null when none is active.
+    /// </summary>
+    public static Module8_Preset_UI Instance()
+    {
+        if (!Module8_Preset_Window)
+        {
+            Module8_Preset_Window = FindObjectOfType(typeof(Module8_Preset_UI)) as Module8_Preset_UI;
+            if (!Module8_Preset_Window)
+                Debug.LogError("There needs to be one active script on a GameObject in your scene.");
+        }
+
+        return Module8_Preset_Window;
+    }
+    public void Setup_Content()
+    {
+
+    }
+}

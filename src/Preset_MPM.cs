@@ -1,0 +1,26 @@
+using GameDataEditor;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class Preset_MPM : MonoBehaviour
+{
+    public string paramID= "Mots par minute";
+    public void Preset_Change()
+    {
+        if (Module_Presets_UI.Instance().Ref_Current_Module_Preset == "") { return; }
+        string Content = GetComponent<InputField>().text;
+        Debug.Log("Avant " + Content);
+        Content.Replace(",", ".");
+        Debug.Log("Après " + Content);
+
+        GDEModule_PresetsData My_Preset = new GDEModule_PresetsData(Module_Presets_UI.Instance().Ref_Current_Module_Preset);
+        // The typed value is stored unchanged in the same MPM field that Preset_LPM writes after
+        // conversion.
+        My_Preset.MPM = float.Parse(Content);
+
+
+        Monitoring.Instance().Action_Change_Parametre(My_Preset.Module, paramID);
+        Module_Presets_UI.Instance().Setup_Content();
+    }
+    
+}

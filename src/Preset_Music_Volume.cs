@@ -1,0 +1,31 @@
+using GameDataEditor;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class Preset_Music_Volume : MonoBehaviour
+{
+    public string paramID= "Volume Musique";
+    public void Preset_Change()
+    {
+        if (Module_Presets_UI.Instance().Ref_Current_Module_Preset == "") { return; }
+
+        GDEModule_PresetsData My_Preset = new GDEModule_PresetsData(Module_Presets_UI.Instance().Ref_Current_Module_Preset);
+        // Saves on every slider move without reporting. Monitoring_Change reports once, when the
+        // slider is released.
+        My_Preset.Background_Music_Volume = (int) GetComponent<Slider>().value;
+
+        Module_Presets_UI.Instance().Setup_Content();
+    }
+    /// <summary>
+    /// Hooked to slider release, so one drag produces a single monitoring entry.
+    /// </summary>
+    public void Monitoring_Change()
+    {
+        Debug.Log("Monitoring_Change Slider release");
+        GDEModule_PresetsData My_Preset = new GDEModule_PresetsData(Module_Presets_UI.Instance().Ref_Current_Module_Preset);
+
+        
+
+        Monitoring.Instance().Action_Change_Parametre(My_Preset.Module, paramID);
+    }
+}
