@@ -346,7 +346,7 @@ public class Module_3_Manager : MonoBehaviour
 		yield return new WaitForSeconds(0.5f);
 
 		MPM_End_Game_Feedback Feedback = Instantiate(End_Game_Feedback, Middle_Feedback_Transform).GetComponent<MPM_End_Game_Feedback>();
-		Feedback.Setup_Content(My_Profil.Key,  Top_Speed, (60f / Timer) * ((float)Input_Field.text.Length / 6f), Timer);
+		Feedback.Setup_Content(My_Profil.Key,  Top_Speed, (60f / Timer) * ((float)Input_Field.text.Length / 6f), Timer, "", "");
 	}
 
 	/// <summary>

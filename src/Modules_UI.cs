@@ -5,6 +5,18 @@ using GameDataEditor;
 
 public class Modules_UI : MonoBehaviour
 {
+	/// <summary>
+	/// The module numbers, as Initialization.Active_Module and the presets' Module field hold them.
+	/// </summary>
+	public enum Module_Type
+	{
+		Lettres_Flash = 1,
+		Mots_Flash = 2,
+		Evaluation = 3,
+		Pluie_de_Lettres = 4,
+		Repetition_de_Mots = 5
+	}
+
 	public GameObject Modules_Panel;
 	public Transform Modules_Container;
 	public Text Text_Progression_auto;
