@@ -149,8 +149,9 @@ namespace UnityEngine
             {
                 var n = Activator.CreateInstance(t, true);
                 map[v] = n;
-                foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
-                    f.SetValue(n, CopyValue(f.GetValue(v), map));
+                for (var bt = t; bt != null; bt = bt.BaseType)
+                    foreach (var f in bt.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                        f.SetValue(n, CopyValue(f.GetValue(v), map));
                 return n;
             }
             return v;

@@ -120,9 +120,9 @@ namespace UnityEngine
                 if (file != null) return new TextAsset(File.ReadAllText(file)) { name = Path.GetFileName(path), bytes = File.ReadAllBytes(file) };
                 if (type == typeof(TextAsset)) return null;
             }
-            // Art is not shipped: a blank placeholder named after its path.
+            // Art is not shipped: a blank placeholder named, as in Unity, after the file of its path.
             var art = (Object)Activator.CreateInstance(type, true);
-            art.name = path;
+            art.name = Path.GetFileName(path);
             return art;
         }
         public static T[] LoadAll<T>(string path) where T : Object { return new T[0]; }
