@@ -30,6 +30,17 @@ namespace UnityEngine
         }
         public void SetPixel(int x, int y, Color color) { pixels[y * width + x] = color; }
         public void Apply() { }
+        /// <summary>The bytes of an image file; a PNG gives its size, nothing is decoded.</summary>
+        public byte[] encoded { get; private set; }
+        internal void LoadEncoded(byte[] data)
+        {
+            encoded = data;
+            if (data != null && data.Length > 24 && data[1] == 'P' && data[2] == 'N' && data[3] == 'G')
+            {
+                width = (data[16] << 24) | (data[17] << 16) | (data[18] << 8) | data[19];
+                height = (data[20] << 24) | (data[21] << 16) | (data[22] << 8) | data[23];
+            }
+        }
 
         /// <summary>An 8-bit RGB (or RGBA) PNG of the pixels, rows from the top as PNG has them.</summary>
         public byte[] EncodeToPNG()

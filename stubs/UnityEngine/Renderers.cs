@@ -14,6 +14,7 @@ namespace UnityEngine
     public class SpriteRenderer : Renderer
     {
         public Color color = Color.white;
+        public Sprite sprite;
     }
 
     public class LineRenderer : Renderer

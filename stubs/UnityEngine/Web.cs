@@ -84,6 +84,7 @@ namespace UnityEngine
         public override bool keepWaiting { get { request.Wait(); return false; } }
         public string text { get { return Encoding.UTF8.GetString(Result.data); } }
         public string error { get { return Result.error; } }
+        public Texture2D texture { get { var t = new Texture2D(); t.LoadEncoded(Result.data); return t; } }
     }
 }
 
