@@ -1,7 +1,8 @@
 // Stand-in for TextMesh Pro (TMPro): TMP_Text, TextMeshProUGUI, TextMeshPro, TMP_FontAsset,
 // TMP_Settings and TMP_InputField. A text without its own font uses the default font asset,
 // whose material is shared, so a value set on fontSharedMaterial reaches every text using that
-// font. Nothing is drawn.
+// font. An input field's text component shows its text followed by a zero-width space, as in TMP,
+// from when the field is enabled. Nothing is drawn.
 using System;
 using UnityEngine;
 using UnityEngine.Events;
@@ -65,10 +66,11 @@ namespace TMPro
                 value = value ?? "";
                 if (this.value == value) return;
                 this.value = value;
-                if (textComponent) textComponent.text = value;
+                if (textComponent) textComponent.text = value + "\u200B";
                 onValueChanged.Invoke(value);
             }
         }
+        void OnEnable() { if (textComponent) textComponent.text = value + "\u200B"; }
         public override void Select() { base.Select(); ActivateInputField(); }
         public void ActivateInputField() { if (IsActive() && IsInteractable()) isFocused = true; }
         public void DeactivateInputField(bool clearSelection = false) { isFocused = false; }

@@ -1,6 +1,8 @@
 // Stand-in for Unity's camera and 2D physics: Camera (orthographic, centred on its position;
 // viewport and screen points map linearly onto world space), Ray, Plane, Physics2D.OverlapPoint
-// over the active Collider2D (BoxCollider2D, CircleCollider2D) at their transform's position.
+// over the active Collider2D (BoxCollider2D, CircleCollider2D) at their transform's position;
+// OnMouseEnter, OnMouseOver and OnMouseExit sent each frame to the object whose 2D collider is
+// under the mouse, seen through the main camera.
 namespace UnityEngine
 {
     public class Camera : Behaviour
@@ -105,6 +107,26 @@ namespace UnityEngine
             foreach (var c in Object.FindObjectsOfType<Collider2D>())
                 if (c.enabled && c.Contains(point)) return c;
             return null;
+        }
+    }
+
+    static class MouseEvents
+    {
+        static GameObject over;
+        static MouseEvents() { Host.Resets.Add(() => over = null); }
+
+        internal static void Send()
+        {
+            Camera cam = Camera.main;
+            Collider2D hit = cam != null ? Physics2D.OverlapPoint(cam.ScreenToWorldPoint(Host.MousePosition)) : null;
+            GameObject now = hit != null ? hit.gameObject : null;
+            if (over != now)
+            {
+                if (over) Host.Send(over, "OnMouseExit", null);
+                if (now != null) Host.Send(now, "OnMouseEnter", null);
+                over = now;
+            }
+            if (now != null) Host.Send(now, "OnMouseOver", null);
         }
     }
 }

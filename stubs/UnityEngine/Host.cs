@@ -67,6 +67,7 @@ namespace UnityEngine
             Time.Advance(deltaTime);
             foreach (var mb in Behaviours().ToList())
                 if (!mb.started && mb.isActiveAndEnabled && !mb.destroyed) { mb.started = true; Call(mb, "Start"); }
+            MouseEvents.Send();
             foreach (var mb in Behaviours().ToList())
                 if (mb.started && mb.isActiveAndEnabled && !mb.destroyed) Call(mb, "Update");
             RunCoroutines(false);

@@ -1,0 +1,142 @@
+using System.Linq;
+using GameDataEditor;
+using TMPro;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>What every module scene holds, and the profile a round is played with.</summary>
+static class Round_Scene
+{
+    /// <summary>The shared parts of a module scene, then a profile as J4 leaves it (its own preset clone).</summary>
+    public static GDEProfilsData Profil(int module)
+    {
+        Game.Fresh();
+        var cam = new GameObject("Main Camera") { tag = "MainCamera" };
+        cam.AddComponent<Camera>();
+        cam.AddComponent<AudioSource>();
+        cam.transform.position = new Vector3(0, 0, -10);
+        Game.Build<GDE_save_manager>();
+        Game.Build<Achievements_Manager>();
+        Game.Build<Monitoring>();
+        Game.Build<Modules_Repetition>();
+        Game.Build<Cursor_Manager>();
+        Game.Build<Support>();
+        Game.Build<RT_Speaker_Script>();
+        Game.Build<Game_Sounds>();
+        Game.Build<Game_Description_Script>();
+        Game.Build<Life_Meter_Script>().gameObject.AddComponent<Animator>();
+        Game.Build<Point_Meter_Script>().gameObject.AddComponent<Animator>();
+        Game.Build<Time_Meter_Script>().gameObject.AddComponent<Animator>();
+
+        var p = new GDEProfilsData("Empty_Profil").ShallowClone();
+        p.Active = true;
+        p.Name = "Lea";
+        p.niveau_scolaire = "School_Level_CE1";
+        typeof(GDEProfilsData).GetProperty("Ref_Module" + module)
+            .SetValue(p, new GDEModule_PresetsData("Default_Module" + module).ShallowClone().Key);
+        Initialization.Active_Profil = p.Key;
+        Initialization.Active_Module = module;
+        Typing_Speed.New(0f);
+        return p;
+    }
+
+    public static GDEModule_PresetsData Preset(GDEProfilsData p, int module)
+    {
+        return new GDEModule_PresetsData((string)typeof(GDEProfilsData).GetProperty("Ref_Module" + module).GetValue(p));
+    }
+
+    /// <summary>A prefab asset holding T, its engine fields filled.</summary>
+    public static GameObject Prefab<T>() where T : Component
+    {
+        var go = Game.Build<T>(typeof(T).Name, null, false).gameObject;
+        Host.Prefab(go).SetActive(true);
+        return go;
+    }
+
+    public static GameObject Prefab(string name) { return Host.Prefab(new GameObject(name)); }
+
+    /// <summary>The end window shown over the round.</summary>
+    public static MPM_End_Game_Feedback End_Window(Transform middle)
+    {
+        return middle.GetComponentInChildren<MPM_End_Game_Feedback>();
+    }
+
+    public static Vector3 Screen_Point(Vector3 world)
+    {
+        var cam = Camera.main;
+        return new Vector3((world.x / (2f * cam.orthographicSize * cam.aspect) + 0.5f) * Screen.width,
+                           (world.y / (2f * cam.orthographicSize) + 0.5f) * Screen.height, 0);
+    }
+}
+
+public class J19_RoundsTests
+{
+    static Module_3_Manager Module3_Scene()
+    {
+        var m = Game.Build<Module_3_Manager>(active: false);
+        m.Input_Field.textComponent = m.Input_Text;
+        m.Input_Text_Object = m.Input_Field.gameObject;
+        m.Input_Field.verticalScrollbar = m.Input_Field.gameObject.AddComponent<Scrollbar>();
+        m.Ref_Text_Object.AddComponent<ScrollRect>().verticalScrollbar = m.Ref_Text_Object.AddComponent<Scrollbar>();
+        m.Start_Game_Feedback = Round_Scene.Prefab("Go");
+        m.End_Game_Feedback = Round_Scene.Prefab<MPM_End_Game_Feedback>();
+        m.gameObject.SetActive(true);
+        Game.Run(0.1f);
+        return m;
+    }
+
+    [Fact]
+    public void J19_evaluation_text_typed_coloured_ends_on_time_and_records_the_speed()
+    {
+        var profil = Round_Scene.Profil(3);
+        Round_Scene.Preset(profil, 3).Module_bool3 = true;
+        var m = Module3_Scene();
+
+        m.Start_Game();
+        Game.Run(4.1f);
+        Assert.True(m.GameOn);
+        m.Input_Field.text = "Le petit renard saute par-dessus le mur";
+        Game.Run(0.1f);
+        Assert.StartsWith("<mark=#ffff0046>Le petit renard saute par-dessus le mur</mark> et court", m.Ref_Text.text);
+
+        Host.Run(302f, 0.5f);
+        Assert.False(m.GameOn);
+        var p = new GDEProfilsData(profil.Key);
+        float speed = Assert.Single(p.Module3_Speed_Records);
+        Assert.InRange(speed, 1.2f, 1.4f);
+        Assert.Equal(speed, p.vitesse_de_frappe[1]);
+        Assert.NotEqual("", p.last_evaluation);
+        Assert.Equal(1, p.Money);
+        Assert.Equal(3, p.last_modules[4]);
+        Assert.Equal(speed.ToString("0.0"), Round_Scene.End_Window(m.Middle_Feedback_Transform).MPM.text);
+
+        Game.Run(3f);
+        m.Click_Button_Close();
+        Assert.Equal("Main_Menu", SceneManager.Loaded.Last());
+        GDEDataManager.Init("gde_data");
+        p = new GDEProfilsData(profil.Key);
+        Assert.Equal(speed, p.Module3_Speed_Records.Single());
+        Assert.Equal(speed, p.vitesse_de_frappe[1]);
+        Assert.Equal(1, p.Money);
+    }
+
+    [Fact]
+    public void An_evaluation_with_nothing_typed_records_nothing_and_pays_nothing()
+    {
+        var profil = Round_Scene.Profil(3);
+        Round_Scene.Preset(profil, 3).Max_Game_Duration = 10;
+        var m = Module3_Scene();
+
+        m.Start_Game();
+        Game.Run(16f);
+        var p = new GDEProfilsData(profil.Key);
+        Assert.Empty(p.Module3_Speed_Records);
+        Assert.Equal(0f, p.vitesse_de_frappe[1]);
+        Assert.Equal(0, p.Money);
+        var window = Round_Scene.End_Window(m.Middle_Feedback_Transform);
+        Assert.True(window.Block_Zero_MPM.activeSelf);
+        Assert.False(window.Image_PO.activeSelf);
+    }
+}
