@@ -140,3 +140,87 @@ public class J19_RoundsTests
         Assert.False(window.Image_PO.activeSelf);
     }
 }
+
+public class J20_RoundsTests
+{
+    static Module4_Manager Module4_Scene()
+    {
+        Initialization.Active_Event = "Event_Noel";
+        Game.Build<Background_Lettres_event>();
+        var m = Game.Build<Module4_Manager>(active: false);
+        var capsule = Game.Build<Module4_Sprite_Capsule_Script>("Capsule", null, false);
+        capsule.Success_Game_Feedback = Round_Scene.Prefab("Hit");
+        capsule.Failure_Game_Feedback = Round_Scene.Prefab("Lost");
+        Host.Prefab(capsule.gameObject).SetActive(true);
+        m.Sprite_Capsule = capsule.gameObject;
+        m.Start_Game_Feedback = Round_Scene.Prefab("Go");
+        m.End_Game_Feedback = Round_Scene.Prefab<MPM_End_Game_Feedback>();
+        m.Game_InputField.onValueChanged.AddListener(_ => m.Game_InputField_Change());
+        m.gameObject.SetActive(true);
+        Game.Run(0.1f);
+        return m;
+    }
+
+    [Fact]
+    public void J20_falling_letters_hit_by_keys_missed_ones_cost_lives_then_records()
+    {
+        var profil = Round_Scene.Profil(4);
+        var preset = Round_Scene.Preset(profil, 4);
+        preset.Max_Lifes = 3;
+        preset.End_Points = 3;
+        var m = Module4_Scene();
+        Assert.Equal("module_lettres_Event_Noel", Object.FindObjectOfType<Background_Lettres_event>().background_spriteRenderer.sprite.name);
+
+        m.Start_Game();
+        Game.Run(4.1f);
+        string first = Assert.Single(m.Active_Letters);
+        for (int i = 0; i < 2; i++)
+        {
+            Game.Run(5f);
+            m.Game_InputField.text = m.Active_Letters.Last();
+            Assert.Equal("", m.Game_InputField.text);
+        }
+        Assert.Equal(2, m.Points);
+        Assert.Equal(new[] { first }, m.Active_Letters);
+
+        Game.Run(5.5f);
+        Assert.Equal(2, m.Lifes);
+        Assert.DoesNotContain(first, m.Active_Letters);
+        m.Game_InputField.text = "z";
+        Assert.Equal(1, m.Lifes);
+        m.Game_InputField.text = m.Active_Letters.Last();
+        Game.Run(1f);
+
+        Assert.False(m.GameOn);
+        Assert.Equal(0, m.Sprite_Capsule_Container.childCount);
+        var p = new GDEProfilsData(profil.Key);
+        Assert.InRange(Assert.Single(p.Module4_Speed_Records), 1.5f, 2.5f);
+        Assert.Equal(new[] { "1", "0;1", "0;1;0;0" }, new[] { "Reussite_07", "Reussite_17", "Reussite_19" }.Select(r => p.reussites[p.reussites.IndexOf(r) + 1]));
+        var window = Round_Scene.End_Window(m.Middle_Feedback_Transform);
+        Assert.Equal("3 / 3", window.Points_Data.text);
+        Assert.Equal("1 / 3", window.Lifes_Data.text);
+        Assert.Equal(1, p.Money);
+    }
+
+    [Fact]
+    public void In_casino_mode_a_hit_brings_the_next_letter_and_none_falls_or_comes_by_time()
+    {
+        var profil = Round_Scene.Profil(4);
+        var preset = Round_Scene.Preset(profil, 4);
+        preset.Module_bool1 = false;
+        preset.Module_bool2 = true;
+        preset.Max_Lifes = 3;
+        preset.End_Points = 2;
+        var m = Module4_Scene();
+
+        m.Start_Game();
+        Game.Run(24f);
+        Assert.Equal(new[] { "f" }, m.Active_Letters);
+        Assert.Equal(3, m.Lifes);
+        m.Game_InputField.text = "f";
+        Assert.Equal(new[] { "d" }, m.Active_Letters);
+        m.Game_InputField.text = "d";
+        Assert.False(m.GameOn);
+        Assert.Equal(2, m.Points);
+    }
+}
