@@ -224,3 +224,70 @@ public class J20_RoundsTests
         Assert.Equal(2, m.Points);
     }
 }
+
+public class J21_RoundsTests
+{
+    static GameObject Vehicle(string name)
+    {
+        var go = new GameObject(name);
+        go.AddComponent<SpriteRenderer>();
+        go.AddComponent<Animator>();
+        go.AddComponent<Vehicle_Color>().Colors = new System.Collections.Generic.List<Color> { Color.red, Color.blue };
+        return Host.Prefab(go);
+    }
+
+    [Fact]
+    public void J21_word_prompts_validated_by_length_or_enter_score_race_and_record()
+    {
+        var profil = Round_Scene.Profil(5);
+        var preset = Round_Scene.Preset(profil, 5);
+        preset.Max_Lifes = 3;
+        preset.End_Points = 30;
+        preset.UI_Bg_Color = new System.Collections.Generic.List<string> { "0", "0.5", "1", "1" };
+        preset.Set_UI_Bg_Color();
+        var background = Game.Build<Background_Color_Module5>();
+        background.gameObject.AddComponent<SpriteRenderer>();
+        var m = Game.Build<Module5_Manager>(active: false);
+        m.Mode2_Sprite_Capsule = Round_Scene.Prefab<Module5_Sprite_Capsule_Script>();
+        m.Error_Text = Round_Scene.Prefab("Error");
+        m.Start_Game_Feedback = Round_Scene.Prefab("Go");
+        m.End_Game_Feedback = Round_Scene.Prefab<MPM_End_Game_Feedback>();
+        m.Player_Vehicle_Prefab = Vehicle("Player");
+        m.Opponent_Vehicle_Prefab = Vehicle("Opponent");
+        m.InputField_Answer.textComponent = m.InputField_Text_Object;
+        m.gameObject.SetActive(true);
+        Game.Run(0.1f);
+        Assert.Equal(new Color(0, 0.5f, 1, 1), background.GetComponent<SpriteRenderer>().color);
+
+        m.Start_Game();
+        Game.Run(4.1f);
+        Assert.True(m.GameOn);
+        Assert.Matches(@"^(\w{3})( \1){14}$", m.Right_Answer);
+        int first = m.Right_Answer.Length;
+        m.InputField_Answer.text = m.Right_Answer;
+        Game.Run(0.5f);
+        Assert.Equal(15, m.Points);
+        Assert.Contains("Victory", m.Player_Vehicle.GetComponent<Animator>().Triggers);
+        Assert.Contains(m.Player_Vehicle.GetComponent<SpriteRenderer>().color, new[] { Color.red, Color.blue });
+
+        m.InputField_Answer.text = "ab";
+        Host.Press(KeyCode.Return);
+        Game.Run(0.1f);
+        Assert.Equal(2, m.Lifes);
+        Assert.NotNull(m.transform.Find("Error(Clone)"));
+        Assert.Equal(15, m.Points);
+
+        string second = m.Right_Answer;
+        m.InputField_Answer.text = second;
+        Game.Run(1f);
+        Assert.False(m.GameOn);
+        Assert.Equal(30, m.Points);
+        Assert.Equal(first + 2 + second.Length, m.Letters_Count);
+        var p = new GDEProfilsData(profil.Key);
+        Assert.Equal(60f / m.Timer * (m.Letters_Count / 6f), Assert.Single(p.Module5_Speed_Records));
+        Assert.Equal(new[] { "1", "0;1", "0;0;0;1" }, new[] { "Reussite_13", "Reussite_18", "Reussite_19" }.Select(r => p.reussites[p.reussites.IndexOf(r) + 1]));
+        var window = Round_Scene.End_Window(m.Middle_Feedback_Transform);
+        Assert.Equal("30 sur 30", window.Points_Data.text);
+        Assert.Equal("2 sur 3", window.Lifes_Data.text);
+    }
+}
