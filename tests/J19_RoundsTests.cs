@@ -291,3 +291,77 @@ public class J21_RoundsTests
         Assert.Equal("2 sur 3", window.Lifes_Data.text);
     }
 }
+
+public class J22_RoundsTests
+{
+    static Module6_Sprite_Capsule_Script[] Targets(Module6_Manager m)
+    {
+        return m.Sprite_Capsule_Container.GetComponentsInChildren<Module6_Sprite_Capsule_Script>();
+    }
+
+    static void Click_At(Vector3 world)
+    {
+        Host.Click(0, Round_Scene.Screen_Point(world));
+        Game.Run(0.1f);
+    }
+
+    [Fact]
+    public void J22_clicks_pop_targets_or_miss_them_for_points_lives_and_end()
+    {
+        var profil = Round_Scene.Profil(6);
+        var preset = Round_Scene.Preset(profil, 6);
+        preset.Max_Lifes = 3;
+        preset.End_Points = 2;
+        Initialization.Active_Event = "Event_Noel";
+        var saucer = Game.Build<Soucoupe_event>();
+        var m = Game.Build<Module6_Manager>(active: false);
+        var target = Game.Build<Module6_Sprite_Capsule_Script>("Target", null, false);
+        foreach (var size in new[] { target.small_Gameobject, target.middle_Gameobject, target.big_Gameobject })
+        {
+            size.AddComponent<CircleCollider2D>();
+            size.AddComponent<Module6_Sprite_Capsule_Click>();
+        }
+        Host.Prefab(target.gameObject).SetActive(true);
+        m.Module6_Sprite_Capsule = target.gameObject;
+        for (int i = 0; i < 9; i++)
+        {
+            var deploy = new GameObject("deploy" + i);
+            deploy.transform.SetParent(m.Sprite_Capsule_Container, false);
+            deploy.transform.position = new Vector3(-6f + i * 1.5f, i % 2 == 0 ? 2f : -2f, 0);
+        }
+        m.Start_Game_Feedback = Round_Scene.Prefab("Go");
+        m.End_Game_Feedback = Round_Scene.Prefab<MPM_End_Game_Feedback>();
+        m.gameObject.SetActive(true);
+        Game.Build<MouseClickDetector>().My_Manager = m;
+        var laser = Game.Build<DrawLine>(active: false);
+        var line = laser.gameObject.AddComponent<LineRenderer>();
+        laser.gameObject.SetActive(true);
+        Game.Run(0.1f);
+        Assert.Equal("soucoupe_Event_Noel", saucer.soucoupe.sprite.name);
+
+        m.Start_Game();
+        Game.Run(4.1f);
+        Assert.True(m.GameOn);
+        Assert.Equal(8, Targets(m).Length);
+        Assert.All(Targets(m), t => Assert.True(t.big_Gameobject.activeSelf));
+
+        Click_At(new Vector3(0, 4.5f, 0));
+        Assert.Equal(2, m.Lifes);
+        Assert.True(line.enabled);
+        Assert.Equal(new Vector3(0, 4.5f, 0), line.GetPosition(1));
+
+        Click_At(Targets(m)[0].transform.position);
+        Game.Run(0.4f);
+        Assert.Equal(1, m.Points);
+        Assert.Equal(2, m.Lifes);
+        Assert.Equal(8, Targets(m).Length);
+
+        Click_At(Targets(m)[3].transform.position);
+        Game.Run(1f);
+        Assert.False(m.GameOn);
+        Assert.Empty(Targets(m));
+        var window = Round_Scene.End_Window(m.Middle_Feedback_Transform);
+        Assert.Equal("2 sur 2", window.Points_Data.text);
+        Assert.Equal("2 sur 3", window.Lifes_Data.text);
+    }
+}

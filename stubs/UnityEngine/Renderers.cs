@@ -19,7 +19,8 @@ namespace UnityEngine
 
     public class LineRenderer : Renderer
     {
-        Vector3[] positions = new Vector3[0];
+        /// <summary>A new line has Unity's two default points.</summary>
+        Vector3[] positions = { Vector3.zero, Vector3.forward };
         public float startWidth = 1f;
         public int positionCount
         {
