@@ -270,6 +270,9 @@ public class J21_RoundsTests
         Assert.Contains("Victory", m.Player_Vehicle.GetComponent<Animator>().Triggers);
         Assert.Contains(m.Player_Vehicle.GetComponent<SpriteRenderer>().color, new[] { Color.red, Color.blue });
 
+        Host.Press(KeyCode.Return);
+        Game.Run(0.1f);
+        Assert.Equal(3, m.Lifes);
         m.InputField_Answer.text = "ab";
         Host.Press(KeyCode.Return);
         Game.Run(0.1f);
@@ -350,6 +353,10 @@ public class J22_RoundsTests
         Assert.True(line.enabled);
         Assert.Equal(new Vector3(0, 4.5f, 0), line.GetPosition(1));
 
+        Host.Click(1, Round_Scene.Screen_Point(Targets(m)[0].transform.position));
+        Game.Run(0.4f);
+        Assert.Equal(0, m.Points);
+        Assert.Equal(2, m.Lifes);
         Click_At(Targets(m)[0].transform.position);
         Game.Run(0.4f);
         Assert.Equal(1, m.Points);
