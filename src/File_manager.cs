@@ -61,7 +61,7 @@ public class File_manager : MonoBehaviour
 
         // Creates the Documents subfolder on first run so later listing and saving have a
         // directory to use.
-        Check_Folder(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments) + @"\YourFolderName");
+        Check_Folder(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments) + "/YourFolderName");
     }
 
 
@@ -125,7 +125,7 @@ public class File_manager : MonoBehaviour
         {
             Destroy(child.gameObject);
         }
-        DirectoryInfo d = new DirectoryInfo("YourFolderPath");
+        DirectoryInfo d = new DirectoryInfo(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments) + "/YourFolderName");
 
         foreach (System.IO.FileInfo fi in d.GetFiles())
         {
@@ -183,7 +183,7 @@ public class File_manager : MonoBehaviour
     {
         Save_Button.interactable = true;
         // The file name is taken from the input field as typed, with no extension added.
-        Target_Path = Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments) + @"\YourFolderName\" + File_Name_Field.text;
+        Target_Path = Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments) + "/YourFolderName/" + File_Name_Field.text;
     }
 
     public void Prepare_Delete_File(string path, bool open)
@@ -206,7 +206,7 @@ public class File_manager : MonoBehaviour
         }
         else
         {
-            SaveFile("", "", "");
+            SaveFile(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments) + "/YourFolderName", "", "");
         }
     }
 }
