@@ -67,6 +67,7 @@ public class Module_List_Item_UI : MonoBehaviour
             if (Presets.Module_List2.Count == 0 & Presets.Module_List1.Count == 0)
             {
                 Presets.Module_List2.Add("List_3_Letters_words");
+                Presets.Set_Module_List2();
                 GDE_save_manager.Instance().Save(false);
             }
 
@@ -125,6 +126,7 @@ public class Module_List_Item_UI : MonoBehaviour
             if (Presets.Module_List2.Count == 0 & Presets.Module_List1.Count == 0)
             {
                 Presets.Module_List2.Add("List_3_Letters_words");
+                Presets.Set_Module_List2();
                 GDE_save_manager.Instance().Save(false);
             }
             if (!Modules_Repetition.Instance().Available(5))
