@@ -36,6 +36,7 @@ public class Point_Meter_Script : MonoBehaviour
     public void Init(float Init_Max_Meter)
     {
         Max_Meter = Init_Max_Meter;
+        Current_Meter = 0;
         // Display starts at "0/max" before any Change.
         Meter_Text.text = "0/"+Max_Meter.ToString();
         Point_Bar_Image.GetComponent<RectTransform>().anchorMax = new Vector2(0, 0);

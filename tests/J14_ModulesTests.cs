@@ -15,7 +15,6 @@ public class J14_ModulesTests
         var p = new GDEProfilsData("Empty_Profil").ShallowClone();
         p.Name = "Lea";
         p.niveau_scolaire = niveau;
-        p.last_modules = new List<int> { 0, 0, 0, 0, 0 };
         p.vitesse_de_frappe = new List<float> { 2, 4, 10 };
         Initialization.Active_Profil = p.Key;
         return p;
@@ -59,6 +58,8 @@ public class J14_ModulesTests
         var p = Profil();
         p.Money = 5;
         p.blocage_modules = new List<int> { 2 };
+        p.reussites[p.reussites.IndexOf("Reussite_02") + 2] = "true";
+        p.Set_reussites();
         Initialization.Active_Event = "Event_Noel";
 
         var ui = Ecran_Modules(1, 2);
@@ -68,6 +69,7 @@ public class J14_ModulesTests
         Assert.False(Ouvert(ui, 2));
         Assert.True(ui.boutons_modules[1].Image_Cadenas.activeSelf);
         Assert.Equal("5", ui.Nbr_PO.text);
+        Assert.Equal("1", ui.Nbr_recompenses.text);
         Assert.Equal("Noël", ui.Event_Tag_Text.text);
         Assert.Equal(4f.ToString("0.0"), Typing_Speed_UI.Instance().texte_vitesse.text);
         var box = Dialog_Box_UI.Instance();
@@ -121,7 +123,9 @@ public class J14_ModulesTests
         niveau.Module1_vitesses = new List<float> { 0, 10, 20, 30 };
         niveau.Module2_vitesses = new List<float> { 10, 20, 30, 40 };
 
+        var seul_manuel = Game.Build<Mode_auto_Only>();
         var ui = Ecran_Modules(1, 2, 3);
+        Assert.False(seul_manuel.gameObject.activeSelf);
         Assert.Equal("School_Level_CE1_Module1_Rank1", Support.Instance().Get_Auto_Preset(1));
         Assert.True(Ouvert(ui, 1));
         Assert.False(Ouvert(ui, 2));
@@ -212,7 +216,7 @@ public class J14_ModulesTests
         var fin = Fenetre_Fin();
         fin.Setup_Content(p.Key, 10f, 12.34f, 135f, "8/10", "2/3");
         Assert.Equal(12.34f.ToString("0.0"), fin.MPM.text);
-        Assert.Equal("2 Abrv Minutes 15 Abrv Secondes", fin.Time_Data.text);
+        Assert.Equal("2 " + Localisation.txt["Abrv_Minutes"] + " 15 " + Localisation.txt["Abrv_Secondes"], fin.Time_Data.text);
         Assert.Equal("8/10", fin.Points_Data.text);
         Assert.Equal("2/3", fin.Lifes_Data.text);
         Assert.True(fin.Block_Best_MPM.activeSelf);
@@ -284,5 +288,19 @@ public class J14_ModulesTests
         Assert.True(repetition.Available(1));
         menu.Click_Button_Retry();
         Assert.True(MDP_Box_UI.Instance().modalPanelObject.activeSelf);
+    }
+
+    [Fact]
+    public void The_point_meter_counts_from_zero_again_after_a_retry()
+    {
+        Game.Fresh();
+        var meter = Game.Build<Point_Meter_Script>();
+        meter.gameObject.AddComponent<Animator>();
+        meter.Init(10);
+        meter.Change(1);
+        meter.Init(10);
+        Assert.Equal("0/10", meter.Meter_Text.text);
+        meter.Change(1);
+        Assert.Equal("1/10", meter.Meter_Text.text);
     }
 }
