@@ -55,9 +55,8 @@ public class Achievements_UI:MonoBehaviour
 			{
 				GameObject listObj = Instantiate(Reussite_Prefab, Reussites_Container) as GameObject;
 				Achievement_List_Item My_Item = listObj.GetComponent<Achievement_List_Item>();
-				// Reads the profile at i*3, which assumes the profile triples follow the same
-				// order as GetAllItems, as written by Reset_Achievements.
-				My_Item.Setup_Content(My_Profil.reussites[i*3],My_Profil.reussites[(i*3)+1],My_Profil.reussites[(i*3)+2]);				
+				int index_data = My_Profil.reussites.IndexOf(liste_des_Reussites[i].Key);
+				My_Item.Setup_Content(My_Profil.reussites[index_data],My_Profil.reussites[index_data+1],My_Profil.reussites[index_data+2]);				
 			}
 		}
 	}
