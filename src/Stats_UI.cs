@@ -319,8 +319,7 @@ public class Stats_UI : MonoBehaviour {
         }
 
         // Sorting is ordinal, which orders "YYYY-MM-DD" strings chronologically, so the month
-        // labels come out in order. Only this label list is sorted; the points keep insertion
-        // order.
+        // labels come out in order; Keep_Best_per_Day puts the points in date order.
         Record_Dates.Sort();
 
         // Compile par jour pour faire un seul affichage par jours
@@ -537,14 +536,14 @@ public class Stats_UI : MonoBehaviour {
             { //Date déjà existante : comparé avec le meilleur résultat du jour
                 int Index = Dates.IndexOf(Global_Stats_X[i]);
                 // Keeps the maximum; with speeds 12 then 18 on the same day value, 18 remains.
-                // Days stay in first-seen order.
                 if (Speed[Index] < Global_Stats_Y[i])
                     Speed[Index] = Global_Stats_Y[i];                     // Nouveau record
             }
             else
             { // Nouvelle date : Ajouté aux records existants
-                Dates.Add(Global_Stats_X[i]);
-                Speed.Add(Global_Stats_Y[i]);
+                int Rang = Dates.FindLastIndex(Date => Date < Global_Stats_X[i]) + 1;
+                Dates.Insert(Rang, Global_Stats_X[i]);
+                Speed.Insert(Rang, Global_Stats_Y[i]);
             }
         }
 

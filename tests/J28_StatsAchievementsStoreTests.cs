@@ -61,7 +61,7 @@ public class J28_StatsAchievementsStoreTests
 
     static List<(float, float)> Points(Stats_UI stats)
     {
-        return stats.chart.GetChartData().DataSets.Single().Entries.Select(e => (e.Position, e.Value)).OrderBy(e => e.Position).ToList();
+        return stats.chart.GetChartData().DataSets.Single().Entries.Select(e => (e.Position, e.Value)).ToList();
     }
 
     [Fact]
@@ -89,7 +89,7 @@ public class J28_StatsAchievementsStoreTests
         Assert.Equal(40f, stats.chart.AxisConfig.VerticalAxisConfig.Bounds.Max);
         var jours = Points(stats);
         Assert.Equal(new[] { 8f, 12f, 15f, 26f }, jours.Select(j => j.Item2));
-        Assert.True(axe.Bounds.Min <= jours[0].Item1 && jours[3].Item1 < axe.Bounds.Max);
+        Assert.True(axe.Bounds.Min <= jours[0].Item1 && jours[0].Item1 < jours[1].Item1 && jours[3].Item1 < axe.Bounds.Max);
 
         stats.Setup_Module1_Stats();
         Assert.Equal(new[] { "2026-02", "2026-03", "2026-04" }, axe.ValueFormatterConfig.CustomValues);
