@@ -10,7 +10,7 @@ using Xunit;
 /// <summary>J28 statistics, J29 CSV export, J30 achievements, J31 store.</summary>
 public class J28_StatsAchievementsStoreTests
 {
-    /// <summary>An active profile cloned from Empty_Profil, its achievements set as the game does.</summary>
+    /// <summary>An active profile cloned from Empty_Profil, as profile creation makes it.</summary>
     static GDEProfilsData Profil()
     {
         Game.Build<Support>();
@@ -21,8 +21,7 @@ public class J28_StatsAchievementsStoreTests
         p.Name = "Lea";
         p.niveau_scolaire = "School_Level_CE1";
         Initialization.Active_Profil = p.Key;
-        Achievements_Manager.Instance().Reset_Achievements(p.Key);
-        return new GDEProfilsData(p.Key);
+        return p;
     }
 
     /// <summary>A prefab asset: kept out of the lifecycle, its copies come out active.</summary>
