@@ -133,10 +133,10 @@ public class Acces_Manager_UI : MonoBehaviour
     public void Open_Save_Management_Window()
     {
         // The backup's last write time is shown as the auto-save date.
-        if (File.Exists(Application.persistentDataPath + "\\" + "gde_mod_data_backup" + ".bytes"))
+        if (File.Exists(Application.persistentDataPath + "/" + "gde_mod_data_backup" + ".bytes"))
         {
             DateTime lastUpdateTime = DateTime.Today;
-            lastUpdateTime = File.GetLastWriteTime(Application.persistentDataPath + "\\" + "gde_mod_data_backup" + ".bytes");
+            lastUpdateTime = File.GetLastWriteTime(Application.persistentDataPath + "/" + "gde_mod_data_backup" + ".bytes");
             // Day-month-year, then 24-hour time.
             Auto_Save_Date.text = "le " + lastUpdateTime.ToString("dd-MM-yyyy") + " à " + lastUpdateTime.ToString("HH:mm:ss");
         }
@@ -148,7 +148,7 @@ public class Acces_Manager_UI : MonoBehaviour
     public void Click_Auto_Save_Loading_Button() {
         string backup_data = "";
         string current_data = "";
-        backup_data = Application.persistentDataPath + "\\" + "gde_mod_data_backup" + ".bytes";
+        backup_data = Application.persistentDataPath + "/" + "gde_mod_data_backup" + ".bytes";
         // Without a backup there is nothing to restore, so no dialog opens.
         if (!File.Exists(backup_data)) {
             return;
@@ -166,7 +166,7 @@ public class Acces_Manager_UI : MonoBehaviour
                 // The live file is deleted first because File.Copy without overwrite throws when
                 // the target exists. The application then quits, so the restored data is only read
                 // on the next start.
-                current_data = Application.persistentDataPath + "\\" + "gde_mod_data" + ".bytes";
+                current_data = Application.persistentDataPath + "/" + "gde_mod_data" + ".bytes";
                 File.Delete(current_data);
                 File.Copy(backup_data, current_data);
                 Application.Quit();
@@ -184,7 +184,7 @@ public class Acces_Manager_UI : MonoBehaviour
     }
     public void Click_Save_Button() {
         string current_data = "";
-        current_data = Application.persistentDataPath + "\\" + "gde_mod_data" + ".bytes";
+        current_data = Application.persistentDataPath + "/" + "gde_mod_data" + ".bytes";
         //On ouvre une Window explorer pour que l'utilisateur puisse sélectionner son fichier
         string path = SFB.StandaloneFileBrowser.SaveFilePanel(Localisation.txt["Save_System_Save_Button"], "", "profils", "bytes");
         // An empty path means the dialog was cancelled.
@@ -202,7 +202,7 @@ public class Acces_Manager_UI : MonoBehaviour
     }
     public void Click_Load_Button() {
         string current_data = "";
-        current_data = Application.persistentDataPath + "\\" + "gde_mod_data" + ".bytes";
+        current_data = Application.persistentDataPath + "/" + "gde_mod_data" + ".bytes";
         //On ouvre une Window explorer pour que l'utilisateur puisse sélectionner son fichier
         var paths = SFB.StandaloneFileBrowser.OpenFilePanel(Localisation.txt["Save_System_Load_Button"], "", "bytes", false);
         // On cancel the picker gives an empty array or an empty path, and nothing is read or
