@@ -250,7 +250,7 @@ namespace UnityEngine
                     continue;
                 }
                 var y = top.Current;
-                if (y is IEnumerator nested) { co.stack.Push(nested); continue; }
+                if (y is IEnumerator nested && !(y is CustomYieldInstruction)) { co.stack.Push(nested); continue; }
                 co.waitingFor = y;
                 if (y is WaitForSeconds ws) co.resumeAt = Time.time + ws.seconds;
                 return;
