@@ -63,7 +63,6 @@ public class J10_PasswordBackupTests
         Game.Build<GDE_save_manager>();
         var box = Box();
         var acces = Game.Build<Acces_Manager_UI>();
-        var styles = Game.Build<Styles_UI>();
         Game.Build<School_Levels>();
         var options = Game.Build<Profil_Options_UI>();
         var presets = Game.Build<Module_Presets_UI>();
@@ -90,8 +89,6 @@ public class J10_PasswordBackupTests
         Assert.True(acces.Panel.activeSelf);
         Assert.False(box.modalPanelObject.activeSelf);
 
-        Type_Password(box, "styles", "chat");
-        Assert.True(styles.Styles_Panel.activeSelf);
         Type_Password(box, "profil_options", "chat");
         Assert.True(options.Options_Window.activeSelf);
         Type_Password(box, "module7", "chat");
@@ -134,19 +131,20 @@ public class J10_PasswordBackupTests
         Game.Build<GDE_save_manager>();
         var box = Box();
         var acces = Acces_Scene();
-        var styles = Game.Build<Styles_UI>();
+        var presets = Game.Build<Module_Presets_UI>();
+        presets.Module7_Preset_Panel.AddComponent<Module7_Preset_UI>();
         Game.Run();
 
         acces.Click_Open_Button();
         Type_Password(box, "access_manager", "");
         Assert.True(acces.Panel.activeSelf);
-        Assert.False(acces.Edition_Styles.interactable);
+        Assert.False(acces.Edition_Modules.interactable);
         Assert.Equal("France", acces.School_System_Label.text);
 
         acces.MDP.text = "chat";
         acces.MDP.onEndEdit.Invoke("chat");
         acces.Acces_Restreint.isOn = true;
-        Assert.True(acces.Edition_Styles.interactable);
+        Assert.True(acces.Edition_Modules.interactable);
         acces.Edition_Modules.isOn = true;
         acces.Edition_Styles.isOn = true;
 
@@ -162,17 +160,17 @@ public class J10_PasswordBackupTests
         Assert.Equal("chat", new GDEPasswordData("Password").MDP);
         Assert.True(acces.Edition_Modules.isOn && !acces.Edition_Profiles.isOn);
 
-        styles.Styles_Authorization();
+        presets.Module_Preset_Authorization(7);
         Assert.True(box.modalPanelObject.activeSelf);
-        Assert.False(styles.Styles_Panel.activeSelf);
+        Assert.False(presets.Module7_Preset_Panel.activeSelf);
         box.ClosePanel();
 
         acces.Acces_Restreint.isOn = false;
         Assert.False(new GDEPasswordData("Password").MDP_Activated);
-        Assert.False(acces.Edition_Styles.interactable);
-        styles.Styles_Authorization();
+        Assert.False(acces.Edition_Modules.interactable);
+        presets.Module_Preset_Authorization(7);
         Assert.False(box.modalPanelObject.activeSelf);
-        Assert.True(styles.Styles_Panel.activeSelf);
+        Assert.True(presets.Module7_Preset_Panel.activeSelf);
     }
 
     [Fact]
