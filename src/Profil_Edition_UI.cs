@@ -91,6 +91,7 @@ public class Profil_Edition_UI : MonoBehaviour
         // My_Profil wraps the stored item by key, so the level is written to it as soon as the
         // dropdown changes, even before Save.
         My_Profil = new GDEProfilsData(Ref_Profil);
+        Last_Selected_Image = My_Profil.Image;
         Name_InputField.text = My_Profil.Name;
 
         foreach (Transform child in Profil_Images_Container)
@@ -147,8 +148,8 @@ public class Profil_Edition_UI : MonoBehaviour
     }
 
     /// <summary>
-    /// Last_Selected_Image is set only by this event. Opening an existing profile leaves it at its
-    /// previous value, even though the arrow may already be yellow.
+    /// Last_Selected_Image starts from the profile's own picture in Setup_Edit_Content; this event
+    /// replaces it with the picture clicked.
     /// </summary>
     public void Select_Image_Event(string Image_Name)
     {
