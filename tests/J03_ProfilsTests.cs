@@ -163,7 +163,7 @@ public class J03_ProfilsTests
         var s = new Profils_Scene();
         s.Liste.Profil_Creation_Authorization();
         Assert.True(s.Edition.Edit_Window.activeSelf);
-        Assert.Equal(8, Profils_Scene.Cards<Profil_Image_List_Item_UI>(s.Edition.Profil_Images_Container).Count);
+        Assert.Equal(12, Profils_Scene.Cards<Profil_Image_List_Item_UI>(s.Edition.Profil_Images_Container).Count);
         s.Edition.Level_Dropdown.value = 3;
         Profils_Scene.Cards<Profil_Image_List_Item_UI>(s.Edition.Profil_Images_Container)[1].Select();
         Assert.False(s.Edition.Validation_Button.interactable);   // no name yet
@@ -171,7 +171,7 @@ public class J03_ProfilsTests
         Assert.True(s.Edition.Validation_Button.interactable);
         Game.Run(3.1f);
         s.Edition.Click_Button_Save();
-        Assert.Contains("15.0", s.Dialog.question.text);   // CM1: 90 / 6
+        Assert.Contains("10.0", s.Dialog.question.text);   // CM1: 60 / 6
         s.Dialog.button2.onClick.Invoke();
         Game.Run(3.1f);
 
@@ -184,7 +184,7 @@ public class J03_ProfilsTests
         var lea = Profils_Scene.Profils().Single(p => p.Name == "Léa");
         Assert.Equal("Profile_Image_02", lea.Image);
         Assert.Equal("School_Level_CM1", lea.niveau_scolaire);
-        Assert.Equal(new List<float> { 0f, 0f, 15f }, lea.vitesse_de_frappe);
+        Assert.Equal(new List<float> { 0f, 0f, 10f }, lea.vitesse_de_frappe);
         Assert.Equal(4, new GDEModule_PresetsData(lea.Ref_Module4).Module);
         Assert.Equal(15, new GDEModule_PresetsData(lea.Ref_Module15).Module);
         Assert.NotEqual(lea.Ref_Module1, Profils_Scene.Profils().Single(p => p.Name == "Tom").Ref_Module1);
@@ -272,7 +272,8 @@ public class J03_ProfilsTests
         s.Options.Level_Dropdown.value = 5;
         s.Options.toggle_blocage_module2.isOn = true;
         s.Options.toggle_blocage_module5.isOn = true;
-        s.Options.Toggle_Son_Victoire.isOn = true;
+        Assert.True(s.Options.Toggle_Son_Victoire.isOn);
+        s.Options.Toggle_Son_Victoire.isOn = false;
         s.Options.Toggle_Progression_Auto.isOn = true;
         Assert.False(s.Options.CanvasGroup_Blocage.interactable);
         s.Options.Toggle_Archivage.isOn = true;
@@ -283,9 +284,9 @@ public class J03_ProfilsTests
         var lea = Profils_Scene.Profils().Single(p => p.Name == "Léane");
         Assert.Equal(120, lea.Money);
         Assert.Equal("School_Level_6eme", lea.niveau_scolaire);
-        Assert.Equal(20f, lea.vitesse_de_frappe[2]);
+        Assert.Equal(15f, lea.vitesse_de_frappe[2]);
         Assert.Equal(new List<int> { 2, 5 }, lea.blocage_modules);
-        Assert.True(lea.Archived && lea.son_victoire && lea.mode_automatique);
+        Assert.True(lea.Archived && !lea.son_victoire && lea.mode_automatique);
         Assert.NotEqual("", lea.last_evaluation);
     }
 
@@ -294,17 +295,17 @@ public class J03_ProfilsTests
     {
         var s = new Profils_Scene();
         var lea = s.Creer("Léa", 3, "Profile_Image_01");
-        lea.portraits.Add("Profile_Image_12"); lea.Set_portraits();
+        lea.portraits.Add("Profile_Image_13"); lea.Set_portraits();
         lea.pets.Add("Pet_Chat"); lea.Set_pets();
         s.Portrait_Actif.gameObject.SetActive(true);
         var c = s.Portraits.Profil_Images_Container;
 
         s.Portraits.Setup_Content("Profil");
         var portraits = Profils_Scene.Cards<Profil_Image_List_Item_UI>(c);
-        Assert.Equal(9, portraits.Count);
+        Assert.Equal(13, portraits.Count);
         Assert.True(portraits.Single(p => p.My_Sprite_Name == "Profile_Image_01").Selector.activeSelf);
-        portraits.Single(p => p.My_Sprite_Name == "Profile_Image_12").Select();
-        Assert.Equal("Profile_Image_12", s.Portrait_Actif.Profil_Image.sprite.name);
+        portraits.Single(p => p.My_Sprite_Name == "Profile_Image_13").Select();
+        Assert.Equal("Profile_Image_13", s.Portrait_Actif.Profil_Image.sprite.name);
 
         s.Portraits.Setup_Content("Pet");
         Assert.Equal(new[] { "Pet_Chat" }, Profils_Scene.Cards<Pet_Image_List_Item_UI>(c).Select(p => p.My_Sprite_Name));
@@ -328,6 +329,6 @@ public class J03_ProfilsTests
 
         GDEDataManager.Init("gde_data");
         lea = Profils_Scene.Profils().Single();
-        Assert.Equal(("Profile_Image_12", "Pet_Chat", "Smiley_003", ""), (lea.Image, lea.pet, lea.smiley, lea.cadre));
+        Assert.Equal(("Profile_Image_13", "Pet_Chat", "Smiley_003", ""), (lea.Image, lea.pet, lea.smiley, lea.cadre));
     }
 }
