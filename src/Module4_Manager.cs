@@ -448,8 +448,9 @@ public class Module4_Manager : MonoBehaviour
         if (!GameOn || !GameStarted || Game_InputField.text == "") return;
 
 
-        // If several characters arrived at once, only the last one is judged.
-        if (Game_InputField.text.Length > 1) Game_InputField.text = Game_InputField.text[Game_InputField.text.Length - 1].ToString();
+        // If several characters arrived at once, only the last one is judged: setting the text
+        // raises this change again, which judges the kept character.
+        if (Game_InputField.text.Length > 1) { Game_InputField.text = Game_InputField.text[Game_InputField.text.Length - 1].ToString(); return; }
 
         string Yolo = Game_InputField.text;
 

@@ -203,7 +203,7 @@ public class J20_RoundsTests
     }
 
     [Fact]
-    public void In_casino_mode_a_hit_brings_the_next_letter_and_none_falls_or_comes_by_time()
+    public void In_casino_mode_a_hit_brings_the_next_letter_and_of_two_keys_at_once_only_the_last_counts()
     {
         var profil = Round_Scene.Profil(4);
         var preset = Round_Scene.Preset(profil, 4);
@@ -217,8 +217,9 @@ public class J20_RoundsTests
         Game.Run(24f);
         Assert.Equal(new[] { "f" }, m.Active_Letters);
         Assert.Equal(3, m.Lifes);
-        m.Game_InputField.text = "f";
+        m.Game_InputField.text = "zf";
         Assert.Equal(new[] { "d" }, m.Active_Letters);
+        Assert.Equal(3, m.Lifes);
         m.Game_InputField.text = "d";
         Assert.False(m.GameOn);
         Assert.Equal(2, m.Points);
