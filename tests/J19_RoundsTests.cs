@@ -94,6 +94,11 @@ public class J19_RoundsTests
         Round_Scene.Preset(profil, 3).Module_bool3 = true;
         var m = Module3_Scene();
 
+        var setup = Game.Build<Module_3_Setup_Manager>();
+        Game.Run(0.1f);
+        Assert.False(setup.Panel.activeSelf);
+        Module_3_Setup_Manager.Instance().Start_Setup();
+        Assert.True(setup.Panel.activeSelf);
         m.Start_Game();
         Game.Run(4.1f);
         Assert.True(m.GameOn);
@@ -171,6 +176,11 @@ public class J20_RoundsTests
         var m = Module4_Scene();
         Assert.Equal("module_lettres_Event_Noel", Object.FindObjectOfType<Background_Lettres_event>().background_spriteRenderer.sprite.name);
 
+        var setup = Game.Build<Module4_Setup_Manager>();
+        Game.Run(0.1f);
+        Assert.False(setup.Panel.activeSelf);
+        Module4_Setup_Manager.Instance().Start_Setup();
+        Assert.True(setup.Panel.activeSelf);
         m.Start_Game();
         Game.Run(4.1f);
         string first = Assert.Single(m.Active_Letters);
@@ -260,7 +270,13 @@ public class J21_RoundsTests
         Game.Run(0.1f);
         Assert.Equal(new Color(0, 0.5f, 1, 1), background.GetComponent<SpriteRenderer>().color);
 
+        var setup = Game.Build<Module5_Setup_Manager>();
+        m.Setup_Window = setup.Panel;
+        Game.Run(0.1f);
+        Module5_Setup_Manager.Instance().Start_Setup();
+        Assert.True(setup.Panel.activeSelf);
         m.Start_Game();
+        Assert.False(setup.Panel.activeSelf);
         Game.Run(4.1f);
         Assert.True(m.GameOn);
         Assert.Matches(@"^(\w{3})( \1){14}$", m.Right_Answer);
@@ -343,7 +359,13 @@ public class J22_RoundsTests
         Game.Run(0.1f);
         Assert.Equal("soucoupe_Event_Noel", saucer.soucoupe.sprite.name);
 
+        var setup = Game.Build<Module6_Setup_Manager>();
+        m.Setup_Window = setup.Panel;
+        Game.Run(0.1f);
+        Module6_Setup_Manager.Instance().Start_Setup();
+        Assert.True(setup.Panel.activeSelf);
         m.Start_Game();
+        Assert.False(setup.Panel.activeSelf);
         Game.Run(4.1f);
         Assert.True(m.GameOn);
         Assert.Equal(8, Targets(m).Length);
