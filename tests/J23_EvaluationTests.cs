@@ -107,7 +107,7 @@ public class J23_EvaluationTests
     }
 
     [Fact]
-    public void J23_Stop_returns_to_the_start_menu_and_a_new_start_begins_from_zero()
+    public void J23_Stop_returns_to_the_start_menu_a_new_start_begins_from_zero_and_Close_leaves()
     {
         var (menu, eval, res) = Evaluateur("School_Level_CE1");
         menu.Click_Start_Button();
@@ -123,6 +123,8 @@ public class J23_EvaluationTests
         Assert.Equal(0f, eval.Timer);
         Assert.Equal("", eval.InputField_Answer.text);
         Assert.False(res.Panel.activeSelf);
+        menu.Click_Close_Button();
+        Assert.Equal("Main_Menu", SceneManager.Loaded.Last());
     }
 
     static string Shown(float v) { return v.ToString("0.0"); }
