@@ -73,6 +73,7 @@ namespace UnityEngine
             RunInvokes();
             foreach (var mb in Behaviours().ToList())
                 if (mb.started && mb.isActiveAndEnabled && !mb.destroyed) Call(mb, "LateUpdate");
+            FlushDestroys();
             RunCoroutines(true);
             InFrame = false;
             FlushDestroys();
