@@ -206,7 +206,7 @@ public class Module2_Preset_UI : MonoBehaviour
         Toggle_5_letters.isOn = My_Module.Module_List2.Contains ("List_5_Letters_words") || My_Module.Module_List2.Contains ("List_5_Letters_dictation");
         Toggle_6_letters.isOn = My_Module.Module_List2.Contains ("List_6_Letters_words") || My_Module.Module_List2.Contains ("List_6_Letters_dictation");
         Toggle_7_letters.isOn = My_Module.Module_List2.Contains ("List_7_Letters_words") || My_Module.Module_List2.Contains ("List_7_Letters_dictation");
-        Toggle_Special_words.isOn = My_Module.Module_List2.Contains ("List_Special_words") || My_Module.Module_List2.Contains ("List_Special_words");
+        Toggle_Special_words.isOn = My_Module.Module_List2.Contains ("List_Special_words") || My_Module.Module_List2.Contains ("List_Special_dictation");
         // Non-short-circuit AND over booleans; "all" is on only when every list toggle is on.
         Toggle_All.isOn = Toggle_2_letters.isOn
         & Toggle_3_letters.isOn

@@ -10,7 +10,7 @@ public class Preset_MPM : MonoBehaviour
         if (Module_Presets_UI.Instance().Ref_Current_Module_Preset == "") { return; }
         string Content = GetComponent<InputField>().text;
         Debug.Log("Avant " + Content);
-        Content.Replace(",", ".");
+        Content = Content.Replace(",", ".");
         Debug.Log("Après " + Content);
 
         GDEModule_PresetsData My_Preset = new GDEModule_PresetsData(Module_Presets_UI.Instance().Ref_Current_Module_Preset);
