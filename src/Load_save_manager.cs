@@ -58,7 +58,7 @@ public class Load_save_manager : MonoBehaviour
         Panel_Remplacement.SetActive(false);
         Panel_Suppression.SetActive(false);
 
-        Check_Folder(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments) + @"\FacilOrdys_Word_Lists");
+        Check_Folder(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments) + "/FacilOrdys_Word_Lists");
     }
 
 
@@ -73,7 +73,7 @@ public class Load_save_manager : MonoBehaviour
     public void Open_File_Word_List()
     {
         Target_Path = "";
-        Open_File_UI_Set_Up(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments) + @"\FacilOrdys_Word_Lists");
+        Open_File_UI_Set_Up(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments) + "/FacilOrdys_Word_Lists");
     }
 
     public void Open_File_Word_List_Conclusion()
@@ -112,7 +112,7 @@ public class Load_save_manager : MonoBehaviour
     public void Save_File_Word_List()
     {
         Target_Path = "";
-        Save_File_UI_Set_Up(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments) + @"\FacilOrdys_Word_Lists");
+        Save_File_UI_Set_Up(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments) + "/FacilOrdys_Word_Lists");
     }
 
     /// <summary>
@@ -240,7 +240,7 @@ public class Load_save_manager : MonoBehaviour
     {
         Save_Button.interactable = true;
         // The typed name is used as is, with no extension added.
-        Target_Path = Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments) + @"\FacilOrdys_Word_Lists\" + File_Name_Field.text;
+        Target_Path = Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments) + "/FacilOrdys_Word_Lists/" + File_Name_Field.text;
     }
 
     public void Prepare_Delete_File(string path, bool open)
