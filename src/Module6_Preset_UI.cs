@@ -195,6 +195,7 @@ public class Module6_Preset_UI : MonoBehaviour
 
         if (Toggle_taille_grande.isOn)
             Presets.Module_List1.Add("taille_grande");
+        Presets.Set_Module_List1();
     }
 
     /// <summary>

@@ -196,4 +196,22 @@ public class J26_PresetEditorsTests
         lpm.Preset_Change();
         Assert.Equal(2.25f, preset.MPM);
     }
+
+    [Fact]
+    public void Module6_custom_level_keeps_the_ticked_click_speed_and_size()
+    {
+        Game.Fresh();
+        var ui = Presets_Scene.Panel<Module6_Preset_UI>(6, out var preset);
+        for (int i = 0; i < 4; i++) ui.NiveauP.Add(new GameObject("Niveau" + i).AddComponent<RectTransform>());
+        Module_Presets_UI.Instance().Module_Preset_Authorization(6);
+        Assert.True(ui.Toggle_click_gauche.isOn);
+
+        ui.Toggle_click_gauche.isOn = false;
+        ui.Toggle_click_droit.isOn = true;
+        ui.Change_Param_100pc_Parametrable();
+        ui.Select_Niveau(0);
+        var saved = new GDEModule_PresetsData(preset.Key);
+        Assert.Equal(new[] { "click_droit", "vitesse_lente", "taille_grande" }, saved.Module_List2);
+        Assert.Equal(0, saved.Module_int1);
+    }
 }
