@@ -564,6 +564,7 @@ public class Module1_Manager : MonoBehaviour
         if (Game_InputField.text.Length > 1)
         {
             Game_InputField.text = Game_InputField.text[Game_InputField.text.Length - 1].ToString();
+            return; // setting text raises this change again, which judges the kept character
         }
 
 

@@ -1,0 +1,212 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using GameDataEditor;
+using TMPro;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>The objects the Module1 and Module2 scenes hold, and a keyboard typing into a focused field.</summary>
+static class Round_Scene
+{
+    /// <summary>A profile made as Profils_UI makes one: clones of Empty_Profil and the default presets.</summary>
+    public static GDEProfilsData Profil()
+    {
+        var p = new GDEProfilsData("Empty_Profil").ShallowClone();
+        p.Active = true;
+        p.Name = "Léa";
+        p.Ref_Module1 = new GDEModule_PresetsData("Default_Module1").ShallowClone().Key;
+        p.Ref_Module2 = new GDEModule_PresetsData("Default_Module2").ShallowClone().Key;
+        Initialization.Active_Profil = p.Key;
+        return p;
+    }
+
+    /// <summary>Camera, services, sounds, description and meters every module scene holds.</summary>
+    public static void Shared()
+    {
+        var cam = new GameObject("Main Camera") { tag = "MainCamera" };
+        cam.AddComponent<Camera>();
+        cam.AddComponent<AudioSource>();
+        Game.Build<Support>(); Game.Build<Monitoring>(); Game.Build<Modules_Repetition>();
+        Game.Build<Achievements_Manager>(); Game.Build<GDE_save_manager>(); Game.Build<Cursor_Manager>();
+        Game.Build<RT_Speaker_Script>(); Game.Build<Game_Description_Script>();
+        var sounds = Game.Build<Game_Sounds>(active: false);
+        sounds.My_Musics = new List<AudioClip> { new AudioClip(), new AudioClip(), new AudioClip() };
+        sounds.gameObject.SetActive(true);
+        Game.Build<Life_Meter_Script>().gameObject.AddComponent<Animator>();
+        Game.Build<Point_Meter_Script>().gameObject.AddComponent<Animator>();
+        Game.Build<Time_Meter_Script>().gameObject.AddComponent<Animator>();
+    }
+
+    public static GameObject Prefab<T>() where T : Component
+    {
+        var c = Game.Build<T>();
+        return Host.Prefab(c.gameObject);
+    }
+
+    public static GameObject Prefab(params Type[] components)
+    {
+        var go = new GameObject("Prefab");
+        foreach (var t in components) go.AddComponent(t);
+        return Host.Prefab(go);
+    }
+
+    /// <summary>Keys typed on the keyboard reach a field only while it is shown and focused.</summary>
+    public static void Type(InputField f, string keys)
+    {
+        foreach (char c in keys) if (f.isFocused && f.isActiveAndEnabled) f.text += c;
+    }
+    public static void Type(TMP_InputField f, string keys)
+    {
+        foreach (char c in keys) if (f.isFocused && f.isActiveAndEnabled) f.text += c;
+    }
+
+    public static Module1_Manager Module1()
+    {
+        Shared();
+        Game.Build<Module1_Setup_Manager>();
+        var m = Game.Build<Module1_Manager>(active: false);
+        m.Sprite_Capsule = Prefab<Module1_Sprite_Capsule_Script>();
+        m.Module1_Next_Letter_Capsule = Prefab<Module1_Next_Letter_Script>();
+        m.End_Game_Feedback = Prefab<MPM_End_Game_Feedback>();
+        m.Game_InputField.onValueChanged.AddListener(s => m.Game_InputField_Change());
+        m.gameObject.SetActive(true);
+        return m;
+    }
+
+    public static Module2_Manager Module2()
+    {
+        Shared();
+        Game.Build<Module2_Setup_Manager>();
+        Game.Build<Background_Color_Module2>(active: false).gameObject.AddComponent<SpriteRenderer>().gameObject.SetActive(true);
+        var m = Game.Build<Module2_Manager>(active: false);
+        m.Mode1_Sprite_Capsule = Prefab<Module2_Sprite_Capsule_Script>();
+        m.End_Game_Feedback = Prefab<MPM_End_Game_Feedback>();
+        m.Player_Vehicle_Prefab = Prefab(typeof(Animator));
+        m.Opponent_Vehicle_Prefab = Prefab(typeof(Animator));
+        m.Player_Vehicle = m.Opponent_Vehicle = null;
+        m.gameObject.SetActive(true);
+        return m;
+    }
+}
+
+public class J17_Letter_Word_RoundTests
+{
+    static Module1_Sprite_Capsule_Script Capsule(Module1_Manager m)
+    {
+        return m.Sprite_Capsule_Container.GetComponentsInChildren<Module1_Sprite_Capsule_Script>().Single();
+    }
+
+    [Fact]
+    public void Module1_round_scores_right_keys_costs_a_life_per_wrong_key_then_records_and_logs()
+    {
+        Game.Fresh();
+        var p = Round_Scene.Profil();
+        Initialization.Active_Module = 1;
+        var m = Round_Scene.Module1();
+        Game.Run();
+        var preset = new GDEModule_PresetsData(p.Ref_Module1);
+        Assert.Equal(preset.Key, m.My_Module.Key);
+        Assert.StartsWith(preset.End_Points + " ", Game.Find<Game_Description_Script>("Game_Description_Script").Points_Desc.text);
+
+        m.Start_Game();
+        Game.Run(2f);
+        Round_Scene.Type(m.Game_InputField, m.next_letter);
+        Assert.Equal(0, m.Points);
+        Game.Run(2.1f);
+        Assert.True(m.GameOn);
+        Assert.Equal(m.current_letter, Capsule(m).Text_Letter.text);
+        Assert.Equal(preset.Module_bool4 ? 1 : 0, m.Sprite_Capsule_Container.GetComponentsInChildren<Module1_Next_Letter_Script>().Length);
+
+        Round_Scene.Type(m.Game_InputField, m.current_letter == "z" ? "y" : "z");
+        Assert.Equal(preset.Max_Lifes - 1, m.Lifes);
+        Assert.Single(Camera.main.GetComponent<AudioSource>().OneShots);
+
+        for (int i = 0; i < 50 && m.GameOn; i++)
+        {
+            Round_Scene.Type(m.Game_InputField, Capsule(m).Text_Letter.text);
+            Game.Run(0.2f);
+        }
+        Assert.False(m.GameOn);
+        Assert.Equal(preset.End_Points, m.Points);
+        Round_Scene.Type(m.Game_InputField, "f");
+        Assert.Equal(preset.End_Points, m.Points);
+        Game.Run(1f);
+
+        var saved = new GDEProfilsData(p.Key);
+        float speed = 10f / m.Timer * m.Points;
+        Assert.Equal(speed, saved.Module1_Speed_Records.Single(), 3);
+        Assert.Equal(DateTime.Now.ToString("yyyy-MM-dd"), saved.Module1_Date_Records.Single());
+        Assert.Equal(1, saved.Money);
+        Assert.Equal(1, saved.last_modules[4]);
+        Assert.Equal("1", saved.reussites[saved.reussites.IndexOf("Reussite_17") + 1]);
+        var end = UnityEngine.Object.FindObjectOfType<MPM_End_Game_Feedback>();
+        Assert.Equal(speed.ToString("0.0"), end.MPM.text);
+        Assert.True(end.Block_First_MPM.activeSelf);
+
+        m.Click_Button_Close();
+        var log = new GDEProfilsData(p.Key).logs[0];
+        Assert.Contains(Localisation.txt["Module_LettresFlash_Titre_LABEL"], log);
+        Assert.EndsWith(speed.ToString("0.0") + " " + Localisation.txt["Logs_Profil_MPM"], log);
+        Assert.Equal("Main_Menu", SceneManager.Loaded.Last());
+        GDEDataManager.Init("gde_data");
+        Assert.Single(new GDEProfilsData(p.Key).Module1_Speed_Records);
+    }
+
+    [Fact]
+    public void Module2_round_shows_then_hides_each_word_judges_the_answer_and_records()
+    {
+        Game.Fresh();
+        var p = Round_Scene.Profil();
+        Initialization.Active_Module = 2;
+        var m = Round_Scene.Module2();
+        Game.Run();
+        var preset = new GDEModule_PresetsData(p.Ref_Module2);
+        var words = new GDEWordsData(preset.Module_List2[0]).Words_fr;
+
+        m.Start_Game();
+        Game.Run(4.1f);
+        Assert.True(m.GameOn);
+        var capsule = m.Sprite_Capsule_Container.GetComponentInChildren<Module2_Sprite_Capsule_Script>();
+        Assert.Contains(capsule.Word, preset.Module_List1.Concat(words));
+        Assert.True(capsule.Text_Word.gameObject.activeSelf);
+        Assert.False(m.InputField_Answer.gameObject.activeSelf);
+
+        Game.Run(float.Parse(preset.Module_Text1) + 0.1f);
+        Assert.False(capsule.Text_Word.gameObject.activeSelf);
+        Assert.True(m.Focus_Answer);
+        Round_Scene.Type(m.InputField_Answer, "xx");
+        Host.Press(KeyCode.Space);
+        Host.Frame();
+        Assert.Equal(preset.Max_Lifes - 1, m.Lifes);
+        m.InputField_Answer.text = "";
+
+        int letters = 0;
+        for (int i = 0; i < 50 && m.GameOn; i++)
+        {
+            Game.Run(float.Parse(preset.Module_Text1) + 0.1f);
+            string word = m.Sprite_Capsule_Container.GetComponentsInChildren<Module2_Sprite_Capsule_Script>().Last().Word;
+            Round_Scene.Type(m.InputField_Answer, word);
+            letters += word.Length;
+            Host.Frame(); Host.Frame();
+        }
+        Assert.False(m.GameOn);
+        Assert.Equal(preset.End_Points, m.Points);
+        Assert.Equal(letters, m.Letters_Count);
+        Game.Run(1f);
+
+        var saved = new GDEProfilsData(p.Key);
+        float speed = 60f / m.Timer * (letters / 6f);
+        Assert.Equal(speed, saved.Module2_Speed_Records.Single(), 3);
+        Assert.Equal(2, saved.last_modules[4]);
+        Assert.Equal("0;0;1", saved.reussites[saved.reussites.IndexOf("Reussite_19") + 1]);
+
+        m.Click_Button_Retry();
+        Assert.Contains(Localisation.txt["Module_MotsFlash_Titre_LABEL"], new GDEProfilsData(p.Key).logs[0]);
+        Game.Run(4.1f);
+        Assert.True(m.GameOn);
+        Assert.Equal(0, m.Points);
+    }
+}
