@@ -109,7 +109,7 @@ public class J17_Letter_Word_RoundTests
         Game.Run();
         var preset = new GDEModule_PresetsData(p.Ref_Module1);
         Assert.Equal(preset.Key, m.My_Module.Key);
-        Assert.StartsWith(preset.End_Points + " ", Game.Find<Game_Description_Script>("Game_Description_Script").Points_Desc.text);
+        Assert.StartsWith(preset.Max_Game_Duration + " ", Game.Find<Game_Description_Script>("Game_Description_Script").Time_Desc.text);
 
         m.Start_Game();
         Game.Run(2f);
@@ -118,22 +118,19 @@ public class J17_Letter_Word_RoundTests
         Game.Run(2.1f);
         Assert.True(m.GameOn);
         Assert.Equal(m.current_letter, Capsule(m).Text_Letter.text);
-        Assert.Equal(preset.Module_bool4 ? 1 : 0, m.Sprite_Capsule_Container.GetComponentsInChildren<Module1_Next_Letter_Script>().Length);
 
-        Round_Scene.Type(m.Game_InputField, m.current_letter == "z" ? "y" : "z");
+        Round_Scene.Type(m.Game_InputField, "9");
         Assert.Equal(preset.Max_Lifes - 1, m.Lifes);
         Assert.Single(Camera.main.GetComponent<AudioSource>().OneShots);
-
-        for (int i = 0; i < 50 && m.GameOn; i++)
+        for (int i = 0; i < 12; i++)
         {
             Round_Scene.Type(m.Game_InputField, Capsule(m).Text_Letter.text);
             Game.Run(0.2f);
         }
+        Assert.Equal(12, m.Points);
+        Host.Run(preset.Max_Game_Duration, 0.1f);
         Assert.False(m.GameOn);
-        Assert.Equal(preset.End_Points, m.Points);
-        Round_Scene.Type(m.Game_InputField, "f");
-        Assert.Equal(preset.End_Points, m.Points);
-        Game.Run(1f);
+        Assert.Empty(m.Sprite_Capsule_Container.GetComponentsInChildren<Module1_Sprite_Capsule_Script>());
 
         var saved = new GDEProfilsData(p.Key);
         float speed = 10f / m.Timer * m.Points;
@@ -141,11 +138,12 @@ public class J17_Letter_Word_RoundTests
         Assert.Equal(DateTime.Now.ToString("yyyy-MM-dd"), saved.Module1_Date_Records.Single());
         Assert.Equal(1, saved.Money);
         Assert.Equal(1, saved.last_modules[4]);
-        Assert.Equal("1", saved.reussites[saved.reussites.IndexOf("Reussite_17") + 1]);
+        Assert.Equal("1;0;0;0", saved.reussites[saved.reussites.IndexOf("Reussite_19") + 1]);
         var end = UnityEngine.Object.FindObjectOfType<MPM_End_Game_Feedback>();
         Assert.Equal(speed.ToString("0.0"), end.MPM.text);
         Assert.True(end.Block_First_MPM.activeSelf);
 
+        Game.Run(3f);
         m.Click_Button_Close();
         var log = new GDEProfilsData(p.Key).logs[0];
         Assert.Contains(Localisation.txt["Module_LettresFlash_Titre_LABEL"], log);
@@ -153,6 +151,7 @@ public class J17_Letter_Word_RoundTests
         Assert.Equal("Main_Menu", SceneManager.Loaded.Last());
         GDEDataManager.Init("gde_data");
         Assert.Single(new GDEProfilsData(p.Key).Module1_Speed_Records);
+        Assert.Equal(log, new GDEProfilsData(p.Key).logs[0]);
     }
 
     [Fact]
@@ -165,6 +164,7 @@ public class J17_Letter_Word_RoundTests
         Game.Run();
         var preset = new GDEModule_PresetsData(p.Ref_Module2);
         var words = new GDEWordsData(preset.Module_List2[0]).Words_fr;
+        float shown = float.Parse(preset.Module_Text1) + 0.1f;
 
         m.Start_Game();
         Game.Run(4.1f);
@@ -174,7 +174,7 @@ public class J17_Letter_Word_RoundTests
         Assert.True(capsule.Text_Word.gameObject.activeSelf);
         Assert.False(m.InputField_Answer.gameObject.activeSelf);
 
-        Game.Run(float.Parse(preset.Module_Text1) + 0.1f);
+        Game.Run(shown);
         Assert.False(capsule.Text_Word.gameObject.activeSelf);
         Assert.True(m.Focus_Answer);
         Round_Scene.Type(m.InputField_Answer, "xx");
@@ -184,25 +184,26 @@ public class J17_Letter_Word_RoundTests
         m.InputField_Answer.text = "";
 
         int letters = 0;
-        for (int i = 0; i < 50 && m.GameOn; i++)
+        for (int i = 0; i < 6; i++)
         {
-            Game.Run(float.Parse(preset.Module_Text1) + 0.1f);
             string word = m.Sprite_Capsule_Container.GetComponentsInChildren<Module2_Sprite_Capsule_Script>().Last().Word;
             Round_Scene.Type(m.InputField_Answer, word);
             letters += word.Length;
             Host.Frame(); Host.Frame();
+            Game.Run(shown);
         }
-        Assert.False(m.GameOn);
-        Assert.Equal(preset.End_Points, m.Points);
+        Assert.Equal(6, m.Points);
         Assert.Equal(letters, m.Letters_Count);
-        Game.Run(1f);
+        Host.Run(preset.Max_Game_Duration, 0.1f);
+        Assert.False(m.GameOn);
 
         var saved = new GDEProfilsData(p.Key);
         float speed = 60f / m.Timer * (letters / 6f);
         Assert.Equal(speed, saved.Module2_Speed_Records.Single(), 3);
         Assert.Equal(2, saved.last_modules[4]);
-        Assert.Equal("0;0;1", saved.reussites[saved.reussites.IndexOf("Reussite_19") + 1]);
+        Assert.Equal("0;0;1;0", saved.reussites[saved.reussites.IndexOf("Reussite_19") + 1]);
 
+        Game.Run(3f);
         m.Click_Button_Retry();
         Assert.Contains(Localisation.txt["Module_MotsFlash_Titre_LABEL"], new GDEProfilsData(p.Key).logs[0]);
         Game.Run(4.1f);
