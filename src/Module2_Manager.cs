@@ -433,8 +433,11 @@ public class Module2_Manager : MonoBehaviour
         InputField_Answer.DeactivateInputField(false);
         // Validation runs before GameOn is cleared because Answer_Validation_Mode1 does nothing
         // once GameOn is false; a typed right answer at the buzzer still scores, a wrong one costs
-        // a life.
-        Answer_Validation_Mode1();
+        // a life. An end on lives has already judged the answer that cost the last one.
+        if (Lifes > 0 || My_Module.Max_Lifes <= 0)
+        {
+            Answer_Validation_Mode1();
+        }
 
         //On stoppe les sons
         Game_Sounds.Instance().Stop_Sound();

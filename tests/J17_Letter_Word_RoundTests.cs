@@ -211,3 +211,31 @@ public class J17_Letter_Word_RoundTests
         Assert.Equal(0, m.Points);
     }
 }
+
+public class J18_Word_Round_RuleTests
+{
+    [Fact]
+    public void Module2_answer_that_costs_the_last_life_is_judged_once_and_pays_no_gold()
+    {
+        Game.Fresh();
+        var p = Round_Scene.Profil();
+        Initialization.Active_Module = 2;
+        new GDEModule_PresetsData(p.Ref_Module2).Max_Lifes = 1;
+        var m = Round_Scene.Module2();
+        Game.Run();
+        m.Start_Game();
+        float shown = float.Parse(m.My_Module.Module_Text1) + 0.1f;
+        Game.Run(4.1f + shown);
+        Round_Scene.Type(m.InputField_Answer, m.Sprite_Capsule_Container.GetComponentsInChildren<Module2_Sprite_Capsule_Script>().Last().Word);
+        Game.Run(shown);
+        Round_Scene.Type(m.InputField_Answer, "xx");
+        Host.Press(KeyCode.Space);
+        Game.Run(1f);
+
+        Assert.False(m.GameOn);
+        Assert.Equal(0, m.Lifes);
+        var end = UnityEngine.Object.FindObjectOfType<MPM_End_Game_Feedback>();
+        Assert.Equal("0 sur 1", end.Lifes_Data.text);
+        Assert.Equal(0, new GDEProfilsData(p.Key).Money);
+    }
+}
