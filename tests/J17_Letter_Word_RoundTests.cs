@@ -53,6 +53,9 @@ static class Round_Scene
         return Host.Prefab(go);
     }
 
+    /// <summary>Seconds of play in frames of 0.1 s (1 s for the long waits).</summary>
+    public static void Run(float seconds = 0.1f) { Host.Run(seconds, seconds > 10 ? 1f : 0.1f); }
+
     /// <summary>Keys typed on the keyboard reach a field only while it is shown and focused.</summary>
     public static void Type(InputField f, string keys)
     {
@@ -92,7 +95,7 @@ static class Round_Scene
     }
 }
 
-public class J17_Letter_Word_RoundTests
+public class J17_Letter_RoundTests
 {
     static Module1_Sprite_Capsule_Script Capsule(Module1_Manager m)
     {
@@ -105,19 +108,22 @@ public class J17_Letter_Word_RoundTests
         Game.Fresh();
         var p = Round_Scene.Profil();
         Initialization.Active_Module = 1;
+        new GDEModule_PresetsData(p.Ref_Module1).Module_bool4 = true;
         var m = Round_Scene.Module1();
-        Game.Run();
+        Round_Scene.Run();
         var preset = new GDEModule_PresetsData(p.Ref_Module1);
         Assert.Equal(preset.Key, m.My_Module.Key);
         Assert.StartsWith(preset.Max_Game_Duration + " ", Game.Find<Game_Description_Script>("Game_Description_Script").Time_Desc.text);
 
         m.Start_Game();
-        Game.Run(2f);
+        Round_Scene.Run(2f);
         Round_Scene.Type(m.Game_InputField, m.next_letter);
         Assert.Equal(0, m.Points);
-        Game.Run(2.1f);
+        Round_Scene.Run(2.1f);
         Assert.True(m.GameOn);
         Assert.Equal(m.current_letter, Capsule(m).Text_Letter.text);
+        var preview = m.Sprite_Capsule_Container.GetComponentInChildren<Module1_Next_Letter_Script>().Text_Letter;
+        Assert.Equal((m.next_letter, 0.6f), (preview.text, preview.color.a));
 
         Round_Scene.Type(m.Game_InputField, "9");
         Assert.Equal(preset.Max_Lifes - 1, m.Lifes);
@@ -125,10 +131,10 @@ public class J17_Letter_Word_RoundTests
         for (int i = 0; i < 12; i++)
         {
             Round_Scene.Type(m.Game_InputField, Capsule(m).Text_Letter.text);
-            Game.Run(0.2f);
+            Round_Scene.Run(0.2f);
         }
         Assert.Equal(12, m.Points);
-        Host.Run(preset.Max_Game_Duration, 0.1f);
+        Round_Scene.Run(preset.Max_Game_Duration);
         Assert.False(m.GameOn);
         Assert.Empty(m.Sprite_Capsule_Container.GetComponentsInChildren<Module1_Sprite_Capsule_Script>());
 
@@ -143,7 +149,7 @@ public class J17_Letter_Word_RoundTests
         Assert.Equal(speed.ToString("0.0"), end.MPM.text);
         Assert.True(end.Block_First_MPM.activeSelf);
 
-        Game.Run(3f);
+        Round_Scene.Run(3f);
         m.Click_Button_Close();
         var log = new GDEProfilsData(p.Key).logs[0];
         Assert.Contains(Localisation.txt["Module_LettresFlash_Titre_LABEL"], log);
@@ -153,7 +159,10 @@ public class J17_Letter_Word_RoundTests
         Assert.Single(new GDEProfilsData(p.Key).Module1_Speed_Records);
         Assert.Equal(log, new GDEProfilsData(p.Key).logs[0]);
     }
+}
 
+public class J18_Word_RoundTests
+{
     [Fact]
     public void Module2_round_shows_then_hides_each_word_judges_the_answer_and_records()
     {
@@ -161,20 +170,20 @@ public class J17_Letter_Word_RoundTests
         var p = Round_Scene.Profil();
         Initialization.Active_Module = 2;
         var m = Round_Scene.Module2();
-        Game.Run();
+        Round_Scene.Run();
         var preset = new GDEModule_PresetsData(p.Ref_Module2);
         var words = new GDEWordsData(preset.Module_List2[0]).Words_fr;
         float shown = float.Parse(preset.Module_Text1) + 0.1f;
 
         m.Start_Game();
-        Game.Run(4.1f);
+        Round_Scene.Run(4.1f);
         Assert.True(m.GameOn);
         var capsule = m.Sprite_Capsule_Container.GetComponentInChildren<Module2_Sprite_Capsule_Script>();
         Assert.Contains(capsule.Word, preset.Module_List1.Concat(words));
         Assert.True(capsule.Text_Word.gameObject.activeSelf);
         Assert.False(m.InputField_Answer.gameObject.activeSelf);
 
-        Game.Run(shown);
+        Round_Scene.Run(shown);
         Assert.False(capsule.Text_Word.gameObject.activeSelf);
         Assert.True(m.Focus_Answer);
         Round_Scene.Type(m.InputField_Answer, "xx");
@@ -190,11 +199,11 @@ public class J17_Letter_Word_RoundTests
             Round_Scene.Type(m.InputField_Answer, word);
             letters += word.Length;
             Host.Frame(); Host.Frame();
-            Game.Run(shown);
+            Round_Scene.Run(shown);
         }
         Assert.Equal(6, m.Points);
         Assert.Equal(letters, m.Letters_Count);
-        Host.Run(preset.Max_Game_Duration, 0.1f);
+        Round_Scene.Run(preset.Max_Game_Duration);
         Assert.False(m.GameOn);
 
         var saved = new GDEProfilsData(p.Key);
@@ -203,17 +212,14 @@ public class J17_Letter_Word_RoundTests
         Assert.Equal(2, saved.last_modules[4]);
         Assert.Equal("0;0;1;0", saved.reussites[saved.reussites.IndexOf("Reussite_19") + 1]);
 
-        Game.Run(3f);
+        Round_Scene.Run(3f);
         m.Click_Button_Retry();
         Assert.Contains(Localisation.txt["Module_MotsFlash_Titre_LABEL"], new GDEProfilsData(p.Key).logs[0]);
-        Game.Run(4.1f);
+        Round_Scene.Run(4.1f);
         Assert.True(m.GameOn);
         Assert.Equal(0, m.Points);
     }
-}
 
-public class J18_Word_Round_RuleTests
-{
     [Fact]
     public void Module2_answer_that_costs_the_last_life_is_judged_once_and_pays_no_gold()
     {
@@ -222,15 +228,15 @@ public class J18_Word_Round_RuleTests
         Initialization.Active_Module = 2;
         new GDEModule_PresetsData(p.Ref_Module2).Max_Lifes = 1;
         var m = Round_Scene.Module2();
-        Game.Run();
+        Round_Scene.Run();
         m.Start_Game();
         float shown = float.Parse(m.My_Module.Module_Text1) + 0.1f;
-        Game.Run(4.1f + shown);
+        Round_Scene.Run(4.1f + shown);
         Round_Scene.Type(m.InputField_Answer, m.Sprite_Capsule_Container.GetComponentsInChildren<Module2_Sprite_Capsule_Script>().Last().Word);
-        Game.Run(shown);
+        Round_Scene.Run(shown);
         Round_Scene.Type(m.InputField_Answer, "xx");
         Host.Press(KeyCode.Space);
-        Game.Run(1f);
+        Round_Scene.Run(1f);
 
         Assert.False(m.GameOn);
         Assert.Equal(0, m.Lifes);
