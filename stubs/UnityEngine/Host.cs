@@ -101,7 +101,14 @@ namespace UnityEngine
             object result = m.Invoke(target, m.GetParameters().Length == 0 ? null : new[] { arg });
             if (result is IEnumerator e && target is MonoBehaviour mb) StartCoroutine(mb, e);
         }
+        static readonly Dictionary<(Type, string, bool), MethodInfo> methods = new Dictionary<(Type, string, bool), MethodInfo>();
         static MethodInfo FindMethod(Type t, string name, bool withArg)
+        {
+            if (!methods.TryGetValue((t, name, withArg), out var found))
+                methods[(t, name, withArg)] = found = LookUp(t, name, withArg);
+            return found;
+        }
+        static MethodInfo LookUp(Type t, string name, bool withArg)
         {
             for (; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
             {
