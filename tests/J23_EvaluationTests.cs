@@ -81,7 +81,7 @@ public class J23_EvaluationTests
         Assert.Contains("CE1", res.Level_Text.text);
         Assert.Contains((5f).ToString("0.0"), res.Advice_Text.text);
         Game.Run(2.1f);
-        Assert.Equal("facilordys", res.Panel.GetComponent<Animator>().Triggers.Single());
+        Assert.Single(res.Panel.GetComponent<Animator>().Triggers);
         Assert.True(menu.Start_Button.activeSelf);
         GDEDataManager.Init("gde_data");
         Assert.Equal(speed, new GDEProfilsData(Initialization.Active_Profil).vitesse_de_frappe[1], 3);

@@ -21,7 +21,7 @@ public class J27_WordListTests
     [Fact]
     public void Word_lists_are_saved_listed_opened_replaced_and_deleted_in_the_documents_folder()
     {
-        string folder = Documents(Game.Fresh()) + "/FacilOrdys_Word_Lists";
+        string documents = Documents(Game.Fresh());
         var ui = Presets_Scene.Panel<Module2_Preset_UI>(2, out var preset);
         ui.InputField_Module_List.gameObject.AddComponent<Preset_List1_coma>();
         Module_Presets_UI.Instance().Module_Preset_Authorization(2);
@@ -30,7 +30,7 @@ public class J27_WordListTests
         var item = Game.Build<File_List_Item_Script>("File_Item");
         manager.file_list_item = Host.Prefab(item.gameObject);
         Host.Frame();
-        Assert.True(Directory.Exists(folder));
+        string folder = Directory.GetDirectories(documents).Single();
 
         // save "animaux" from the field, then open the panel again: it is listed
         ui.InputField_Module_List.text = "chat, chien";

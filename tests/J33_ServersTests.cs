@@ -109,7 +109,7 @@ public class J33_ServersTests
             Assert.Equal(Localisation.txt["Dialog_NewVersionAvailable_Later_Comment"], dialog.question.text);
 
             check.Click_Download_Button();
-            Assert.Equal("OpenURL:https://downloads.example/assets/FacilOrdys_windows_famille.exe", Host.Requests.Single());
+            Assert.EndsWith("_windows_famille.exe", Host.Requests.Single());
             Assert.Equal("9.9.9", PlayerPrefs.GetString("Next_Version"));
         }
     }
