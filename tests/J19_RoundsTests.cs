@@ -6,29 +6,15 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>What every module scene holds, and the profile a round is played with.</summary>
-static class Round_Scene
+/// <summary>The profile and the prefabs a module 3 to 6 round is played with.</summary>
+static class Rounds_3_6
 {
     /// <summary>The shared parts of a module scene, then a profile as J4 leaves it (its own preset clone).</summary>
     public static GDEProfilsData Profil(int module)
     {
         Game.Fresh();
-        var cam = new GameObject("Main Camera") { tag = "MainCamera" };
-        cam.AddComponent<Camera>();
-        cam.AddComponent<AudioSource>();
-        cam.transform.position = new Vector3(0, 0, -10);
-        Game.Build<GDE_save_manager>();
-        Game.Build<Achievements_Manager>();
-        Game.Build<Monitoring>();
-        Game.Build<Modules_Repetition>();
-        Game.Build<Cursor_Manager>();
-        Game.Build<Support>();
-        Game.Build<RT_Speaker_Script>();
-        Game.Build<Game_Sounds>();
-        Game.Build<Game_Description_Script>();
-        Game.Build<Life_Meter_Script>().gameObject.AddComponent<Animator>();
-        Game.Build<Point_Meter_Script>().gameObject.AddComponent<Animator>();
-        Game.Build<Time_Meter_Script>().gameObject.AddComponent<Animator>();
+        Round_Scene.Shared();
+        Camera.main.transform.position = new Vector3(0, 0, -10);
 
         var p = new GDEProfilsData("Empty_Profil").ShallowClone();
         p.Active = true;
@@ -80,8 +66,8 @@ public class J19_RoundsTests
         m.Input_Text_Object = m.Input_Field.gameObject;
         m.Input_Field.verticalScrollbar = m.Input_Field.gameObject.AddComponent<Scrollbar>();
         m.Ref_Text_Object.AddComponent<ScrollRect>().verticalScrollbar = m.Ref_Text_Object.AddComponent<Scrollbar>();
-        m.Start_Game_Feedback = Round_Scene.Prefab("Go");
-        m.End_Game_Feedback = Round_Scene.Prefab<MPM_End_Game_Feedback>();
+        m.Start_Game_Feedback = Rounds_3_6.Prefab("Go");
+        m.End_Game_Feedback = Rounds_3_6.Prefab<MPM_End_Game_Feedback>();
         m.gameObject.SetActive(true);
         Game.Run(0.1f);
         return m;
@@ -90,8 +76,8 @@ public class J19_RoundsTests
     [Fact]
     public void J19_evaluation_text_typed_coloured_ends_on_time_and_records_the_speed()
     {
-        var profil = Round_Scene.Profil(3);
-        Round_Scene.Preset(profil, 3).Module_bool3 = true;
+        var profil = Rounds_3_6.Profil(3);
+        Rounds_3_6.Preset(profil, 3).Module_bool3 = true;
         var m = Module3_Scene();
 
         var setup = Game.Build<Module_3_Setup_Manager>();
@@ -115,7 +101,7 @@ public class J19_RoundsTests
         Assert.NotEqual("", p.last_evaluation);
         Assert.Equal(1, p.Money);
         Assert.Equal(3, p.last_modules[4]);
-        Assert.Equal(speed.ToString("0.0"), Round_Scene.End_Window(m.Middle_Feedback_Transform).MPM.text);
+        Assert.Equal(speed.ToString("0.0"), Rounds_3_6.End_Window(m.Middle_Feedback_Transform).MPM.text);
 
         Game.Run(3f);
         m.Click_Button_Close();
@@ -130,8 +116,8 @@ public class J19_RoundsTests
     [Fact]
     public void An_evaluation_with_nothing_typed_records_nothing_and_pays_nothing()
     {
-        var profil = Round_Scene.Profil(3);
-        Round_Scene.Preset(profil, 3).Max_Game_Duration = 10;
+        var profil = Rounds_3_6.Profil(3);
+        Rounds_3_6.Preset(profil, 3).Max_Game_Duration = 10;
         var m = Module3_Scene();
 
         m.Start_Game();
@@ -140,7 +126,7 @@ public class J19_RoundsTests
         Assert.Empty(p.Module3_Speed_Records);
         Assert.Equal(0f, p.vitesse_de_frappe[1]);
         Assert.Equal(0, p.Money);
-        var window = Round_Scene.End_Window(m.Middle_Feedback_Transform);
+        var window = Rounds_3_6.End_Window(m.Middle_Feedback_Transform);
         Assert.True(window.Block_Zero_MPM.activeSelf);
         Assert.False(window.Image_PO.activeSelf);
     }
@@ -154,12 +140,12 @@ public class J20_RoundsTests
         Game.Build<Background_Lettres_event>();
         var m = Game.Build<Module4_Manager>(active: false);
         var capsule = Game.Build<Module4_Sprite_Capsule_Script>("Capsule", null, false);
-        capsule.Success_Game_Feedback = Round_Scene.Prefab("Hit");
-        capsule.Failure_Game_Feedback = Round_Scene.Prefab("Lost");
+        capsule.Success_Game_Feedback = Rounds_3_6.Prefab("Hit");
+        capsule.Failure_Game_Feedback = Rounds_3_6.Prefab("Lost");
         Host.Prefab(capsule.gameObject).SetActive(true);
         m.Sprite_Capsule = capsule.gameObject;
-        m.Start_Game_Feedback = Round_Scene.Prefab("Go");
-        m.End_Game_Feedback = Round_Scene.Prefab<MPM_End_Game_Feedback>();
+        m.Start_Game_Feedback = Rounds_3_6.Prefab("Go");
+        m.End_Game_Feedback = Rounds_3_6.Prefab<MPM_End_Game_Feedback>();
         m.Game_InputField.onValueChanged.AddListener(_ => m.Game_InputField_Change());
         m.gameObject.SetActive(true);
         Game.Run(0.1f);
@@ -169,8 +155,8 @@ public class J20_RoundsTests
     [Fact]
     public void J20_falling_letters_hit_by_keys_missed_ones_cost_lives_then_records()
     {
-        var profil = Round_Scene.Profil(4);
-        var preset = Round_Scene.Preset(profil, 4);
+        var profil = Rounds_3_6.Profil(4);
+        var preset = Rounds_3_6.Preset(profil, 4);
         preset.Max_Lifes = 3;
         preset.End_Points = 3;
         var m = Module4_Scene();
@@ -206,7 +192,7 @@ public class J20_RoundsTests
         var p = new GDEProfilsData(profil.Key);
         Assert.InRange(Assert.Single(p.Module4_Speed_Records), 1.5f, 2.5f);
         Assert.Equal(new[] { "1", "0;1", "0;1;0;0" }, new[] { "Reussite_07", "Reussite_17", "Reussite_19" }.Select(r => p.reussites[p.reussites.IndexOf(r) + 1]));
-        var window = Round_Scene.End_Window(m.Middle_Feedback_Transform);
+        var window = Rounds_3_6.End_Window(m.Middle_Feedback_Transform);
         Assert.Equal("3 / 3", window.Points_Data.text);
         Assert.Equal("1 / 3", window.Lifes_Data.text);
         Assert.Equal(1, p.Money);
@@ -215,8 +201,8 @@ public class J20_RoundsTests
     [Fact]
     public void In_casino_mode_a_hit_brings_the_next_letter_and_of_two_keys_at_once_only_the_last_counts()
     {
-        var profil = Round_Scene.Profil(4);
-        var preset = Round_Scene.Preset(profil, 4);
+        var profil = Rounds_3_6.Profil(4);
+        var preset = Rounds_3_6.Preset(profil, 4);
         preset.Module_bool1 = false;
         preset.Module_bool2 = true;
         preset.Max_Lifes = 3;
@@ -250,8 +236,8 @@ public class J21_RoundsTests
     [Fact]
     public void J21_word_prompts_validated_by_length_or_enter_score_race_and_record()
     {
-        var profil = Round_Scene.Profil(5);
-        var preset = Round_Scene.Preset(profil, 5);
+        var profil = Rounds_3_6.Profil(5);
+        var preset = Rounds_3_6.Preset(profil, 5);
         preset.Max_Lifes = 3;
         preset.End_Points = 30;
         preset.UI_Bg_Color = new System.Collections.Generic.List<string> { "0", "0.5", "1", "1" };
@@ -259,10 +245,10 @@ public class J21_RoundsTests
         var background = Game.Build<Background_Color_Module5>();
         background.gameObject.AddComponent<SpriteRenderer>();
         var m = Game.Build<Module5_Manager>(active: false);
-        m.Mode2_Sprite_Capsule = Round_Scene.Prefab<Module5_Sprite_Capsule_Script>();
-        m.Error_Text = Round_Scene.Prefab("Error");
-        m.Start_Game_Feedback = Round_Scene.Prefab("Go");
-        m.End_Game_Feedback = Round_Scene.Prefab<MPM_End_Game_Feedback>();
+        m.Mode2_Sprite_Capsule = Rounds_3_6.Prefab<Module5_Sprite_Capsule_Script>();
+        m.Error_Text = Rounds_3_6.Prefab("Error");
+        m.Start_Game_Feedback = Rounds_3_6.Prefab("Go");
+        m.End_Game_Feedback = Rounds_3_6.Prefab<MPM_End_Game_Feedback>();
         m.Player_Vehicle_Prefab = Vehicle("Player");
         m.Opponent_Vehicle_Prefab = Vehicle("Opponent");
         m.InputField_Answer.textComponent = m.InputField_Text_Object;
@@ -306,7 +292,7 @@ public class J21_RoundsTests
         var p = new GDEProfilsData(profil.Key);
         Assert.Equal(60f / m.Timer * (m.Letters_Count / 6f), Assert.Single(p.Module5_Speed_Records));
         Assert.Equal(new[] { "1", "0;1", "0;0;0;1" }, new[] { "Reussite_13", "Reussite_18", "Reussite_19" }.Select(r => p.reussites[p.reussites.IndexOf(r) + 1]));
-        var window = Round_Scene.End_Window(m.Middle_Feedback_Transform);
+        var window = Rounds_3_6.End_Window(m.Middle_Feedback_Transform);
         Assert.Equal("30 sur 30", window.Points_Data.text);
         Assert.Equal("2 sur 3", window.Lifes_Data.text);
     }
@@ -321,15 +307,15 @@ public class J22_RoundsTests
 
     static void Click_At(Vector3 world)
     {
-        Host.Click(0, Round_Scene.Screen_Point(world));
+        Host.Click(0, Rounds_3_6.Screen_Point(world));
         Game.Run(0.1f);
     }
 
     [Fact]
     public void J22_clicks_pop_targets_or_miss_them_for_points_lives_and_end()
     {
-        var profil = Round_Scene.Profil(6);
-        var preset = Round_Scene.Preset(profil, 6);
+        var profil = Rounds_3_6.Profil(6);
+        var preset = Rounds_3_6.Preset(profil, 6);
         preset.Max_Lifes = 3;
         preset.End_Points = 2;
         Initialization.Active_Event = "Event_Noel";
@@ -349,8 +335,8 @@ public class J22_RoundsTests
             deploy.transform.SetParent(m.Sprite_Capsule_Container, false);
             deploy.transform.position = new Vector3(-6f + i * 1.5f, i % 2 == 0 ? 2f : -2f, 0);
         }
-        m.Start_Game_Feedback = Round_Scene.Prefab("Go");
-        m.End_Game_Feedback = Round_Scene.Prefab<MPM_End_Game_Feedback>();
+        m.Start_Game_Feedback = Rounds_3_6.Prefab("Go");
+        m.End_Game_Feedback = Rounds_3_6.Prefab<MPM_End_Game_Feedback>();
         m.gameObject.SetActive(true);
         Game.Build<MouseClickDetector>().My_Manager = m;
         var laser = Game.Build<DrawLine>(active: false);
@@ -376,7 +362,7 @@ public class J22_RoundsTests
         Assert.True(line.enabled);
         Assert.Equal(new Vector3(0, 4.5f, 0), line.GetPosition(1));
 
-        Host.Click(1, Round_Scene.Screen_Point(Targets(m)[0].transform.position));
+        Host.Click(1, Rounds_3_6.Screen_Point(Targets(m)[0].transform.position));
         Game.Run(0.4f);
         Assert.Equal(0, m.Points);
         Assert.Equal(2, m.Lifes);
@@ -390,7 +376,7 @@ public class J22_RoundsTests
         Game.Run(1f);
         Assert.False(m.GameOn);
         Assert.Empty(Targets(m));
-        var window = Round_Scene.End_Window(m.Middle_Feedback_Transform);
+        var window = Rounds_3_6.End_Window(m.Middle_Feedback_Transform);
         Assert.Equal("2 sur 2", window.Points_Data.text);
         Assert.Equal("2 sur 3", window.Lifes_Data.text);
     }
