@@ -8,7 +8,7 @@ using Xunit;
 public class J27_WordListTests
 {
     /// <summary>The documents folder of this run, inside its fresh data folder.</summary>
-    static string Documents(string dir)
+    public static string Documents(string dir)
     {
         string docs = Path.Combine(dir, "Documents");
         Directory.CreateDirectory(docs);

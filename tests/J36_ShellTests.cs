@@ -150,40 +150,30 @@ public class J36_ShellTests
     [Fact]
     public void File_panel_saves_lists_and_deletes_in_its_documents_folder()
     {
-        string home = Game.Fresh();
-        string old_home = Environment.GetEnvironmentVariable("HOME");
-        Environment.SetEnvironmentVariable("HOME", home);
-        try
-        {
-            Directory.CreateDirectory(Path.Combine(home, "Documents"));
-            var item = Game.Build<File_List_Item_Script>(active: false);
-            Host.Prefab(item.gameObject).SetActive(true);
-            var files = Game.Build<File_manager>();
-            files.file_list_item = item.gameObject;
-            Game.Run();
-            string folder = Path.Combine(home, "Documents", "YourFolderName");
-            Assert.True(Directory.Exists(folder));
+        string documents = J27_WordListTests.Documents(Game.Fresh());
+        var item = Game.Build<File_List_Item_Script>(active: false);
+        Host.Prefab(item.gameObject).SetActive(true);
+        var files = Game.Build<File_manager>();
+        files.file_list_item = item.gameObject;
+        Game.Run();
+        string folder = Path.Combine(documents, "YourFolderName");
+        Assert.True(Directory.Exists(folder));
 
-            foreach (var name in new[] { "one.txt", "two.txt" })
-            {
-                files.SaveFile(folder, "", "");
-                files.File_Name_Field.text = name;
-                files.Set_Target_Path();
-                files.SaveFileUIConclusion();
-            }
-            Assert.False(files.Panel.activeSelf);
-            files.OpenFile();
-            var listed = files.open_file_container.GetComponentsInChildren<File_List_Item_Script>();
-            Assert.Equal(new[] { "one.txt", "two.txt" }, listed.Select(l => l.file_name.text).OrderBy(n => n));
-
-            files.Prepare_Delete_File(Path.Combine(folder, "one.txt"), false);
-            files.Delete_File();
-            Assert.Equal(new[] { "two.txt" }, Directory.GetFiles(folder).Select(Path.GetFileName));
-            Assert.Single(files.save_file_container.GetComponentsInChildren<File_List_Item_Script>());
-        }
-        finally
+        foreach (var name in new[] { "one.txt", "two.txt" })
         {
-            Environment.SetEnvironmentVariable("HOME", old_home);
+            files.SaveFile(folder, "", "");
+            files.File_Name_Field.text = name;
+            files.Set_Target_Path();
+            files.SaveFileUIConclusion();
         }
+        Assert.False(files.Panel.activeSelf);
+        files.OpenFile();
+        var listed = files.open_file_container.GetComponentsInChildren<File_List_Item_Script>();
+        Assert.Equal(new[] { "one.txt", "two.txt" }, listed.Select(l => l.file_name.text).OrderBy(n => n));
+
+        files.Prepare_Delete_File(Path.Combine(folder, "one.txt"), false);
+        files.Delete_File();
+        Assert.Equal(new[] { "two.txt" }, Directory.GetFiles(folder).Select(Path.GetFileName));
+        Assert.Single(files.save_file_container.GetComponentsInChildren<File_List_Item_Script>());
     }
 }
