@@ -80,6 +80,14 @@ public static class Game
         return c;
     }
 
+    /// <summary>A prefab asset holding T, its engine fields filled: active, but outside the scene.</summary>
+    public static GameObject Prefab<T>() where T : Component
+    {
+        var go = Build<T>(typeof(T).Name, null, false).gameObject;
+        Host.Prefab(go).SetActive(true);
+        return go;
+    }
+
     /// <summary>Fills the null public fields of engine types with new child objects.</summary>
     public static void Wire(Component c)
     {

@@ -6,21 +6,13 @@ using Xunit;
 
 public class J02_LanguageTests
 {
-    /// <summary>A prefab asset holding T, its fields filled: active, but outside the scene.</summary>
-    public static T Prefab<T>() where T : Component
-    {
-        var c = Game.Build<T>(active: false);
-        Host.Prefab(c.gameObject).SetActive(true);
-        return c;
-    }
-
     [Fact]
     public void Switch_saves_the_language_rebuilds_the_table_and_refreshes_texts_images_and_version()
     {
         Game.Fresh();
         Initialization.Version = "famille";
         var switcher = Game.Build<Switch_Language>();
-        switcher.Panel_Message_Prefab = Prefab<Panel_Message_UI>().gameObject;
+        switcher.Panel_Message_Prefab = Game.Prefab<Panel_Message_UI>();
 
         var label = Game.Build<Instant_Text>(active: false);
         var label_text = label.gameObject.AddComponent<TextMeshProUGUI>();

@@ -65,9 +65,9 @@ public class Profils_Scene
 
     static GameObject Prefab<T>() where T : Component
     {
-        var c = Game.Build<T>(typeof(T).Name + "_Prefab");
-        c.gameObject.AddComponent<Button>();
-        return Host.Prefab(c.gameObject);
+        var go = Game.Prefab<T>();
+        go.AddComponent<Button>();
+        return go;
     }
 
     /// <summary>The images a window lists.</summary>

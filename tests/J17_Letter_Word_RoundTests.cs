@@ -40,12 +40,6 @@ static class Round_Scene
         Game.Build<Time_Meter_Script>().gameObject.AddComponent<Animator>();
     }
 
-    public static GameObject Prefab<T>() where T : Component
-    {
-        var c = Game.Build<T>();
-        return Host.Prefab(c.gameObject);
-    }
-
     public static GameObject Prefab(params Type[] components)
     {
         var go = new GameObject("Prefab");
@@ -71,9 +65,9 @@ static class Round_Scene
         Shared();
         Game.Build<Module1_Setup_Manager>();
         var m = Game.Build<Module1_Manager>(active: false);
-        m.Sprite_Capsule = Prefab<Module1_Sprite_Capsule_Script>();
-        m.Module1_Next_Letter_Capsule = Prefab<Module1_Next_Letter_Script>();
-        m.End_Game_Feedback = Prefab<MPM_End_Game_Feedback>();
+        m.Sprite_Capsule = Game.Prefab<Module1_Sprite_Capsule_Script>();
+        m.Module1_Next_Letter_Capsule = Game.Prefab<Module1_Next_Letter_Script>();
+        m.End_Game_Feedback = Game.Prefab<MPM_End_Game_Feedback>();
         m.Game_InputField.onValueChanged.AddListener(s => m.Game_InputField_Change());
         m.gameObject.SetActive(true);
         return m;
@@ -85,8 +79,8 @@ static class Round_Scene
         Game.Build<Module2_Setup_Manager>();
         Game.Build<Background_Color_Module2>(active: false).gameObject.AddComponent<SpriteRenderer>().gameObject.SetActive(true);
         var m = Game.Build<Module2_Manager>(active: false);
-        m.Mode1_Sprite_Capsule = Prefab<Module2_Sprite_Capsule_Script>();
-        m.End_Game_Feedback = Prefab<MPM_End_Game_Feedback>();
+        m.Mode1_Sprite_Capsule = Game.Prefab<Module2_Sprite_Capsule_Script>();
+        m.End_Game_Feedback = Game.Prefab<MPM_End_Game_Feedback>();
         m.Player_Vehicle_Prefab = Prefab(typeof(Animator));
         m.Opponent_Vehicle_Prefab = Prefab(typeof(Animator));
         m.Player_Vehicle = m.Opponent_Vehicle = null;

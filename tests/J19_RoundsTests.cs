@@ -33,14 +33,6 @@ static class Rounds_3_6
         return new GDEModule_PresetsData((string)typeof(GDEProfilsData).GetProperty("Ref_Module" + module).GetValue(p));
     }
 
-    /// <summary>A prefab asset holding T, its engine fields filled.</summary>
-    public static GameObject Prefab<T>() where T : Component
-    {
-        var go = Game.Build<T>(typeof(T).Name, null, false).gameObject;
-        Host.Prefab(go).SetActive(true);
-        return go;
-    }
-
     public static GameObject Prefab(string name) { return Host.Prefab(new GameObject(name)); }
 
     /// <summary>The end window shown over the round.</summary>
@@ -67,7 +59,7 @@ public class J19_RoundsTests
         m.Input_Field.verticalScrollbar = m.Input_Field.gameObject.AddComponent<Scrollbar>();
         m.Ref_Text_Object.AddComponent<ScrollRect>().verticalScrollbar = m.Ref_Text_Object.AddComponent<Scrollbar>();
         m.Start_Game_Feedback = Rounds_3_6.Prefab("Go");
-        m.End_Game_Feedback = Rounds_3_6.Prefab<MPM_End_Game_Feedback>();
+        m.End_Game_Feedback = Game.Prefab<MPM_End_Game_Feedback>();
         m.gameObject.SetActive(true);
         Game.Run(0.1f);
         return m;
@@ -145,7 +137,7 @@ public class J20_RoundsTests
         Host.Prefab(capsule.gameObject).SetActive(true);
         m.Sprite_Capsule = capsule.gameObject;
         m.Start_Game_Feedback = Rounds_3_6.Prefab("Go");
-        m.End_Game_Feedback = Rounds_3_6.Prefab<MPM_End_Game_Feedback>();
+        m.End_Game_Feedback = Game.Prefab<MPM_End_Game_Feedback>();
         m.Game_InputField.onValueChanged.AddListener(_ => m.Game_InputField_Change());
         m.gameObject.SetActive(true);
         Game.Run(0.1f);
@@ -245,10 +237,10 @@ public class J21_RoundsTests
         var background = Game.Build<Background_Color_Module5>();
         background.gameObject.AddComponent<SpriteRenderer>();
         var m = Game.Build<Module5_Manager>(active: false);
-        m.Mode2_Sprite_Capsule = Rounds_3_6.Prefab<Module5_Sprite_Capsule_Script>();
+        m.Mode2_Sprite_Capsule = Game.Prefab<Module5_Sprite_Capsule_Script>();
         m.Error_Text = Rounds_3_6.Prefab("Error");
         m.Start_Game_Feedback = Rounds_3_6.Prefab("Go");
-        m.End_Game_Feedback = Rounds_3_6.Prefab<MPM_End_Game_Feedback>();
+        m.End_Game_Feedback = Game.Prefab<MPM_End_Game_Feedback>();
         m.Player_Vehicle_Prefab = Vehicle("Player");
         m.Opponent_Vehicle_Prefab = Vehicle("Opponent");
         m.InputField_Answer.textComponent = m.InputField_Text_Object;
@@ -336,7 +328,7 @@ public class J22_RoundsTests
             deploy.transform.position = new Vector3(-6f + i * 1.5f, i % 2 == 0 ? 2f : -2f, 0);
         }
         m.Start_Game_Feedback = Rounds_3_6.Prefab("Go");
-        m.End_Game_Feedback = Rounds_3_6.Prefab<MPM_End_Game_Feedback>();
+        m.End_Game_Feedback = Game.Prefab<MPM_End_Game_Feedback>();
         m.gameObject.SetActive(true);
         Game.Build<MouseClickDetector>().My_Manager = m;
         var laser = Game.Build<DrawLine>(active: false);
