@@ -45,10 +45,9 @@ namespace GameDataEditor
 
         static IEnumerable<string> Keys()
         {
-            foreach (var p in data) if (!Removed(p.Key)) yield return p.Key;
-            foreach (var p in changes) if (!data.ContainsKey(p.Key) && p.Value != null) yield return p.Key;
+            foreach (var p in data) yield return p.Key;
+            foreach (var p in changes) if (!data.ContainsKey(p.Key)) yield return p.Key;
         }
-        static bool Removed(string key) { return changes.ContainsKey(key) && changes[key] == null; }
 
         static JsonObject Item(JsonObject from, string key)
         {
@@ -59,8 +58,6 @@ namespace GameDataEditor
             var item = Item(changes, key) ?? Item(data, key);
             return item != null && item.TryGetPropertyValue(SchemaKey, out var s) ? (string)s : null;
         }
-
-        internal static bool Exists(string key) { return ItemSchema(key) != null; }
 
         internal static JsonNode GetNode(string key, string schema, string field)
         {
