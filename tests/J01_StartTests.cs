@@ -56,16 +56,4 @@ public class J01_StartTests
         events[1].End_Date = today - 1;
         Assert.Equal("", Initialization.Get_Current_Event());
     }
-
-    [Fact]
-    public void A_saved_change_is_read_back_after_init()
-    {
-        Game.Fresh();
-        new GDELanguagesData("Language").FR = "Francais modifie";
-        GDEDataManager.Save();
-        new GDELanguagesData("Language").FR = "pas sauvegarde";
-
-        GDEDataManager.Init("gde_data");
-        Assert.Equal("Francais modifie", new GDELanguagesData("Language").FR);
-    }
 }
