@@ -70,9 +70,9 @@ public class Achievements_Manager:MonoBehaviour
 		string[] Progress_Data_current=(My_Profil.reussites[index_data+1]).Split(";"[0]); 
 		int Progress_Data_Int = int.Parse(Progress_Data_current[index_value]);
 		int Success_Data=Open_Reussite.Count[index_value];
-		// An objective already at its target exactly is left untouched, so a finished objective is
+		// An objective already at or past its target is left untouched, so a finished objective is
 		// not pushed further.
-		if(Progress_Data_Int==Success_Data)return;
+		if(Progress_Data_Int>=Success_Data)return;
 
 		Progress_Data_Int+=Add_Value;
 		Progress_Data_current[index_value]=Progress_Data_Int.ToString();
@@ -99,9 +99,11 @@ public class Achievements_Manager:MonoBehaviour
 	{
 		Debug.Log("Check_Hebdos");
 		GDEProfilsData My_Profil = new GDEProfilsData(Initialization.Active_Profil);
-		// Dates are compared as yyMMdd integers, so a difference above 7 is not always seven days
-		// across a month or year boundary.
+		// Dates are stored as yyMMdd integers; the gap is counted in real days, and a stored date
+		// that does not read as one (0 before the first reset) counts as long ago.
 		int today=int.Parse(System.DateTime.Now.ToString("yyMMdd"));
+		System.DateTime last_reset_date;
+		bool semaine_passee=!System.DateTime.TryParseExact(My_Profil.last_reset.ToString("000000"),"yyMMdd",null,System.Globalization.DateTimeStyles.None,out last_reset_date) || (System.DateTime.Today-last_reset_date).Days>7;
 		if(today==My_Profil.last_reset)//deja fait, il faut donc sortir
 		{
 			Debug.Log("Pas de reset, il a déjà été fait aujourd'hui");
@@ -109,15 +111,16 @@ public class Achievements_Manager:MonoBehaviour
 		}
 
 		// Weekly achievements reset on any Monday, or when the stored date is far enough behind.
-		if(((today-My_Profil.last_reset)>7)||(System.DateTime.Now.DayOfWeek == System.DayOfWeek.Monday))//reset
+		if(semaine_passee||(System.DateTime.Now.DayOfWeek == System.DayOfWeek.Monday))//reset
 		{
 			Debug.Log("reset !");
-			Debug.Log("today - My_Profil.last_reset>7 ---> "+((today-My_Profil.last_reset)>7).ToString());
+			Debug.Log("today - My_Profil.last_reset>7 ---> "+semaine_passee.ToString());
 			Debug.Log("System.DateTime.Now.DayOfWeek == System.DayOfWeek.Monday ---> "+(System.DateTime.Now.DayOfWeek == System.DayOfWeek.Monday).ToString());
 			My_Profil.last_reset=today;
 			foreach (GDEReussitesData Open_Reussite in GDEDataManager.GetAllItems<GDEReussitesData>())
 			{
-				if(Open_Reussite.Hebdomadaire)//uniquement si elle est hebdomadaire
+				// An inactive achievement has no entries in the profile's list, so it is skipped.
+				if(Open_Reussite.Hebdomadaire && My_Profil.reussites.Contains(Open_Reussite.Key))//uniquement si elle est hebdomadaire
 				{
 					int index_data = My_Profil.reussites.IndexOf(Open_Reussite.Key);
 					string objetifs=Support.Instance().Get_String_Objectives(Open_Reussite.Count);

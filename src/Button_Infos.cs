@@ -40,11 +40,14 @@ public class Button_Infos : MonoBehaviour {
 	public void Pointer_Enter()
 	{
 		Pointer_In=true;
+		// A wait left from an earlier hover is dropped, so the delay counts from this one.
+		StopAllCoroutines();
 		StartCoroutine(Display_Infos());
 	}
 
 	public void Pointer_Exit()
 	{
 		Pointer_In=false;
+		Infos.SetActive(false);
 	}
 }

@@ -36,6 +36,9 @@ public class CanvasSampleOpenFileImage : MonoBehaviour, IPointerDownHandler
   {
     var loader = new WWW(url);
     yield return loader;
+    // The texture of the previous load is released before the new one replaces it.
+    Destroy(output.texture);
     output.texture = loader.texture;
+    loader.Dispose();
   }
 }

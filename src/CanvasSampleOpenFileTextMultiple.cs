@@ -46,6 +46,7 @@ public class CanvasSampleOpenFileTextMultiple : MonoBehaviour, IPointerDownHandl
       var loader = new WWW(urlArr[i]);
       yield return loader;
       outputText += loader.text;
+      loader.Dispose();
     }
 
     output.text = outputText;

@@ -65,7 +65,7 @@ public class Cursor_Manager : MonoBehaviour
 				co_HideCursor=StartCoroutine(HideCursor());
 			}
         } 
-		else if ((Input.GetAxis("Mouse X") != 0 || Input.GetAxis("Mouse Y") != 0) & !Cursor.visible)
+		else if (Input.GetAxis("Mouse X") != 0 || Input.GetAxis("Mouse Y") != 0)
         {
 
 			if(co_HideCursor!=null)

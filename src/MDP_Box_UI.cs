@@ -287,6 +287,7 @@ public class MDP_Box_UI : MonoBehaviour
         WWW www = new WWW("https://license-server.example/password/options_password_recover.php?key=" + PlayerPrefs.GetString("CleLicence") + "& pass=" + Data.MDP + "&language=" + PlayerPrefs.GetString("language") + "&product="+Produit);
 		
         yield return www;
+		www.Dispose();
 		mail_confirmation_mdp_oublie();
 	}
 	

@@ -98,7 +98,7 @@ public class New_Version_UI : MonoBehaviour
       Debug.Log(www.error);
       temp_text.text += "\nErreur : " + www.error;
     }
-    else if (string.Compare(Application.version, www.downloadHandler.text) < 0)
+    else if (Compare_Versions(Application.version, www.downloadHandler.text) < 0)
     {
       New_Version_Panel.SetActive(true);
 
@@ -108,7 +108,7 @@ public class New_Version_UI : MonoBehaviour
       temp_text.text += "\nTéléchargement nécessaire";
 
       // Info présente qu'une fois par nouvelle version
-      if (string.Compare(PlayerPrefs.GetString("Next_Version"), www.downloadHandler.text) < 0)
+      if (Compare_Versions(PlayerPrefs.GetString("Next_Version"), www.downloadHandler.text) < 0)
       {
         PlayerPrefs.SetString("Next_Version", www.downloadHandler.text);
         New_Version_DB();
@@ -127,13 +127,26 @@ public class New_Version_UI : MonoBehaviour
     }
 
     // The news panel appears once, on the first launch after the app version increases.
-    if (string.Compare(PlayerPrefs.GetString("Current_Version"), Application.version) < 0)
+    if (Compare_Versions(PlayerPrefs.GetString("Current_Version"), Application.version) < 0)
     {
       PlayerPrefs.SetString("Current_Version", Application.version);
 
       News_Panel.SetActive(true);
         
     }
+    www.Dispose();
+  }
+
+  /// <summary>
+  /// Compares two versions part by part as numbers, so "1.9" comes before "1.10"; text that does
+  /// not read as a version is compared as a string.
+  /// </summary>
+  public static int Compare_Versions(string Version_A, string Version_B)
+  {
+    System.Version A, B;
+    if (System.Version.TryParse(Version_A, out A) && System.Version.TryParse(Version_B, out B))
+      return A.CompareTo(B);
+    return string.Compare(Version_A, Version_B);
   }
 
 

@@ -44,6 +44,8 @@ public class Panel_Infos : MonoBehaviour
     public void Click_Open_Button()
     {
         Pointer_In = true;
+        // A wait left from an earlier hover is dropped, so the delay counts from this one.
+        StopAllCoroutines();
         StartCoroutine(Display_Infos());
     }
 

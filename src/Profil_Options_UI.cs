@@ -120,13 +120,11 @@ public class Profil_Options_UI : MonoBehaviour {
   }
   
   public void Validation () {
-    // The non-short-circuit & runs both checks; both a name and a level other than the blank entry
-    // are needed, or nothing is saved and the window stays open.
-    if (Name_Input_Event () & Select_Level_Event ()) {
+    // The non-short-circuit & runs every check; a name, a level other than the blank entry and a
+    // whole number of gold are needed, or nothing is saved and the window stays open.
+    if (Name_Input_Event () & Select_Level_Event () & int.TryParse (Gold_InputField.text, out int Gold)) {
       My_Profil.Name = Name_InputField.text;
-      // int.Parse throws on empty or non-numeric gold text, which stops the save before any later
-      // field is written.
-      Modules_UI.Instance ().Ajust_po (int.Parse (Gold_InputField.text));
+      Modules_UI.Instance ().Ajust_po (Gold);
 
       // Changing the level resets typing speed and the achievements of this profile; saving the
       // same level keeps them.

@@ -191,10 +191,9 @@ public class Profils_UI : MonoBehaviour
                     // Create_Profil_Object and decides whether the restore offer appears.
                     nombre_profils_actifs += 1;
 
-                    // This is an ordinal string comparison, not a numeric one. With it "1.10"
-                    // sorts before "1.9", so the version strings must compare the way the app
-                    // expects.
-                    if (string.Compare(item.Version, Application.version) < 0)
+                    // Versions compare part by part as numbers, so a profile saved in "1.9" is
+                    // older than an app in "1.10".
+                    if (New_Version_UI.Compare_Versions(item.Version, Application.version) < 0)
                     {
                         Console_text.text += "\n\n--> Conversion de profil : profil en v" + item.Version + " et app en v" + Application.version;
                         Debug.Log("--> Conversion de profil : profil en v" + item.Version + " et app en v" + Application.version);

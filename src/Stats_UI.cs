@@ -125,6 +125,12 @@ public class Stats_UI : MonoBehaviour {
         Global_Stats_Information_Text.text = Localisation.txt["Statistiques_Global_DESC"];
         // Fills X, Y and Global_Y_Dates, which SetUp_X_Axis and SetNewChartLine then read.
         Set_Global_Stats();
+        // Records only in modules that are not charted here (6 to 15) leave nothing to show.
+        if (Global_Y_Dates.Count == 0)
+        {
+            No_Stats_Text.gameObject.SetActive(true);
+            return;
+        }
         
         // Configure le reste de la Chart
         SetUp_X_Axis();
@@ -316,6 +322,11 @@ public class Stats_UI : MonoBehaviour {
             {
                 Global_Stats_X.Add(Date2Float(date));
             }
+        }
+        if (Record_Dates.Count == 0)
+        {
+            // Leaves every list empty so the caller can show No_Stats_Text instead of the chart.
+            return;
         }
 
         // Sorting is ordinal, which orders "YYYY-MM-DD" strings chronologically, so the month

@@ -63,9 +63,9 @@ public class Typing_Speed_UI : MonoBehaviour
             
             // Progression
             RectTransform barre_progression_Rect = barre_progression.GetComponent<RectTransform>();
-            // Fill is (best - start) / (target - start); with 4, 7 and 10 the bar is half full. If
-            // start equals target, this divides by zero.
-            barre_progression_Rect.anchorMax = new Vector2((My_Profil.vitesse_de_frappe[1] - My_Profil.vitesse_de_frappe[0])/(My_Profil.vitesse_de_frappe[2] - My_Profil.vitesse_de_frappe[0]), 1f);
+            // Fill is (best - start) / (target - start); with 4, 7 and 10 the bar is half full. A
+            // span that starts at its target is full.
+            barre_progression_Rect.anchorMax = new Vector2(My_Profil.vitesse_de_frappe[2] == My_Profil.vitesse_de_frappe[0] ? 1f : (My_Profil.vitesse_de_frappe[1] - My_Profil.vitesse_de_frappe[0])/(My_Profil.vitesse_de_frappe[2] - My_Profil.vitesse_de_frappe[0]), 1f);
             barre_progression.GetComponent<RectTransform>().anchorMax = barre_progression_Rect.anchorMax;
         }
         else

@@ -112,7 +112,8 @@ public class J03_ProfilsTests
         var lea = s.Creer("Léa", 3, "Profile_Image_01");
         var tom = s.Creer("Tom", 1, "Profile_Image_02");
         tom.Archived = true;
-        lea.Version = "0.9";
+        Application.version = "1.10";
+        lea.Version = "1.9";
         lea.Money = 40;
         new GDEModule_PresetsData(lea.Ref_Module1).Max_Game_Duration = 0;
         new GDEModule_PresetsData(lea.Ref_Module1).Max_Lifes = 0;
@@ -263,6 +264,11 @@ public class J03_ProfilsTests
         Assert.Equal(3, s.Options.Level_Dropdown.value);
 
         s.Options.Name_InputField.text = "";
+        s.Options.Validation();
+        Assert.True(s.Options.Options_Window.activeSelf);
+        Assert.Equal("Léa", new GDEProfilsData(Initialization.Active_Profil).Name);
+        s.Options.Name_InputField.text = "Léane";
+        s.Options.Gold_InputField.text = "";
         s.Options.Validation();
         Assert.True(s.Options.Options_Window.activeSelf);
         Assert.Equal("Léa", new GDEProfilsData(Initialization.Active_Profil).Name);

@@ -168,5 +168,9 @@ public class J23_EvaluationTests
         Assert.Contains("CE2", box.question.text);
         Assert.Equal("bump", ui.Final_Speed_Animator.Triggers.Single());
         Assert.Equal(3 * GDEDataManager.GetAllItems<GDEReussitesData>().Count(r => r.Active), p.reussites.Count);
+
+        Typing_Speed.New(9f);   // a declared speed past the target: the span starts at its end
+        ui.Setup();
+        Assert.Equal(1f, ui.barre_progression.GetComponent<RectTransform>().anchorMax.x);
     }
 }

@@ -77,6 +77,11 @@ public class J28_StatsAchievementsStoreTests
         Assert.Equal(Localisation.txt["Dialog_Empty_Stats_Title"], Dialog_Box_UI.Instance().title.text);
         Dialog_Box_UI.Instance().button1.onClick.Invoke();
 
+        Records(p, 6, ("2026-03-02", 20));   // a module the chart does not show
+        modules.Click_Stats_Button();
+        Assert.True(stats.Stats_Panel.activeSelf);
+        Assert.True(stats.No_Stats_Text.gameObject.activeSelf);
+
         Records(p, 1, ("2026-02-10", 12), ("2026-03-02", 9), ("2026-03-02", 15));
         Records(p, 2, ("2026-01-20", 8), ("2026-03-02", 11), ("2026-04-06", 26));
         modules.Click_Stats_Button();
@@ -177,6 +182,11 @@ public class J28_StatsAchievementsStoreTests
         manager.Add_Achievement("Reussite_04", 1, 0);
         Assert.Equal("false", Etat(p, "Reussite_04", 2));
         Assert.Equal(0, manager.Get_Done_Num());
+
+        manager.Add_Achievement("Reussite_07", 7, 0);   // one step past the target of 5
+        Ligne(ui, "Reussite_07").Clique_Recompense();
+        manager.Add_Achievement("Reussite_07", 1, 0);
+        Assert.Equal("false", Etat(p, "Reussite_07", 2));
     }
 
     [Fact]
@@ -192,8 +202,10 @@ public class J28_StatsAchievementsStoreTests
         for (int i = 0; i < 3; i++) manager.Add_Achievement("Reussite_17", 1, 1);
         Assert.Equal("true", Etat(p, "Reussite_17", 2));
         manager.Add_Achievement("Reussite_02", 1);
+        new GDEReussitesData("Reussite_16").Hebdomadaire = true;   // inactive, so not in the profile's list
 
         manager.Check_Hebdos();
+        Assert.Equal("Reussite_01", new GDEProfilsData(p.Key).reussites[0]);
         Assert.Equal("0;0", Etat(p, "Reussite_17", 1));
         Assert.Equal("false", Etat(p, "Reussite_17", 2));
         Assert.Equal("1", Etat(p, "Reussite_02", 1));

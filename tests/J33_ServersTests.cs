@@ -82,9 +82,10 @@ public class J33_ServersTests
         return "http://127.0.0.1:" + port;
     }
 
-    static New_Version_UI Start_Version_Check(string served, out HttpListener listener)
+    static New_Version_UI Start_Version_Check(string served, out HttpListener listener, string local = "1.0.0")
     {
         Game.Fresh();
+        Application.version = local;
         Initialization.Version = "famille";
         WebHosts.HostMap["downloads.example"] = Serve(served, out listener);
         Game.Build<Dialog_Box_UI>().modalPanelObject.SetActive(false);
@@ -111,6 +112,17 @@ public class J33_ServersTests
             check.Click_Download_Button();
             Assert.EndsWith("_windows_famille.exe", Host.Requests.Single());
             Assert.Equal("9.9.9", PlayerPrefs.GetString("Next_Version"));
+        }
+    }
+
+    [Fact]
+    public void A_served_version_with_a_two_digit_part_is_newer_than_a_one_digit_one()
+    {
+        var check = Start_Version_Check("1.10", out var listener, "1.9");
+        using (listener)
+        {
+            Assert.True(check.New_Version_Panel.activeSelf);
+            Assert.True(Dialog_Box_UI.Instance().modalPanelObject.activeSelf);
         }
     }
 

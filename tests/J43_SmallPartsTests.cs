@@ -67,6 +67,11 @@ public class J43_SmallPartsTests
         button_infos.Pointer_Exit();
         Game.Run(0.6f);
         Assert.False(button_infos.Infos.activeSelf);
+        button_infos.Pointer_Enter();
+        Game.Run(0.6f);
+        Assert.True(button_infos.Infos.activeSelf);
+        button_infos.Pointer_Exit();
+        Assert.False(button_infos.Infos.activeSelf);
 
         var tip = Game.Build<Splash_Astuces>(active: false);
         var tip_text = tip.gameObject.AddComponent<TextMeshProUGUI>();

@@ -76,7 +76,7 @@ namespace UnityEngine
         }
     }
 
-    public class WWW : CustomYieldInstruction
+    public class WWW : CustomYieldInstruction, IDisposable
     {
         readonly Task<WebHosts.Answer> request;
         public WWW(string url) { request = WebHosts.Get(url); }
@@ -85,6 +85,7 @@ namespace UnityEngine
         public string text { get { return Encoding.UTF8.GetString(Result.data); } }
         public string error { get { return Result.error; } }
         public Texture2D texture { get { var t = new Texture2D(); t.LoadEncoded(Result.data); return t; } }
+        public void Dispose() { }
     }
 }
 
@@ -103,7 +104,7 @@ namespace UnityEngine.Networking
         public override bool isDone { get { request.Wait(); return true; } }
     }
 
-    public class UnityWebRequest
+    public class UnityWebRequest : IDisposable
     {
         Task<WebHosts.Answer> request;
         public string url { get; set; }
@@ -120,5 +121,6 @@ namespace UnityEngine.Networking
             return new UnityWebRequestAsyncOperation { request = request };
         }
         public string error { get { return request == null ? null : request.GetAwaiter().GetResult().error; } }
+        public void Dispose() { }
     }
 }
