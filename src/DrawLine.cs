@@ -47,6 +47,7 @@ public class DrawLine : MonoBehaviour
                 _lineRenderer.SetPosition(1, _currentPosition);
                 
                 _lineRenderer.enabled = true;
+                Timer = 0f;
             }
         }
     }

@@ -113,9 +113,9 @@ public class MPM_End_Game_Feedback : MonoBehaviour
 		GDE_save_manager.Instance().Save();
 		
 		// Example: 135 s gives "2 min 15 s". The "#" format prints nothing for 0, so each part is
-		// only added when nonzero.
-		float minutes = Mathf.Floor(Time / 60);
-		float secondes = Mathf.Round(Time % 60);
+		// only added when nonzero. The time is rounded first, so 119.7 s gives "2 min".
+		float minutes = Mathf.Floor(Mathf.Round(Time) / 60);
+		float secondes = Mathf.Round(Time) % 60;
 
 		Time_Data.text = "";
 		if (minutes >= 1)

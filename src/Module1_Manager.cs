@@ -278,9 +278,9 @@ public class Module1_Manager : MonoBehaviour
 
 
 
-        // isPressed is true on every frame Tab is held, so holding it toggles the meters on and
-        // off every frame. Only meters whose limit is on are toggled.
-        if (Keyboard.current.tabKey.isPressed)
+        // Tab toggles the meters once per press, however long it is held. Only meters whose
+        // limit is on are toggled.
+        if (Keyboard.current.tabKey.wasPressedThisFrame)
         {
 
             if (My_Module.Max_Lifes > 0)
@@ -334,14 +334,14 @@ public class Module1_Manager : MonoBehaviour
         // to the letter just shown and a new one is drawn ahead.
         if (My_Module.Module_bool2)//continue
         {
-            Instantiate(Sprite_Capsule, Sprite_Capsule_Container).GetComponent<Module1_Sprite_Capsule_Script>().Setup(My_Profil.Ref_Module1, next_letter);
+            Instantiate(Sprite_Capsule, Sprite_Capsule_Container).GetComponent<Module1_Sprite_Capsule_Script>().Setup(My_Module.Key, next_letter);
 
             current_letter = next_letter;
             next_letter = Pick_Up_Letter();
 
             if (My_Module.Module_bool4)
             {
-                Instantiate(Module1_Next_Letter_Capsule, Sprite_Capsule_Container).GetComponent<Module1_Next_Letter_Script>().Setup(My_Profil.Ref_Module1, current_letter, next_letter);
+                Instantiate(Module1_Next_Letter_Capsule, Sprite_Capsule_Container).GetComponent<Module1_Next_Letter_Script>().Setup(My_Module.Key, current_letter, next_letter);
             }
 
         }
@@ -391,6 +391,12 @@ public class Module1_Manager : MonoBehaviour
     }
     public void End_Game()
     {
+        // A round ends once: a second end condition met in the same frame finds it over.
+        if (!GameStarted)
+        {
+            return;
+        }
+
         Game_Sounds.Instance().Stop_Sound();
         Game_InputField.DeactivateInputField();
         GameOn = false;
@@ -484,7 +490,7 @@ public class Module1_Manager : MonoBehaviour
     public void Click_Button_Retry()
     {
         // Ajoute des logs
-        if (!GameStarted)
+        if (!GameStarted & Timer > 0)
         {
             My_Profil.logs.Insert(0, DateTime.Now.ToString(Localisation.txt["Logs_Profil_Format_Date"]) + "\t\t" + Localisation.txt["Module_LettresFlash_Titre_LABEL"] + "\t\t\t" + (10f / Timer * Points).ToString("0.0") + " " + Localisation.txt["Logs_Profil_MPM"]);
         }
@@ -524,7 +530,7 @@ public class Module1_Manager : MonoBehaviour
     {
 
         // Ajoute des logs
-        if (!GameStarted)
+        if (!GameStarted & Timer > 0)
         {
             My_Profil.logs.Insert(0, DateTime.Now.ToString(Localisation.txt["Logs_Profil_Format_Date"]) + "\t\t" + Localisation.txt["Module_LettresFlash_Titre_LABEL"] + "\t\t\t" + (10f / Timer * Points).ToString("0.0") + " " + Localisation.txt["Logs_Profil_MPM"]);
         }

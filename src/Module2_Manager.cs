@@ -92,9 +92,8 @@ public class Module2_Manager : MonoBehaviour
 
         Debug.Log("Vitesse " + My_Profil.vitesse_de_frappe_modules.ToString() + ". Le preset de module actif est " + My_Module.Key);
 
-        // The description uses the profile's own preset even in automatic mode, where gameplay
-        // uses the automatic one.
-        Game_Description_Script.Instance().Setup(My_Profil.Ref_Module2);
+        // The description shows the preset played, the automatic one in automatic mode.
+        Game_Description_Script.Instance().Setup(My_Module.Key);
 
         //Gestion des jauges
         if (My_Module.Max_Lifes > 0)
@@ -160,9 +159,8 @@ public class Module2_Manager : MonoBehaviour
         Button_Menu.SetActive(false);
 
         InputField_Answer.ActivateInputField();
-        // The scale is multiplied, not set, so each retry compounds it; Text_Size 100 is the only
-        // value that leaves it unchanged across restarts.
-        InputField_Answer.transform.localScale *= (My_Module.Text_Size / 100f);
+        // The scale is set, not multiplied, so a retry does not compound it.
+        InputField_Answer.transform.localScale = Vector3.one * (My_Module.Text_Size / 100f);
     }
 
     public void Reset_Word_List() {
@@ -177,13 +175,10 @@ public class Module2_Manager : MonoBehaviour
         {
             string Word_List = item;
             Debug.Log("Word_List AVANT " + Word_List);
-            // This log evaluates the same Substring as the test below, so it throws on the same
-            // short names.
-            Debug.Log("Word_List.Substring(Word_List.Length - 5) " + item.Substring(item.Length - 5));
+            Debug.Log("Word_List.EndsWith(\"_main\") " + item.EndsWith("_main"));
 
-            // Substring(Length - 5) throws when a list name is shorter than five characters, so
-            // every Module_List2 entry must have at least five.
-            if (item.Substring(item.Length - 5) == "_main")
+            // EndsWith also takes list names shorter than five characters.
+            if (item.EndsWith("_main"))
             {
                 Word_List = item.Substring(0, item.Length - 5);
             }
@@ -272,7 +267,7 @@ public class Module2_Manager : MonoBehaviour
             {
                 ActiveMenu();
             }
-            else if (UnityEngine.InputSystem.Keyboard.current.spaceKey.isPressed)
+            else if (UnityEngine.InputSystem.Keyboard.current.spaceKey.wasPressedThisFrame)
             {
                 // Space either submits the answer (input field focused) or toggles the word
                 // between shown and hidden.
@@ -308,9 +303,9 @@ public class Module2_Manager : MonoBehaviour
                 Answer_Validation_Mode1();
             }
 
-            // Tab only toggles meters whose limit is set; hidden meters were hidden in Start and
-            // stay so.
-            if (UnityEngine.InputSystem.Keyboard.current.tabKey.isPressed) {
+            // Tab toggles once per press the meters whose limit is set; hidden meters were hidden
+            // in Start and stay so.
+            if (UnityEngine.InputSystem.Keyboard.current.tabKey.wasPressedThisFrame) {
 
                 //On gère l'affichage des jauges
                 if (My_Module.Max_Lifes > 0)
@@ -352,7 +347,7 @@ public class Module2_Manager : MonoBehaviour
 
         GameObject My_Capsule = Instantiate(Mode1_Sprite_Capsule, Sprite_Capsule_Container);
         Mode1_Current_Capsule = My_Capsule.GetComponent<Module2_Sprite_Capsule_Script>();
-        Mode1_Current_Capsule.Setup(My_Profil.Ref_Module2);
+        Mode1_Current_Capsule.Setup(My_Module.Key);
 
         //On nettoie le champ de texte
         InputField_Answer.text = "";
@@ -428,6 +423,11 @@ public class Module2_Manager : MonoBehaviour
     }
 
     public void End_Game() {
+
+        // A round ends once: a second end condition met in the same frame finds it over.
+        if (!GameStarted) {
+            return;
+        }
 
         //On impose la validation
         InputField_Answer.DeactivateInputField(false);
@@ -531,10 +531,10 @@ public class Module2_Manager : MonoBehaviour
 
     public void Click_Button_Retry() {
 
-        if (!GameStarted)
+        if (!GameStarted && Timer > 0)
         {
-            // Not started means either the countdown or a finished game; the speed line is written
-            // with the last game's Timer and Letters_Count.
+            // Not started with time played means a finished game; the speed line is written with
+            // its Timer and Letters_Count.
             My_Profil.logs.Insert(0, System.DateTime.Now.ToString(Localisation.txt["Logs_Profil_Format_Date"]) + "\t\t" + Localisation.txt["Module_MotsFlash_Titre_LABEL"] + "\t\t\t" + (60f / Timer * ((float)Letters_Count / 6)).ToString("0.0") + " " + Localisation.txt["Logs_Profil_MPM"]);
         }
         else {
@@ -562,7 +562,7 @@ public class Module2_Manager : MonoBehaviour
     public void Click_Button_Close()
     {
 
-        if (!GameStarted)
+        if (!GameStarted && Timer > 0)
         {
             My_Profil.logs.Insert(0, System.DateTime.Now.ToString(Localisation.txt["Logs_Profil_Format_Date"]) + "\t\t" + Localisation.txt["Module_MotsFlash_Titre_LABEL"] + "\t\t\t" + (60f / Timer * ((float)Letters_Count / 6)).ToString("0.0") + " " + Localisation.txt["Logs_Profil_MPM"]);
         }

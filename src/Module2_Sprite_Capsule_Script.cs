@@ -86,7 +86,7 @@ public class Module2_Sprite_Capsule_Script : MonoBehaviour
             float MyWord_Duration = 0;
 
             // Same "2" second default as the settings screen; a non-numeric value makes
-            // float.Parse throw every frame.
+            // float.Parse throw every frame. A dot or a comma marks the decimals on any system.
             if (My_Module.Module_Text1 == "")
             {
                 MyWord_Duration = 2f;
@@ -94,7 +94,7 @@ public class Module2_Sprite_Capsule_Script : MonoBehaviour
             }
             else
             {
-                MyWord_Duration = float.Parse(My_Module.Module_Text1);
+                MyWord_Duration = float.Parse(My_Module.Module_Text1.Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture);
             }
 
             Word_Timer += Time.deltaTime;

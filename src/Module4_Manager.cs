@@ -99,7 +99,7 @@ public class Module4_Manager : MonoBehaviour
 
         Debug.Log("Vitesse " + My_Profil.vitesse_de_frappe_modules + ". Le preset de module actif est " + My_Module.Key);
 
-        Game_Description_Script.Instance().Setup(My_Profil.Ref_Module4);
+        Game_Description_Script.Instance().Setup(My_Module.Key);
 
         Sprite_Background_Color.color = Support.Instance().List2Color(My_Module.UI_Bg_Color);
 
@@ -218,7 +218,8 @@ public class Module4_Manager : MonoBehaviour
             ActiveMenu();
         }
 
-        if (Keyboard.current.tabKey.isPressed)
+        // Tab toggles the meters once per press, however long it is held.
+        if (Keyboard.current.tabKey.wasPressedThisFrame)
         {
             if (My_Module.Max_Lifes > 0) Life_Meter_Script.Instance().gameObject.SetActive(!Life_Meter_Script.Instance().gameObject.activeSelf);
             if (My_Module.End_Points > 0) Point_Meter_Script.Instance().gameObject.SetActive(!Point_Meter_Script.Instance().gameObject.activeSelf);
@@ -272,7 +273,7 @@ public class Module4_Manager : MonoBehaviour
                 else Xpos -= 2f;
             }
 
-            NEW_Capsule.GetComponent<Module4_Sprite_Capsule_Script>().Setup(My_Profil.Ref_Module4, Xpos);
+            NEW_Capsule.GetComponent<Module4_Sprite_Capsule_Script>().Setup(My_Module.Key, Xpos);
 
             Last_Xpos = Xpos;
 
@@ -280,7 +281,7 @@ public class Module4_Manager : MonoBehaviour
         else if (My_Module.Module_bool2)
         {
             GameObject NEW_Capsule = Instantiate(Sprite_Capsule, Sprite_Capsule_Container);
-            NEW_Capsule.GetComponent<Module4_Sprite_Capsule_Script>().Setup(My_Profil.Ref_Module4, 0);
+            NEW_Capsule.GetComponent<Module4_Sprite_Capsule_Script>().Setup(My_Module.Key, 0);
         }
 
     }
@@ -294,6 +295,9 @@ public class Module4_Manager : MonoBehaviour
 
     public void End_Game()
     {
+        // A round ends once: a second end condition met in the same frame finds it over.
+        if (!GameStarted) return;
+
         Game_InputField.DeactivateInputField();
         Game_Sounds.Instance().Stop_Sound();
 
@@ -378,7 +382,7 @@ public class Module4_Manager : MonoBehaviour
 
     public void Click_Button_Retry()
     {
-        if (!GameStarted)
+        if (!GameStarted & Timer > 0)
         {
 			My_Profil.logs.Insert(0, DateTime.Now.ToString(Localisation.txt["Logs_Profil_Format_Date"]) + "\t\t"
 			+ Localisation.txt["Module_PluiedeLettres_Titre_LABEL"] + "\t\t"
@@ -412,7 +416,7 @@ public class Module4_Manager : MonoBehaviour
 
     public void Click_Button_Close()
     {
-        if (!GameStarted)
+        if (!GameStarted & Timer > 0)
         {
 			My_Profil.logs.Insert(0, DateTime.Now.ToString(Localisation.txt["Logs_Profil_Format_Date"]) + "\t\t"
 			+ Localisation.txt["Module_PluiedeLettres_Titre_LABEL"] + "\t\t"

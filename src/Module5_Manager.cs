@@ -112,7 +112,7 @@ public class Module5_Manager : MonoBehaviour
         Debug.Log("Vitesse " + My_Profil.vitesse_de_frappe_modules.ToString() + ". Le preset de module actif est " + My_Module.Key);
 
         // Setup
-        Game_Description_Script.Instance().Setup(My_Profil.Ref_Module5);
+        Game_Description_Script.Instance().Setup(My_Module.Key);
 
         if (My_Module.Max_Lifes > 0)
         {
@@ -198,10 +198,9 @@ public class Module5_Manager : MonoBehaviour
         {
             string Word_List_2 = Word_List;
             Debug.Log("Word_List AVANT " + Word_List_2);
-            Debug.Log("Word_List.Substring(Word_List.Length - 5) " + Word_List.Substring(Word_List.Length - 5));
-            // A list key ending in "_main" is looked up without that suffix. Keys shorter than 5
-            // characters make Substring throw.
-            if (Word_List.Substring(Word_List.Length - 5) == "_main")
+            Debug.Log("Word_List.EndsWith(\"_main\") " + Word_List.EndsWith("_main"));
+            // A list key ending in "_main" is looked up without that suffix.
+            if (Word_List.EndsWith("_main"))
             {
                 Word_List_2 = Word_List.Substring(0, Word_List.Length - 5);
             }
@@ -320,10 +319,9 @@ public class Module5_Manager : MonoBehaviour
             //Affichage de la capsule
             Display_Word(); // Met à jour le mot du mode 2
 
-            // Shows the untyped tail of the expected text; this throws if the input grows longer
-            // than Right_Answer, so the check on the next lines must keep the input from passing
-            // its length.
-            Text_Rest.text = Right_Answer.Substring(InputField_Answer.text.Length);
+            // Shows the untyped tail of the expected text, none once the input reaches its length
+            // (several characters can arrive in one frame).
+            Text_Rest.text = Right_Answer.Substring(Mathf.Min(InputField_Answer.text.Length, Right_Answer.Length));
             // A leading space is stripped after Text_Rest has already been computed, so the tail
             // shown can lag one character behind for a single frame.
             if (InputField_Answer.text.StartsWith(" "))
@@ -331,16 +329,16 @@ public class Module5_Manager : MonoBehaviour
                 InputField_Answer.text = InputField_Answer.text.Substring(1);
             }
 
-            // A word is validated as soon as the typed length reaches the expected length, even
-            // with typos; mistakes are judged in Answer_Validation_Mode2, not by waiting for
+            // A word is validated as soon as the typed length reaches or passes the expected length,
+            // even with typos; mistakes are judged in Answer_Validation_Mode2, not by waiting for
             // Enter.
-            if (Right_Answer.Length == InputField_Answer.text.Length)
+            if (Right_Answer.Length <= InputField_Answer.text.Length)
             {
                 Answer_Validation_Mode2();
             }
 
-            // Si TAB, ouvre ou ferme les barres de vie, points et compte à rebours
-            if (Keyboard.current.tabKey.isPressed)
+            // Si TAB, ouvre ou ferme les barres de vie, points et compte à rebours (une fois par appui)
+            if (Keyboard.current.tabKey.wasPressedThisFrame)
             {
                 if (My_Module.Max_Lifes > 0)
                 {
@@ -383,7 +381,7 @@ public class Module5_Manager : MonoBehaviour
         // so the new capsule briefly shares the container with them.
         GameObject Mode2_New_Capsule = (GameObject)Instantiate(Mode2_Sprite_Capsule, Sprite_Capsule_Container);
         Mode2_Current_Capsule = Mode2_New_Capsule.GetComponent<Module5_Sprite_Capsule_Script>();
-        Mode2_Current_Capsule.Setup(My_Profil.Ref_Module5);
+        Mode2_Current_Capsule.Setup(My_Module.Key);
 
         InputField_Answer.text = "";
 
@@ -466,6 +464,12 @@ public class Module5_Manager : MonoBehaviour
 
     public void End_Game()
     {
+        // A round ends once: a second end condition met in the same frame finds it over.
+        if (!GameStarted)
+        {
+            return;
+        }
+
         // Validates whatever is typed before the field is hidden, so a word cut off by the timer
         // still counts. This must come before GameOn is cleared, because the validation returns
         // early when GameOn is false.
@@ -561,7 +565,7 @@ public class Module5_Manager : MonoBehaviour
     {
         // GameStarted is false only after End_Game, so the words-per-minute entry is logged only
         // for a finished round, and "not finished" otherwise.
-        if (!GameStarted)
+        if (!GameStarted && Timer > 0)
         {
             My_Profil.logs.Insert(0, (System.DateTime.Now).ToString(Localisation.txt["Logs_Profil_Format_Date"]) + "\t\t" + Localisation.txt["Module_RepetitiondeMots_Titre_LABEL"] + "\t\t" + (60 / Timer * (Letters_Count / 6f)).ToString("0.0") + " " + Localisation.txt["Logs_Profil_MPM"]);
         }
@@ -597,7 +601,7 @@ public class Module5_Manager : MonoBehaviour
 
     public void Click_Button_Close()
     {
-        if (!GameStarted)
+        if (!GameStarted && Timer > 0)
         {
             My_Profil.logs.Insert(0, (System.DateTime.Now).ToString(Localisation.txt["Logs_Profil_Format_Date"]) + "\t\t" + Localisation.txt["Module_RepetitiondeMots_Titre_LABEL"] + "\t\t" + (60 / Timer * (Letters_Count / 6f)).ToString("0.0") + " " + Localisation.txt["Logs_Profil_MPM"]);
         }

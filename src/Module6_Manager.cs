@@ -68,7 +68,7 @@ public class Module6_Manager : MonoBehaviour
         if (My_Profil.mode_automatique) { My_Module = new GDEModule_PresetsData(Support.Instance().Get_Auto_Preset(6)); }
         else { My_Module = new GDEModule_PresetsData(My_Profil.Ref_Module6); }
 
-        Game_Description_Script.Instance().Setup(My_Profil.Ref_Module6);
+        Game_Description_Script.Instance().Setup(My_Module.Key);
 
         // A limit of zero or less means that rule is off and its meter is hidden.
         if (My_Module.Max_Lifes > 0) { Life_Meter_Script.Instance().Init(My_Module.Max_Lifes, true); }
@@ -152,9 +152,8 @@ public class Module6_Manager : MonoBehaviour
             if (Lifes <= 0 && My_Module.Max_Lifes > 0) { End_Game(); }
             else if (Points >= My_Module.End_Points && My_Module.End_Points > 0) { End_Game(); }
 
-            // isPressed is true on every frame the key is held, so the meters flip each frame
-            // while Tab is down.
-            if (UnityEngine.InputSystem.Keyboard.current.tabKey.isPressed)
+            // The meters flip once per press of Tab, however long it is held.
+            if (UnityEngine.InputSystem.Keyboard.current.tabKey.wasPressedThisFrame)
             {
                 if (My_Module.Max_Lifes > 0) { Life_Meter_Script.Instance().gameObject.SetActive(!Life_Meter_Script.Instance().gameObject.activeSelf); }
                 if (My_Module.End_Points > 0) { Point_Meter_Script.Instance().gameObject.SetActive(!Point_Meter_Script.Instance().gameObject.activeSelf); }
@@ -216,7 +215,7 @@ public class Module6_Manager : MonoBehaviour
 
         Module6_Sprite_Capsule_Script New_Capsule_Script = New_Capsule.GetComponent<Module6_Sprite_Capsule_Script>();
         New_Capsule_Script.My_Manager = this;
-        New_Capsule_Script.Setup(My_Profil.Ref_Module6, size);
+        New_Capsule_Script.Setup(My_Module.Key, size);
     }
 
     public void Update_UI_Meters()
@@ -228,6 +227,9 @@ public class Module6_Manager : MonoBehaviour
 
     public void End_Game()
     {
+        // A round ends once: a second end condition met in the same frame finds it over.
+        if (!GameStarted) { return; }
+
         Game_Sounds.Instance().Stop_Sound();
 
         GameOn = false;

@@ -52,6 +52,7 @@ public class Module6_Sprite_Capsule_Click : MonoBehaviour
             else
             {
                 mouse_event = true;
+                Timer = 0;
             }
         }
         else if (Input.GetMouseButtonDown(1))

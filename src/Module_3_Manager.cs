@@ -270,9 +270,8 @@ public class Module_3_Manager : MonoBehaviour
 
 			if (My_Module.Module_bool3) Text_Colors();
 
-			// Held down, this flips visibility every frame, so the final state depends on how many
-			// frames the key stays down.
-			if (Keyboard.current.tabKey.isPressed)
+			// Visibility flips once per press, however long the key is held.
+			if (Keyboard.current.tabKey.wasPressedThisFrame)
 			{
 				if (My_Module.Max_Lifes > 0) Life_Meter_Script.Instance().gameObject.SetActive(!Life_Meter_Script.Instance().gameObject.activeSelf);
 				if (My_Module.End_Points > 0) Point_Meter_Script.Instance().gameObject.SetActive(!Point_Meter_Script.Instance().gameObject.activeSelf);
@@ -360,9 +359,9 @@ public class Module_3_Manager : MonoBehaviour
 
 	public void Click_Button_Retry()
     {
-		// GameStarted is false after End_Game, so this branch logs a finished round's speed.
-		// Otherwise the round is logged as not finished.
-		if (!GameStarted)
+		// GameStarted is false and Timer above zero after End_Game, so this branch logs a finished
+		// round's speed. Otherwise (a round running, or none played yet) it is logged as not finished.
+		if (!GameStarted & Timer > 0)
 		{
 			My_Profil.logs.Insert(0, DateTime.Now.ToString(Localisation.txt["Logs_Profil_Format_Date"]) + "\t\t"
 			+ Localisation.txt["Module_Evaluation_Titre_LABEL"] + "\t\t\t"
@@ -400,7 +399,7 @@ public class Module_3_Manager : MonoBehaviour
 	{
 		// Same log rule as Click_Button_Retry: the speed for a finished round, "not finished"
 		// otherwise.
-		if (!GameStarted)
+		if (!GameStarted & Timer > 0)
 		{
 			My_Profil.logs.Insert(0, DateTime.Now.ToString(Localisation.txt["Logs_Profil_Format_Date"]) + "\t\t"
 			+ Localisation.txt["Module_Evaluation_Titre_LABEL"] + "\t\t\t"

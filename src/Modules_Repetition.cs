@@ -59,18 +59,18 @@ public class Modules_Repetition : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Checks only indices 0 to 3. It reports false when four of the five slots hold the module,
-	/// but not the newest one.
+	/// Reports false when all five slots hold the module, that is after five plays of it in a row.
 	/// </summary>
 	public bool Available(int module_num){
 		
 		GDEProfilsData prfldt = new GDEProfilsData(Initialization.Active_Profil);
-		// Example: history 3/3/3/3/5 blocks module 3. History 5/3/3/3/3 does not, because the
-		// oldest slot differs.
+		// Example: history 3/3/3/3/3 blocks module 3. History 3/3/3/3/5 does not, because the
+		// newest slot differs.
 		if(prfldt.last_modules[0]==module_num && 
 		prfldt.last_modules[1]==module_num && 
 		prfldt.last_modules[2]==module_num && 
-		prfldt.last_modules[3]==module_num )
+		prfldt.last_modules[3]==module_num && 
+		prfldt.last_modules[4]==module_num )
 			return false;
 		return true;
 	}

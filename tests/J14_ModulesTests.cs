@@ -240,6 +240,7 @@ public class J14_ModulesTests
         Assert.False(m3.Button_Menu.activeSelf);
         menu.Click_Button_Close();
         Assert.Equal(2, new GDEProfilsData(p.Key).logs.Count);
+        Assert.All(new GDEProfilsData(p.Key).logs, l => Assert.EndsWith(Localisation.txt["Logs_Profil_Non_Termine"], l));
         Assert.Equal("Main_Menu", SceneManager.Loaded.Last());
     }
 
@@ -288,6 +289,9 @@ public class J14_ModulesTests
         Assert.True(repetition.Available(1));
         menu.Click_Button_Retry();
         Assert.True(MDP_Box_UI.Instance().modalPanelObject.activeSelf);
+
+        repetition.New(1);
+        Assert.True(repetition.Available(7));
     }
 
     [Fact]

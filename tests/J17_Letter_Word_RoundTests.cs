@@ -122,6 +122,16 @@ public class J17_Letter_RoundTests
         Round_Scene.Type(m.Game_InputField, "9");
         Assert.Equal(preset.Max_Lifes - 1, m.Lifes);
         Assert.Single(Camera.main.GetComponent<AudioSource>().OneShots);
+
+        var time_meter = Time_Meter_Script.Instance().gameObject;
+        Host.Press(KeyCode.Tab);
+        Host.HeldKeys.Add(KeyCode.Tab);
+        Host.Frame(); Host.Frame();
+        Host.HeldKeys.Clear();
+        Assert.False(time_meter.activeSelf);
+        Host.Press(KeyCode.Tab);
+        Host.Frame();
+        Assert.True(time_meter.activeSelf);
         for (int i = 0; i < 12; i++)
         {
             Round_Scene.Type(m.Game_InputField, Capsule(m).Text_Letter.text);
@@ -155,6 +165,51 @@ public class J17_Letter_RoundTests
     }
 }
 
+public class J17_Letter_Round_EndTests
+{
+    [Fact]
+    public void Module1_in_automatic_mode_shows_capsules_of_the_automatic_preset()
+    {
+        Game.Fresh();
+        var p = Round_Scene.Profil();
+        p.mode_automatique = true;
+        p.niveau_scolaire = "School_Level_CE1";
+        Initialization.Active_Module = 1;
+        new GDEModule_PresetsData(p.Ref_Module1).Text_Size = 200;
+        var m = Round_Scene.Module1();
+        Round_Scene.Run();
+        Assert.Equal("School_Level_CE1_Module1_Rank1", m.My_Module.Key);
+
+        m.Start_Game();
+        Round_Scene.Run(4.1f);
+        var capsule = m.Sprite_Capsule_Container.GetComponentInChildren<Module1_Sprite_Capsule_Script>();
+        Assert.Equal(1f, capsule.transform.localScale.x);
+    }
+
+    [Fact]
+    public void Module1_last_life_lost_as_the_time_runs_out_ends_the_round_once()
+    {
+        Game.Fresh();
+        var p = Round_Scene.Profil();
+        Initialization.Active_Module = 1;
+        var preset = new GDEModule_PresetsData(p.Ref_Module1);
+        preset.Max_Lifes = 1;
+        preset.Max_Game_Duration = 5;
+        var m = Round_Scene.Module1();
+        Round_Scene.Run();
+
+        m.Start_Game();
+        Round_Scene.Run(4.1f);
+        while (m.Timer + 0.1f <= 5f) Host.Frame(0.1f);
+        Round_Scene.Type(m.Game_InputField, "9");
+        Host.Frame(0.1f);
+        Round_Scene.Run(1f);
+        Assert.Single(m.Middle_Feedback_Transform.GetComponentsInChildren<MPM_End_Game_Feedback>());
+        var saved = new GDEProfilsData(p.Key);
+        Assert.Equal("1;0;0;0", saved.reussites[saved.reussites.IndexOf("Reussite_19") + 1]);
+    }
+}
+
 public class J18_Word_RoundTests
 {
     [Fact]
@@ -163,6 +218,7 @@ public class J18_Word_RoundTests
         Game.Fresh();
         var p = Round_Scene.Profil();
         Initialization.Active_Module = 2;
+        new GDEModule_PresetsData(p.Ref_Module2).Text_Size = 150;
         var m = Round_Scene.Module2();
         Round_Scene.Run();
         var preset = new GDEModule_PresetsData(p.Ref_Module2);
@@ -182,7 +238,9 @@ public class J18_Word_RoundTests
         Assert.True(m.Focus_Answer);
         Round_Scene.Type(m.InputField_Answer, "xx");
         Host.Press(KeyCode.Space);
-        Host.Frame();
+        Host.HeldKeys.Add(KeyCode.Space);
+        Host.Frame(); Host.Frame();
+        Host.HeldKeys.Clear();
         Assert.Equal(preset.Max_Lifes - 1, m.Lifes);
         m.InputField_Answer.text = "";
 
@@ -212,6 +270,7 @@ public class J18_Word_RoundTests
         Round_Scene.Run(4.1f);
         Assert.True(m.GameOn);
         Assert.Equal(0, m.Points);
+        Assert.Equal(1.5f, m.InputField_Answer.transform.localScale.x);
     }
 
     [Fact]

@@ -212,6 +212,22 @@ public class J20_RoundsTests
         Assert.False(m.GameOn);
         Assert.Equal(2, m.Points);
     }
+
+    [Fact]
+    public void The_last_life_lost_as_the_next_letter_is_due_ends_the_round_once()
+    {
+        var profil = Rounds_3_6.Profil(4);
+        Rounds_3_6.Preset(profil, 4).Max_Lifes = 1;
+        var m = Module4_Scene();
+
+        m.Start_Game();
+        Game.Run(4.1f);
+        while (m.MPM_Timer <= 5f) Host.Frame(0.1f);
+        m.Game_InputField.text = "z";
+        Host.Frame(0.1f);
+        Game.Run(1f);
+        Assert.Single(m.Middle_Feedback_Transform.GetComponentsInChildren<MPM_End_Game_Feedback>());
+    }
 }
 
 public class J21_RoundsTests
@@ -225,6 +241,21 @@ public class J21_RoundsTests
         return Host.Prefab(go);
     }
 
+    static Module5_Manager Module5_Scene()
+    {
+        var m = Game.Build<Module5_Manager>(active: false);
+        m.Mode2_Sprite_Capsule = Game.Prefab<Module5_Sprite_Capsule_Script>();
+        m.Error_Text = Rounds_3_6.Prefab("Error");
+        m.Start_Game_Feedback = Rounds_3_6.Prefab("Go");
+        m.End_Game_Feedback = Game.Prefab<MPM_End_Game_Feedback>();
+        m.Player_Vehicle_Prefab = Vehicle("Player");
+        m.Opponent_Vehicle_Prefab = Vehicle("Opponent");
+        m.InputField_Answer.textComponent = m.InputField_Text_Object;
+        m.gameObject.SetActive(true);
+        Game.Run(0.1f);
+        return m;
+    }
+
     [Fact]
     public void J21_word_prompts_validated_by_length_or_enter_score_race_and_record()
     {
@@ -236,16 +267,7 @@ public class J21_RoundsTests
         preset.Set_UI_Bg_Color();
         var background = Game.Build<Background_Color_Module5>();
         background.gameObject.AddComponent<SpriteRenderer>();
-        var m = Game.Build<Module5_Manager>(active: false);
-        m.Mode2_Sprite_Capsule = Game.Prefab<Module5_Sprite_Capsule_Script>();
-        m.Error_Text = Rounds_3_6.Prefab("Error");
-        m.Start_Game_Feedback = Rounds_3_6.Prefab("Go");
-        m.End_Game_Feedback = Game.Prefab<MPM_End_Game_Feedback>();
-        m.Player_Vehicle_Prefab = Vehicle("Player");
-        m.Opponent_Vehicle_Prefab = Vehicle("Opponent");
-        m.InputField_Answer.textComponent = m.InputField_Text_Object;
-        m.gameObject.SetActive(true);
-        Game.Run(0.1f);
+        var m = Module5_Scene();
         Assert.Equal(new Color(0, 0.5f, 1, 1), background.GetComponent<SpriteRenderer>().color);
 
         var setup = Game.Build<Module5_Setup_Manager>();
@@ -287,6 +309,30 @@ public class J21_RoundsTests
         var window = Rounds_3_6.End_Window(m.Middle_Feedback_Transform);
         Assert.Equal("30 sur 30", window.Points_Data.text);
         Assert.Equal("2 sur 3", window.Lifes_Data.text);
+    }
+
+    [Fact]
+    public void An_answer_past_the_word_length_is_judged_and_a_wrong_word_at_the_buzzer_ends_the_round_once()
+    {
+        var profil = Rounds_3_6.Profil(5);
+        var preset = Rounds_3_6.Preset(profil, 5);
+        preset.Max_Lifes = 2;
+        preset.Max_Game_Duration = 10;
+        var m = Module5_Scene();
+
+        m.Start_Game();
+        Game.Run(4.1f);
+        m.InputField_Answer.text = m.Right_Answer + "x";
+        Game.Run(0.1f);
+        Assert.Equal(1, m.Lifes);
+        Assert.Equal("", m.InputField_Answer.text);
+
+        m.InputField_Answer.text = "ab";
+        Game.Run(11f);
+        Assert.False(m.GameOn);
+        Assert.Equal(0, m.Lifes);
+        Assert.Single(new GDEProfilsData(profil.Key).Module5_Speed_Records);
+        Assert.Single(m.Middle_Feedback_Transform.GetComponentsInChildren<MPM_End_Game_Feedback>());
     }
 }
 

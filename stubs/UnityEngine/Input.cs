@@ -49,5 +49,6 @@ namespace UnityEngine.InputSystem.Controls
         readonly KeyCode key;
         internal KeyControl(KeyCode key) { this.key = key; }
         public bool isPressed { get { return Input.GetKey(key); } }
+        public bool wasPressedThisFrame { get { return Input.GetKeyDown(key); } }
     }
 }
