@@ -36,6 +36,7 @@ public class Module1_Preset_UI : MonoBehaviour
     [Header("Visual")]
     public Dropdown Dropdown_Styles;
     public TextMeshProUGUI Text_Preset_Preview;
+    string Texte_Preview;
     public Toggle Toggle_FacilORDYS_Colors;
     public Toggle Toggle_Bg_Image;
 
@@ -89,14 +90,18 @@ public class Module1_Preset_UI : MonoBehaviour
                 My_Styles.Add(T.Key);
             }
         }
+        // Options added to the list do not show by themselves: the caption shows the chosen one.
+        Dropdown_Styles.RefreshShownValue();
 
         More_Parameters_Panel.SetActive(false);
         Less_Parameters_Button_Click();
 
     }
+    Coroutine Test_Audio;
     void OnDisable()
     {
-
+        // Unity stops the audio test with the panel, so its sound is stopped here too.
+        if (Test_Audio != null) { Test_Audio = null; Game_Sounds.Instance().Stop_Sound(); }
     }
 
     private static Module1_Preset_UI Module1_Preset_Window;
@@ -229,6 +234,9 @@ public class Module1_Preset_UI : MonoBehaviour
         }
 
         GDEStylesData Style = new GDEStylesData(Preset.Ref_Style);
+        // The style is applied to the preview's own text each time, so its tags do not pile up.
+        if (Texte_Preview == null) { Texte_Preview = Text_Preset_Preview.text; }
+        Text_Preset_Preview.text = Texte_Preview;
         Styles_Manager.Apply_Style(Text_Preset_Preview, Style);
 
         Toggle_FacilORDYS_Colors.isOn = Preset.Module_bool3;
@@ -269,7 +277,7 @@ public class Module1_Preset_UI : MonoBehaviour
         Game_Sounds.Instance().Setup(Ref_Current_Module_Preset);
         Game_Sounds.Instance().Setup_Sound_Volumes();
         Game_Sounds.Instance().Start_Sound();
-        StartCoroutine(stop_test());
+        Test_Audio = StartCoroutine(stop_test());
     }
 
     /// <summary>
@@ -332,6 +340,7 @@ public class Module1_Preset_UI : MonoBehaviour
         }
 
         Game_Sounds.Instance().Stop_Sound();
+        Test_Audio = null;
     }
 
 }

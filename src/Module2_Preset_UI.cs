@@ -31,6 +31,7 @@ public class Module2_Preset_UI : MonoBehaviour
 
     public Dropdown Dropdown_Styles;
     public TextMeshProUGUI Text_Preset_Preview;
+    string Texte_Preview;
     public InputField InputField_Module_List;
 
     // Page plus de paramètres
@@ -96,6 +97,8 @@ public class Module2_Preset_UI : MonoBehaviour
                 My_Styles.Add (My_Style_Data.Key);
             }
         }
+        // Options added to the list do not show by themselves: the caption shows the chosen one.
+        Dropdown_Styles.RefreshShownValue ();
 
 
         // Mode plus de parametres
@@ -105,9 +108,11 @@ public class Module2_Preset_UI : MonoBehaviour
         Less_Parameters_Button_Click ();
     }
 
+    Coroutine Test_Audio;
     private void OnDisable()
     {
-
+        // Unity stops the audio test with the panel, so its sound is stopped here too.
+        if (Test_Audio != null) { Test_Audio = null; Game_Sounds.Instance ().Stop_Sound (); }
     }
 
     public static Module2_Preset_UI Instance()
@@ -178,6 +183,9 @@ public class Module2_Preset_UI : MonoBehaviour
 
         GDEStylesData currentStyle = new GDEStylesData (My_Module.Ref_Style);
 
+        // The style is applied to the preview's own text each time, so its tags do not pile up.
+        if (Texte_Preview == null) { Texte_Preview = Text_Preset_Preview.text; }
+        Text_Preset_Preview.text = Texte_Preview;
         Styles_Manager.Apply_Style (Text_Preset_Preview, currentStyle);
 
         // Pf de params
@@ -348,7 +356,7 @@ public class Module2_Preset_UI : MonoBehaviour
 
         Game_Sounds.Instance ().Start_Sound ();
 
-        StartCoroutine (stop_test ());
+        Test_Audio = StartCoroutine (stop_test ());
     }
 
     /// <summary>
@@ -411,5 +419,6 @@ public class Module2_Preset_UI : MonoBehaviour
         }
 
         Game_Sounds.Instance ().Stop_Sound ();
+        Test_Audio = null;
     }
 }

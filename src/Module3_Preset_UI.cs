@@ -27,6 +27,7 @@ public class Module3_Preset_UI : MonoBehaviour
 
     public Dropdown Dropdown_Styles;
     public TextMeshProUGUI Text_Preset_Preview;
+    string Texte_Preview;
     /// <summary>
     /// Same order as the Dropdown_Styles options, so a dropdown index maps to a style key.
     /// </summary>
@@ -60,6 +61,8 @@ public class Module3_Preset_UI : MonoBehaviour
                 My_Styles.Add (My_Style_Data.Key);
             }
         }
+        // Options added to the list do not show by themselves: the caption shows the chosen one.
+        Dropdown_Styles.RefreshShownValue ();
     }
 
     private void OnDisable()
@@ -112,6 +115,9 @@ public class Module3_Preset_UI : MonoBehaviour
 
         GDEStylesData currentStyle = new GDEStylesData (My_Module.Ref_Style);
 
+        // The style is applied to the preview's own text each time, so its tags do not pile up.
+        if (Texte_Preview == null) { Texte_Preview = Text_Preset_Preview.text; }
+        Text_Preset_Preview.text = Texte_Preview;
         Styles_Manager.Apply_Style (Text_Preset_Preview, currentStyle);
 
 

@@ -34,6 +34,7 @@ public class Module4_Preset_UI : MonoBehaviour
     public Slider Slider_Voice_Background_Volume;
     public Dropdown Dropdown_Styles;
     public TextMeshProUGUI Text_Preset_Preview;
+    string Texte_Preview;
     public Toggle Toggle_FacilORDYS_Colors;
     public Toggle Toggle_Bg_Image;
 
@@ -87,6 +88,8 @@ public class Module4_Preset_UI : MonoBehaviour
                 My_Styles.Add(item.Key);
             }
         }
+        // Options added to the list do not show by themselves: the caption shows the chosen one.
+        Dropdown_Styles.RefreshShownValue();
 
         More_Parameters_Panel.SetActive(false);
         // Every enable starts collapsed: the flag is reset, the button label reverts and the
@@ -94,9 +97,11 @@ public class Module4_Preset_UI : MonoBehaviour
         Less_Parameters_Button_Click();
     }
 
+    Coroutine Test_Audio;
     private void OnDisable()
     {
-
+        // Unity stops the audio test with the panel, so its sound is stopped here too.
+        if (Test_Audio != null) { Test_Audio = null; Game_Sounds.Instance().Stop_Sound(); }
     }
 
     public static Module4_Preset_UI Instance()
@@ -207,6 +212,9 @@ public class Module4_Preset_UI : MonoBehaviour
 
         // Preview
         GDEStylesData My_Style = new GDEStylesData(My_Module.Ref_Style);
+        // The style is applied to the preview's own text each time, so its tags do not pile up.
+        if (Texte_Preview == null) { Texte_Preview = Text_Preset_Preview.text; }
+        Text_Preset_Preview.text = Texte_Preview;
         Styles_Manager.Apply_Style(Text_Preset_Preview, My_Style);
 
         Toggle_FacilORDYS_Colors.isOn = My_Module.Module_bool3;
@@ -267,7 +275,7 @@ public class Module4_Preset_UI : MonoBehaviour
         Game_Sounds.Instance().Setup(Ref_Current_Module_Preset);
         Game_Sounds.Instance().Setup_Sound_Volumes();
         Game_Sounds.Instance().Start_Sound();
-        StartCoroutine(stop_test());
+        Test_Audio = StartCoroutine(stop_test());
     }
 
     IEnumerator stop_test()
@@ -307,5 +315,6 @@ public class Module4_Preset_UI : MonoBehaviour
         // Sound is stopped after about 9 seconds: six letters 1 s apart, a 2 s pause, then the 1 s
         // fade.
         Game_Sounds.Instance().Stop_Sound();
+        Test_Audio = null;
     }
 }

@@ -30,6 +30,7 @@ public class Module5_Preset_UI : MonoBehaviour
     public Dropdown Dropdown_Styles;
     public List<string> My_Styles = new List<string>();
     public TextMeshProUGUI Text_Preset_Preview;
+    string Texte_Preview;
 
     public InputField InputField_Module_List;
     public Toggle Toggle_Max_Game_Duration;
@@ -82,14 +83,19 @@ public class Module5_Preset_UI : MonoBehaviour
             Dropdown_Styles.options.Add(data);
             My_Styles.Add(Data.Key);
         }
+        // Options added to the list do not show by themselves: the caption shows the chosen one.
+        Dropdown_Styles.RefreshShownValue();
 
         // Each time the panel opens it starts in the collapsed state, whatever was left open
         // before.
         More_Parameters_Panel.SetActive(false);
         Less_Parameters_Button_Click();
     }
+    Coroutine Test_Audio;
     void OnDisable()
     {
+        // Unity stops the audio test with the panel, so its sound is stopped here too.
+        if (Test_Audio != null) { Test_Audio = null; Game_Sounds.Instance().Stop_Sound(); }
     }
     //-Initialisation Singleton
     private static Module5_Preset_UI Module5_Preset_Window;
@@ -160,6 +166,9 @@ public class Module5_Preset_UI : MonoBehaviour
         }
 
         GDEStylesData Current_Style_Data = new GDEStylesData(My_Module.Ref_Style);
+        // The style is applied to the preview's own text each time, so its tags do not pile up.
+        if (Texte_Preview == null) { Texte_Preview = Text_Preset_Preview.text; }
+        Text_Preset_Preview.text = Texte_Preview;
         Styles_Manager.Apply_Style(Text_Preset_Preview, Current_Style_Data);
 
         InputField_End_Points.text = My_Module.End_Points.ToString();
@@ -246,7 +255,7 @@ public class Module5_Preset_UI : MonoBehaviour
         Game_Sounds.Instance().Setup_Sound_Volumes();
         Game_Sounds.Instance().Start_Sound();
 
-        StartCoroutine(stop_test());
+        Test_Audio = StartCoroutine(stop_test());
     }
 
     /// <summary>
@@ -297,5 +306,6 @@ public class Module5_Preset_UI : MonoBehaviour
         }
 
         Game_Sounds.Instance().Stop_Sound();
+        Test_Audio = null;
     }
 }

@@ -1,4 +1,5 @@
 using GameDataEditor;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -10,10 +11,11 @@ public class Preset_Duration : MonoBehaviour
         if (Module_Presets_UI.Instance().Ref_Current_Module_Preset == "") { return; }
 
         GDEModule_PresetsData My_Preset = new GDEModule_PresetsData(Module_Presets_UI.Instance().Ref_Current_Module_Preset);
-        // Dots are turned into commas before parsing. float.Parse throws on empty or non-numeric
-        // text.
-        string content = GetComponent<InputField>().text.Replace(".", ",");
-        My_Preset.Max_Game_Duration = float.Parse(content);
+        // Commas are turned into dots, so "2,5" and "2.5" both give 2.5 whatever the device's
+        // language. Text that is not a number changes nothing.
+        string content = GetComponent<InputField>().text.Replace(",", ".");
+        float Valeur;
+        if (float.TryParse(content, NumberStyles.Float, CultureInfo.InvariantCulture, out Valeur)) { My_Preset.Max_Game_Duration = Valeur; }
 
         
 

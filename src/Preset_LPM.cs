@@ -1,4 +1,5 @@
 using GameDataEditor;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -15,8 +16,10 @@ public class Preset_LPM : MonoBehaviour
         Debug.Log("Après " + Content);
 
         GDEModule_PresetsData My_Preset = new GDEModule_PresetsData(Module_Presets_UI.Instance().Ref_Current_Module_Preset);
-        // Stored in MPM after conversion. For example, 27 gives (27 + 3) / 6 = 5.
-        My_Preset.MPM = (float.Parse(Content) + 3) / 6;
+        // Stored in MPM after conversion. For example, 27 gives (27 + 3) / 6 = 5. Text that is not a
+        // number changes nothing, and the refresh below shows the stored value again.
+        float LPM;
+        if (float.TryParse(Content, NumberStyles.Float, CultureInfo.InvariantCulture, out LPM)) { My_Preset.MPM = (LPM + 3) / 6; }
         
 
         Monitoring.Instance().Action_Change_Parametre(My_Preset.Module, paramID);

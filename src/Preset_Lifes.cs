@@ -11,14 +11,19 @@ public class Preset_Lifes : MonoBehaviour
 
         GDEModule_PresetsData My_Preset = new GDEModule_PresetsData(Module_Presets_UI.Instance().Ref_Current_Module_Preset);
 
-        // The typed value is checked against the stored duration and points. If all three are
-        // zero, the field reverts to the stored lives and nothing is saved.
-        if (My_Preset.Max_Game_Duration == 0 & My_Preset.End_Points == 0 & int.Parse(GetComponent<InputField>().text) == 0)
+        // The typed value is checked against the stored duration and points. If it is not a number,
+        // or all three are zero, the field reverts to the stored lives and nothing is saved.
+        int Lifes;
+        if (!int.TryParse(GetComponent<InputField>().text, out Lifes))
+        {
+            GetComponent<InputField>().text = My_Preset.Max_Lifes.ToString();
+        }
+        else if (My_Preset.Max_Game_Duration == 0 & My_Preset.End_Points == 0 & Lifes == 0)
         {
             GetComponent<InputField>().text = My_Preset.Max_Lifes.ToString();
             transform.parent.GetComponent<End_Game_Toggles>().At_Least_One_Message();
         }
-        else { My_Preset.Max_Lifes = int.Parse(GetComponent<InputField>().text); }
+        else { My_Preset.Max_Lifes = Lifes; }
 
         Monitoring.Instance().Action_Change_Parametre(My_Preset.Module, paramID);
         Module_Presets_UI.Instance().Setup_Content();

@@ -1,4 +1,5 @@
 using GameDataEditor;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -15,8 +16,10 @@ public class Preset_MPM : MonoBehaviour
 
         GDEModule_PresetsData My_Preset = new GDEModule_PresetsData(Module_Presets_UI.Instance().Ref_Current_Module_Preset);
         // The typed value is stored unchanged in the same MPM field that Preset_LPM writes after
-        // conversion.
-        My_Preset.MPM = float.Parse(Content);
+        // conversion. Text that is not a number changes nothing, and the refresh below shows the
+        // stored value again.
+        float MPM;
+        if (float.TryParse(Content, NumberStyles.Float, CultureInfo.InvariantCulture, out MPM)) { My_Preset.MPM = MPM; }
 
 
         Monitoring.Instance().Action_Change_Parametre(My_Preset.Module, paramID);

@@ -29,11 +29,17 @@ public class Preset_Time : MonoBehaviour
         if (InputField_Duration_S.text == "") { InputField_Duration_S.text = "0"; }
 
         // Minutes and seconds are combined into total seconds, so 2 and 30 give 150.
-        int Content = int.Parse(InputField_Duration_M.text) * 60 + int.Parse(InputField_Duration_S.text);
+        int Minutes, Secondes;
+        bool Nombres = int.TryParse(InputField_Duration_M.text, out Minutes) & int.TryParse(InputField_Duration_S.text, out Secondes);
+        int Content = Minutes * 60 + Secondes;
 
-        // A zero duration is refused while points and lives are also zero. The fields are restored
-        // from the preset.
-        if (Content == 0 & My_Preset.End_Points == 0 & My_Preset.Max_Lifes == 0)
+        // Text that is not a number is refused, and so is a zero duration while points and lives
+        // are also zero. The fields are restored from the preset.
+        if (!Nombres)
+        {
+            Setup_Content();
+        }
+        else if (Content == 0 & My_Preset.End_Points == 0 & My_Preset.Max_Lifes == 0)
         {
             Setup_Content();
             transform.parent.GetComponent<End_Game_Toggles>().At_Least_One_Message();

@@ -55,13 +55,13 @@ public class Styles_Manager : MonoBehaviour
         // Outline
         if (Style.Outline)
         {
-            // This writes to the shared font material, so the outline changes for every text that
-            // uses the same material.
-            Text_Object.fontSharedMaterial.SetFloat("_OutlineWidth", 0.3f);
+            // This writes to the text's own copy of its font material, so other texts that use the
+            // same font keep their outline.
+            Text_Object.fontMaterial.SetFloat("_OutlineWidth", 0.3f);
         }
         else
         {
-            Text_Object.fontSharedMaterial.SetFloat("_OutlineWidth", 0f);
+            Text_Object.fontMaterial.SetFloat("_OutlineWidth", 0f);
         }
 
         // Uppercase
@@ -114,11 +114,11 @@ public class Styles_Manager : MonoBehaviour
         // Outline
         if (Style.Outline)
         {
-            Text_Object.fontSharedMaterial.SetFloat("_OutlineWidth", 0.3f);
+            Text_Object.fontMaterial.SetFloat("_OutlineWidth", 0.3f);
         }
         else
         {
-            Text_Object.fontSharedMaterial.SetFloat("_OutlineWidth", 0f);
+            Text_Object.fontMaterial.SetFloat("_OutlineWidth", 0f);
         }
 
         // Uppercase

@@ -25,6 +25,7 @@ public class Styles_UI : MonoBehaviour
     public Toggle Toggle_Italic;
     public Toggle Toggle_Bold;
     public TextMeshProUGUI Text_Style_Preview;
+    string Texte_Preview;
     public Script_Standart_Color_Picker Font_Color_Picker;
     public GameObject Panel_Message_Prefab;
 
@@ -130,16 +131,19 @@ public class Styles_UI : MonoBehaviour
         GDEStylesData Selected_Style = new GDEStylesData(Ref_Current_Style);
         
         InputField_Name.text = Selected_Style.Name;
-        // The search starts at index 1, so the first dropdown option is never picked, and the
-        // dropdown keeps its value when no font matches.
+        // The search starts at index 1, so the first dropdown option is never picked for a font;
+        // it is shown, without writing it to the style, when no font matches (an empty one too).
+        bool Police_Trouvee = false;
         for (int i = 1; i < Dropdown_Font.options.Count; i++)
         {
             if (Dropdown_Font.options[i].text == Selected_Style.Font)
             {
                 Dropdown_Font.value = i;
+                Police_Trouvee = true;
                 break;
             }
         }
+        if (!Police_Trouvee) { Dropdown_Font.SetValueWithoutNotify(0); }
         
         Font_Color_Picker.SetUp(Support.Instance().List2Color(Selected_Style.Color));
         
@@ -148,6 +152,9 @@ public class Styles_UI : MonoBehaviour
         Toggle_Italic.isOn = Selected_Style.Italic;
         Toggle_Bold.isOn = Selected_Style.Bold;
 
+        // The style is applied to the preview's own text each time, so its tags do not pile up.
+        if (Texte_Preview == null) { Texte_Preview = Text_Style_Preview.text; }
+        Text_Style_Preview.text = Texte_Preview;
         Styles_Manager.Apply_Style(Text_Style_Preview, Selected_Style);
 
         // Gestion des styles verrouillés

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using GameDataEditor;
@@ -104,6 +105,24 @@ public class J25_PresetsTests
         Assert.True(ui.gameObject.activeSelf);
         Assert.Equal("fdsqjklm", ui.InputField_Module_List.text);
     }
+
+    [Fact]
+    public void Module3_panel_shows_its_style_in_the_caption_and_styles_the_preview_once()
+    {
+        Game.Fresh();
+        var ui = Presets_Scene.Panel<Module3_Preset_UI>(3, out var preset);
+        ui.Dropdown_Styles.captionText = new GameObject("Label").AddComponent<Text>();
+        ui.Text_Preset_Preview.text = "Abc";
+        Module_Presets_UI.Instance().Module_Preset_Authorization(3);
+        Assert.Equal("Standard", ui.Dropdown_Styles.captionText.text);
+
+        var gras = new GDEStylesData("Default_Style").ShallowClone();
+        gras.Bold = true;
+        preset.Ref_Style = gras.Key;
+        Module_Presets_UI.Instance().Setup_Content();
+        Module_Presets_UI.Instance().Setup_Content();
+        Assert.Equal("<b>Abc</b>", ui.Text_Preset_Preview.text);
+    }
 }
 
 public class J26_PresetEditorsTests
@@ -146,6 +165,19 @@ public class J26_PresetEditorsTests
         ui.InputField_Max_Lifes.onEndEdit.Invoke("0");
         Assert.Equal(15, preset.Max_Lifes);
         Assert.Equal("15", ui.InputField_Max_Lifes.text);
+        Assert.Equal(2, Presets_Scene.Messages());
+        // an empty or non-numeric field is refused too, with no message
+        ui.InputField_Max_Lifes.text = "";
+        ui.InputField_Max_Lifes.onEndEdit.Invoke("");
+        Assert.Equal(15, preset.Max_Lifes);
+        Assert.Equal("15", ui.InputField_Max_Lifes.text);
+        ui.InputField_End_Points.text = "dix";
+        ui.InputField_End_Points.gameObject.AddComponent<Preset_Points>().Preset_Change();
+        Assert.Equal("0", ui.InputField_End_Points.text);
+        ui.My_Preset_Time.InputField_Duration_M.text = "trois";
+        ui.My_Preset_Time.Preset_Change();
+        Assert.Equal(0f, preset.Max_Game_Duration);
+        Assert.Equal("0", ui.My_Preset_Time.InputField_Duration_M.text);
         Assert.Equal(2, Presets_Scene.Messages());
 
         ui.InputField_LPM.text = "15";
@@ -195,6 +227,29 @@ public class J26_PresetEditorsTests
         ui.InputField_LPM.text = "10,5";
         lpm.Preset_Change();
         Assert.Equal(2.25f, preset.MPM);
+        var float1 = new GameObject("Float1").AddComponent<InputField>();
+        var duration = new GameObject("Duration").AddComponent<InputField>();
+        float1.text = "2,5";
+        float1.gameObject.AddComponent<Preset_float1>().Preset_Change();
+        duration.text = "90.5";
+        duration.gameObject.AddComponent<Preset_Duration>().Preset_Change();
+        Assert.Equal(2.5f, preset.Module_float1);
+        Assert.Equal(90.5f, preset.Max_Game_Duration);
+
+        // on a device that writes a decimal comma; an empty field keeps the speed
+        var culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("fr-FR");
+        try
+        {
+            ui.InputField_MPM.text = "3,5";
+            mpm.Preset_Change();
+            Assert.Equal(3.5f, preset.MPM);
+            ui.InputField_LPM.text = "";
+            lpm.Preset_Change();
+            Assert.Equal(3.5f, preset.MPM);
+            Assert.Equal("21,0", ui.InputField_LPM.text);
+        }
+        finally { CultureInfo.CurrentCulture = culture; }
     }
 
     [Fact]

@@ -29,6 +29,7 @@ public class J32_StylesTests
         var ui = Game.Build<Styles_UI>();
         ui.Style_List_Item = item.gameObject;
         ui.Panel_Message_Prefab = message.gameObject;
+        ui.Text_Style_Preview.text = "Abc";
         ui.Dropdown_Font.options.AddRange(new[] { "Police", "Arial", "OpenDyslexic" }.Select(f => new Dropdown.OptionData(f)));
         ui.Font_Color_Picker = Game.Build<Script_Standart_Color_Picker>("Font_Color_Picker", ui.Styles_Panel.transform);
         ui.Font_Color_Picker.Color_Picker_Type = "font_color_picker";
@@ -96,7 +97,7 @@ public class J32_StylesTests
         Assert.Equal("OpenDyslexic", style.Font);
         Assert.Equal(new[] { "1", "0", "0", "1" }, style.Color);
         Assert.Equal(Color.red, ui.Text_Style_Preview.color);
-        Assert.StartsWith("<b><i>", ui.Text_Style_Preview.text);
+        Assert.Equal("<b><i>Abc</i></b>", ui.Text_Style_Preview.text);
         Assert.Equal(key, Items(ui).Single(i => i.Selector.activeSelf).My_Style.Key);
 
         ui.Click_Button_Duplicate_Style();
@@ -112,6 +113,8 @@ public class J32_StylesTests
         Assert.Equal(2, Items(ui).Count);
         Assert.DoesNotContain(GDEDataManager.GetAllItems<GDEStylesData>(), s => s.Key == copy);
         Assert.Equal("Default_Style", ui.Ref_Current_Style);
+        Assert.Equal(0, ui.Dropdown_Font.value);
+        Assert.Equal("", new GDEStylesData("Default_Style").Font);
         Assert.Equal(Localisation.txt["Dialog_Delete_Style_Confirm"], Object.FindObjectOfType<Panel_Message_UI>().Message_Text.text);
     }
 
@@ -139,6 +142,15 @@ public class J32_StylesTests
         Assert.Equal("Arial", text.font.name);
         Assert.Equal(0.3f, text.fontSharedMaterial.GetFloat("_OutlineWidth"));
         Assert.Null(Styles_Manager.Get_Style("Inconnu"));
+
+        // two texts of one font keep their own outline
+        var outlined = new GameObject("o").AddComponent<TextMeshProUGUI>();
+        var plain = new GameObject("p").AddComponent<TextMeshProUGUI>();
+        style.Font = "";
+        Styles_Manager.Apply_Style(outlined, style);
+        Styles_Manager.Apply_Style(plain, new GDEStylesData("Default_Style"));
+        Assert.Equal(0.3f, outlined.fontSharedMaterial.GetFloat("_OutlineWidth"));
+        Assert.Equal(0f, plain.fontSharedMaterial.GetFloat("_OutlineWidth"));
     }
 
     [Fact]

@@ -1,8 +1,9 @@
 // Stand-in for TextMesh Pro (TMPro): TMP_Text, TextMeshProUGUI, TextMeshPro, TMP_FontAsset,
 // TMP_Settings and TMP_InputField. A text without its own font uses the default font asset,
 // whose material is shared, so a value set on fontSharedMaterial reaches every text using that
-// font. An input field's text component shows its text followed by a zero-width space, as in TMP,
-// from when the field is enabled. Nothing is drawn.
+// font; fontMaterial gives the text its own copy of that material (then its shared one too). An
+// input field's text component shows its text followed by a zero-width space, as in TMP, from
+// when the field is enabled. Nothing is drawn.
 using System;
 using UnityEngine;
 using UnityEngine.Events;
@@ -41,6 +42,15 @@ namespace TMPro
         {
             get { return sharedMaterial ? sharedMaterial : font.material; }
             set { sharedMaterial = value; }
+        }
+        Material ownMaterial;
+        public Material fontMaterial
+        {
+            get
+            {
+                if (!ownMaterial || sharedMaterial != ownMaterial) sharedMaterial = ownMaterial = new Material(fontSharedMaterial);
+                return ownMaterial;
+            }
         }
     }
 

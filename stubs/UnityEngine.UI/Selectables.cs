@@ -1,7 +1,8 @@
 // Stand-in for Unity's UI controls (UnityEngine.UI Selectable, Button, Toggle, InputField,
 // Slider, Scrollbar, Dropdown, ScrollRect). As in Unity, setting isOn, text or value from code
 // raises onValueChanged when the value changes; a click (OnPointerClick) does nothing on a
-// control that is not interactable.
+// control that is not interactable. A Dropdown's caption shows the chosen option after a change
+// of value, ClearOptions or RefreshShownValue, not after options are added to its list.
 using System;
 using System.Collections.Generic;
 using UnityEngine.Events;
@@ -145,9 +146,22 @@ namespace UnityEngine.UI
                 int n = Mathf.Clamp(value, 0, options.Count - 1);
                 if (n < 0 || v == n) return;
                 v = n;
+                RefreshShownValue();
                 onValueChanged.Invoke(n);
             }
         }
-        public void ClearOptions() { options.Clear(); v = 0; }
+        public Text captionText { get; set; }
+        public void SetValueWithoutNotify(int input)
+        {
+            int n = Mathf.Clamp(input, 0, options.Count - 1);
+            if (n < 0 || v == n) return;
+            v = n;
+            RefreshShownValue();
+        }
+        public void RefreshShownValue()
+        {
+            if (captionText) captionText.text = options.Count > 0 ? options[Mathf.Clamp(v, 0, options.Count - 1)].text ?? "" : "";
+        }
+        public void ClearOptions() { options.Clear(); v = 0; RefreshShownValue(); }
     }
 }

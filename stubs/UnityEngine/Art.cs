@@ -1,5 +1,6 @@
 // Stand-in for Unity's art assets: Sprite, Texture, Texture2D (pixels kept in memory, EncodeToPNG
-// writes a real PNG), Font, Material (keeps the values set on it) and TextAnchor.
+// writes a real PNG), Font, Material (keeps the values set on it; new Material(m) copies them) and
+// TextAnchor.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -99,6 +100,8 @@ namespace UnityEngine
     public class Material : Object
     {
         Dictionary<string, float> values = new Dictionary<string, float>();
+        public Material() { }
+        public Material(Material source) { values = new Dictionary<string, float>(source.values); }
         public void SetFloat(string name, float value) { values[name] = value; }
         public float GetFloat(string name) { return values.TryGetValue(name, out var v) ? v : 0f; }
     }
