@@ -330,21 +330,19 @@ public class Module1_Manager : MonoBehaviour
             return;
         }
 
-        // Capsules are spawned only in continuous mode (Module_bool2). Here current_letter moves
-        // to the letter just shown and a new one is drawn ahead.
-        if (My_Module.Module_bool2)//continue
+        // A capsule is spawned in both modes: on each hit in continuous mode (Module_bool2), on the
+        // MPM timer otherwise. current_letter moves to the letter just shown and a new one is drawn
+        // ahead.
+        Instantiate(Sprite_Capsule, Sprite_Capsule_Container).GetComponent<Module1_Sprite_Capsule_Script>().Setup(My_Module.Key, next_letter);
+
+        current_letter = next_letter;
+        next_letter = Pick_Up_Letter();
+
+        if (My_Module.Module_bool4)
         {
-            Instantiate(Sprite_Capsule, Sprite_Capsule_Container).GetComponent<Module1_Sprite_Capsule_Script>().Setup(My_Module.Key, next_letter);
-
-            current_letter = next_letter;
-            next_letter = Pick_Up_Letter();
-
-            if (My_Module.Module_bool4)
-            {
-                Instantiate(Module1_Next_Letter_Capsule, Sprite_Capsule_Container).GetComponent<Module1_Next_Letter_Script>().Setup(My_Module.Key, current_letter, next_letter);
-            }
-
+            Instantiate(Module1_Next_Letter_Capsule, Sprite_Capsule_Container).GetComponent<Module1_Next_Letter_Script>().Setup(My_Module.Key, current_letter, next_letter);
         }
+
     }
 
     /// <summary>

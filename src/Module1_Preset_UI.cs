@@ -97,11 +97,9 @@ public class Module1_Preset_UI : MonoBehaviour
         Less_Parameters_Button_Click();
 
     }
-    Coroutine Test_Audio;
     void OnDisable()
     {
-        // Unity stops the audio test with the panel, so its sound is stopped here too.
-        if (Test_Audio != null) { Test_Audio = null; Game_Sounds.Instance().Stop_Sound(); }
+
     }
 
     private static Module1_Preset_UI Module1_Preset_Window;
@@ -277,7 +275,7 @@ public class Module1_Preset_UI : MonoBehaviour
         Game_Sounds.Instance().Setup(Ref_Current_Module_Preset);
         Game_Sounds.Instance().Setup_Sound_Volumes();
         Game_Sounds.Instance().Start_Sound();
-        Test_Audio = StartCoroutine(stop_test());
+        StartCoroutine(stop_test());
     }
 
     /// <summary>
@@ -340,7 +338,6 @@ public class Module1_Preset_UI : MonoBehaviour
         }
 
         Game_Sounds.Instance().Stop_Sound();
-        Test_Audio = null;
     }
 
 }

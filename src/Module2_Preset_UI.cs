@@ -108,11 +108,9 @@ public class Module2_Preset_UI : MonoBehaviour
         Less_Parameters_Button_Click ();
     }
 
-    Coroutine Test_Audio;
     private void OnDisable()
     {
-        // Unity stops the audio test with the panel, so its sound is stopped here too.
-        if (Test_Audio != null) { Test_Audio = null; Game_Sounds.Instance ().Stop_Sound (); }
+
     }
 
     public static Module2_Preset_UI Instance()
@@ -356,7 +354,7 @@ public class Module2_Preset_UI : MonoBehaviour
 
         Game_Sounds.Instance ().Start_Sound ();
 
-        Test_Audio = StartCoroutine (stop_test ());
+        StartCoroutine (stop_test ());
     }
 
     /// <summary>
@@ -419,6 +417,5 @@ public class Module2_Preset_UI : MonoBehaviour
         }
 
         Game_Sounds.Instance ().Stop_Sound ();
-        Test_Audio = null;
     }
 }

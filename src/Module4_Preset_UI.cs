@@ -97,11 +97,9 @@ public class Module4_Preset_UI : MonoBehaviour
         Less_Parameters_Button_Click();
     }
 
-    Coroutine Test_Audio;
     private void OnDisable()
     {
-        // Unity stops the audio test with the panel, so its sound is stopped here too.
-        if (Test_Audio != null) { Test_Audio = null; Game_Sounds.Instance().Stop_Sound(); }
+
     }
 
     public static Module4_Preset_UI Instance()
@@ -275,7 +273,7 @@ public class Module4_Preset_UI : MonoBehaviour
         Game_Sounds.Instance().Setup(Ref_Current_Module_Preset);
         Game_Sounds.Instance().Setup_Sound_Volumes();
         Game_Sounds.Instance().Start_Sound();
-        Test_Audio = StartCoroutine(stop_test());
+        StartCoroutine(stop_test());
     }
 
     IEnumerator stop_test()
@@ -315,6 +313,5 @@ public class Module4_Preset_UI : MonoBehaviour
         // Sound is stopped after about 9 seconds: six letters 1 s apart, a 2 s pause, then the 1 s
         // fade.
         Game_Sounds.Instance().Stop_Sound();
-        Test_Audio = null;
     }
 }

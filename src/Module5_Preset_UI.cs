@@ -91,11 +91,8 @@ public class Module5_Preset_UI : MonoBehaviour
         More_Parameters_Panel.SetActive(false);
         Less_Parameters_Button_Click();
     }
-    Coroutine Test_Audio;
     void OnDisable()
     {
-        // Unity stops the audio test with the panel, so its sound is stopped here too.
-        if (Test_Audio != null) { Test_Audio = null; Game_Sounds.Instance().Stop_Sound(); }
     }
     //-Initialisation Singleton
     private static Module5_Preset_UI Module5_Preset_Window;
@@ -255,7 +252,7 @@ public class Module5_Preset_UI : MonoBehaviour
         Game_Sounds.Instance().Setup_Sound_Volumes();
         Game_Sounds.Instance().Start_Sound();
 
-        Test_Audio = StartCoroutine(stop_test());
+        StartCoroutine(stop_test());
     }
 
     /// <summary>
@@ -306,6 +303,5 @@ public class Module5_Preset_UI : MonoBehaviour
         }
 
         Game_Sounds.Instance().Stop_Sound();
-        Test_Audio = null;
     }
 }

@@ -70,11 +70,8 @@ public class Module6_Preset_UI : MonoBehaviour
         More_Parameters_Panel.SetActive(false);
         Less_Parameters_Button_Click();
     }
-    Coroutine Test_Audio;
     void OnDisable()
     {
-        // Unity stops the audio test with the panel, so its sound is stopped here too.
-        if (Test_Audio != null) { Test_Audio = null; Game_Sounds.Instance().Stop_Sound(); }
     }
     /// <summary>
     /// Lazily finds the scene's instance on first use; logs an error and returns null when none is
@@ -287,7 +284,7 @@ public class Module6_Preset_UI : MonoBehaviour
         Game_Sounds.Instance().Setup(Ref_Current_Module_Preset);
         Game_Sounds.Instance().Setup_Sound_Volumes();
         Game_Sounds.Instance().Start_Sound();
-        Test_Audio = StartCoroutine(stop_test());
+        StartCoroutine(stop_test());
     }
 
     /// <summary>
@@ -313,6 +310,5 @@ public class Module6_Preset_UI : MonoBehaviour
             yield return null;
         }
         Game_Sounds.Instance().Stop_Sound();
-        Test_Audio = null;
     }
 }

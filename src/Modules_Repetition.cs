@@ -59,15 +59,15 @@ public class Modules_Repetition : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Reports false when all five slots hold the module, that is after five plays of it in a row.
+	/// Checks the newest four slots, 1 to 4. It reports false when the module was played the last
+	/// four times in a row.
 	/// </summary>
 	public bool Available(int module_num){
 		
 		GDEProfilsData prfldt = new GDEProfilsData(Initialization.Active_Profil);
-		// Example: history 3/3/3/3/3 blocks module 3. History 3/3/3/3/5 does not, because the
+		// Example: history 5/3/3/3/3 blocks module 3. History 3/3/3/3/5 does not, because the
 		// newest slot differs.
-		if(prfldt.last_modules[0]==module_num && 
-		prfldt.last_modules[1]==module_num && 
+		if(prfldt.last_modules[1]==module_num && 
 		prfldt.last_modules[2]==module_num && 
 		prfldt.last_modules[3]==module_num && 
 		prfldt.last_modules[4]==module_num )

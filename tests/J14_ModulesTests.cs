@@ -269,7 +269,7 @@ public class J14_ModulesTests
     }
 
     [Fact]
-    public void A_module_played_five_times_running_goes_through_the_password_box_on_retry()
+    public void A_module_played_four_times_running_goes_through_the_password_box_on_retry()
     {
         Game.Fresh();
         var p = Profil();
@@ -279,7 +279,7 @@ public class J14_ModulesTests
         Game.Build<MDP_Box_UI>().modalPanelObject.SetActive(false);
         Game.Build<Module7_Manager>();
         var menu = Game.Build<Module_Menu_UI>();
-        for (int i = 0; i < 4; i++) repetition.New(7);
+        for (int i = 0; i < 3; i++) repetition.New(7);
         Assert.True(repetition.Available(7));
         menu.Click_Button_Retry();
         Assert.False(MDP_Box_UI.Instance().modalPanelObject.activeSelf);

@@ -187,6 +187,25 @@ public class J17_Letter_Round_EndTests
     }
 
     [Fact]
+    public void Module1_out_of_continuous_mode_brings_a_letter_on_each_tick_of_the_preset_speed()
+    {
+        Game.Fresh();
+        var p = Round_Scene.Profil();
+        Initialization.Active_Module = 1;
+        var preset = new GDEModule_PresetsData(p.Ref_Module1);
+        preset.Module_bool2 = false;
+        preset.MPM = 60;
+        var m = Round_Scene.Module1();
+        Round_Scene.Run();
+
+        m.Start_Game();
+        Round_Scene.Run(4.1f);
+        Assert.Single(m.Sprite_Capsule_Container.GetComponentsInChildren<Module1_Sprite_Capsule_Script>());
+        Round_Scene.Run(2f);
+        Assert.Equal(3, m.Sprite_Capsule_Container.GetComponentsInChildren<Module1_Sprite_Capsule_Script>().Length);
+    }
+
+    [Fact]
     public void Module1_last_life_lost_as_the_time_runs_out_ends_the_round_once()
     {
         Game.Fresh();
