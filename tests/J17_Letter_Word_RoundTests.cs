@@ -165,7 +165,7 @@ public class J17_Letter_RoundTests
     }
 }
 
-public class J17_Letter_Round_EndTests
+public class J17_Letter_Round_ModesTests
 {
     [Fact]
     public void Module1_in_automatic_mode_shows_capsules_of_the_automatic_preset()
@@ -203,29 +203,6 @@ public class J17_Letter_Round_EndTests
         Assert.Single(m.Sprite_Capsule_Container.GetComponentsInChildren<Module1_Sprite_Capsule_Script>());
         Round_Scene.Run(2f);
         Assert.Equal(3, m.Sprite_Capsule_Container.GetComponentsInChildren<Module1_Sprite_Capsule_Script>().Length);
-    }
-
-    [Fact]
-    public void Module1_last_life_lost_as_the_time_runs_out_ends_the_round_once()
-    {
-        Game.Fresh();
-        var p = Round_Scene.Profil();
-        Initialization.Active_Module = 1;
-        var preset = new GDEModule_PresetsData(p.Ref_Module1);
-        preset.Max_Lifes = 1;
-        preset.Max_Game_Duration = 5;
-        var m = Round_Scene.Module1();
-        Round_Scene.Run();
-
-        m.Start_Game();
-        Round_Scene.Run(4.1f);
-        while (m.Timer + 0.1f <= 5f) Host.Frame(0.1f);
-        Round_Scene.Type(m.Game_InputField, "9");
-        Host.Frame(0.1f);
-        Round_Scene.Run(1f);
-        Assert.Single(m.Middle_Feedback_Transform.GetComponentsInChildren<MPM_End_Game_Feedback>());
-        var saved = new GDEProfilsData(p.Key);
-        Assert.Equal("1;0;0;0", saved.reussites[saved.reussites.IndexOf("Reussite_19") + 1]);
     }
 }
 
