@@ -325,14 +325,14 @@ public class Module1_Preset_UI : MonoBehaviour
 
 
         float currentTime = 0;
-        float start_Voices_Audio_Source = Game_Sounds.Instance().Noises_Audio_Source.volume;
+        float start_Noises_Audio_Source = Game_Sounds.Instance().Noises_Audio_Source.volume;
         float start_Music_Audio_Source = Game_Sounds.Instance().Music_Audio_Source.volume;
 
         // Lerp clamps t at 1, so the last frame sets the volume exactly to zero.
         while (currentTime < 1)
         {
             currentTime += Time.deltaTime;
-            Game_Sounds.Instance().Noises_Audio_Source.volume = Mathf.Lerp(start_Voices_Audio_Source, 0, currentTime);
+            Game_Sounds.Instance().Noises_Audio_Source.volume = Mathf.Lerp(start_Noises_Audio_Source, 0, currentTime);
             Game_Sounds.Instance().Music_Audio_Source.volume = Mathf.Lerp(start_Music_Audio_Source, 0, currentTime);
             yield return null;
         }

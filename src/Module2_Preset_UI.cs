@@ -401,7 +401,7 @@ public class Module2_Preset_UI : MonoBehaviour
         float currentTime = 0.0f;
         // Start volumes are captured once so the Lerp runs linearly from them to 0 over one second
         // of frames.
-        float start_Voices_Audio_Source = Game_Sounds.Instance ().Noises_Audio_Source.volume;
+        float start_Noises_Audio_Source = Game_Sounds.Instance ().Noises_Audio_Source.volume;
         float start_Music_Audio_Source = Game_Sounds.Instance ().Music_Audio_Source.volume;
 
         while (currentTime < 1.0f)
@@ -410,7 +410,7 @@ public class Module2_Preset_UI : MonoBehaviour
 
             // currentTime can pass 1 on the last frame; Mathf.Lerp clamps t, so the volume ends at
             // exactly 0.
-            Game_Sounds.Instance ().Noises_Audio_Source.volume = Mathf.Lerp (start_Voices_Audio_Source, 0, currentTime);
+            Game_Sounds.Instance ().Noises_Audio_Source.volume = Mathf.Lerp (start_Noises_Audio_Source, 0, currentTime);
             Game_Sounds.Instance ().Music_Audio_Source.volume = Mathf.Lerp (start_Music_Audio_Source, 0, currentTime);
 
             yield return null;

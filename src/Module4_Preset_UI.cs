@@ -297,15 +297,15 @@ public class Module4_Preset_UI : MonoBehaviour
         yield return new WaitForSeconds(2f);
         // Begin to Lerp to turn off the volume. Start at 100 and take 1s to finish
         float currentTime = 0.0f;
-        // Despite its name, this holds the noises source volume; the voice itself is not faded.
-        float start_Voices_Audio_Source = Game_Sounds.Instance().Noises_Audio_Source.volume;
+        // Only noises and music are faded; the voice itself is not.
+        float start_Noises_Audio_Source = Game_Sounds.Instance().Noises_Audio_Source.volume;
         float start_Music_Audio_Source = Game_Sounds.Instance().Music_Audio_Source.volume;
         do
         {
             currentTime += Time.deltaTime;
             // currentTime is the Lerp factor, so the fade takes about 1 second from the starting
             // volume down to 0.
-            Game_Sounds.Instance().Noises_Audio_Source.volume = Mathf.Lerp(start_Voices_Audio_Source, 0f, currentTime);
+            Game_Sounds.Instance().Noises_Audio_Source.volume = Mathf.Lerp(start_Noises_Audio_Source, 0f, currentTime);
             Game_Sounds.Instance().Music_Audio_Source.volume = Mathf.Lerp(start_Music_Audio_Source, 0f, currentTime);
             yield return null;
         } while (currentTime < 1f);

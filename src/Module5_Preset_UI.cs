@@ -290,14 +290,14 @@ public class Module5_Preset_UI : MonoBehaviour
         yield return new WaitForSeconds(1f);
 
         float currentTime = 0;
-        float start_Voices_Audio_Source = Game_Sounds.Instance().Noises_Audio_Source.volume;
+        float start_Noises_Audio_Source = Game_Sounds.Instance().Noises_Audio_Source.volume;
         float start_Music_Audio_Source = Game_Sounds.Instance().Music_Audio_Source.volume;
         // currentTime is used directly as the Lerp factor, so the fade lasts one second whatever
         // the frame rate.
         while (currentTime < 1)
         {
             currentTime += Time.deltaTime;
-            Game_Sounds.Instance().Noises_Audio_Source.volume = Mathf.Lerp(start_Voices_Audio_Source, 0, currentTime);
+            Game_Sounds.Instance().Noises_Audio_Source.volume = Mathf.Lerp(start_Noises_Audio_Source, 0, currentTime);
             Game_Sounds.Instance().Music_Audio_Source.volume = Mathf.Lerp(start_Music_Audio_Source, 0, currentTime);
             yield return null;
         }

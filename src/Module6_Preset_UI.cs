@@ -295,7 +295,7 @@ public class Module6_Preset_UI : MonoBehaviour
         GameDataEditor.GDEModule_PresetsData Presets = new GameDataEditor.GDEModule_PresetsData(Ref_Current_Module_Preset);
 
         float currentTime = 0;
-        float start_Voices_Audio_Source = Game_Sounds.Instance().Noises_Audio_Source.volume;
+        float start_Noises_Audio_Source = Game_Sounds.Instance().Noises_Audio_Source.volume;
         float start_Music_Audio_Source = Game_Sounds.Instance().Music_Audio_Source.volume;
 
         // Lerp clamps its factor at 1, so volumes reach 0 after one second; the loop still runs
@@ -304,7 +304,7 @@ public class Module6_Preset_UI : MonoBehaviour
         {
             currentTime += Time.deltaTime;
 
-            Game_Sounds.Instance().Noises_Audio_Source.volume = Mathf.Lerp(start_Voices_Audio_Source, 0, currentTime);
+            Game_Sounds.Instance().Noises_Audio_Source.volume = Mathf.Lerp(start_Noises_Audio_Source, 0, currentTime);
             Game_Sounds.Instance().Music_Audio_Source.volume = Mathf.Lerp(start_Music_Audio_Source, 0, currentTime);
 
             yield return null;
