@@ -165,7 +165,7 @@ public class Module1_Preset_UI : MonoBehaviour
         // Visual Configuration
         Background_Color_Picker.SetUp(Support.Instance().List2Color(Preset.UI_Bg_Color));
 
-        // Only changes this local copy before its use ends in this method.
+        // A field setter writes at once, so this stores 250 in the preset itself.
         Preset.Text_Size = 250;
 
         

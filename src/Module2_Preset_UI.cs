@@ -230,8 +230,7 @@ public class Module2_Preset_UI : MonoBehaviour
         Toggle_Param_mode1_Time_Group.isOn = ! My_Module.Module_bool2;
         Toggle_Param_mode1_Click_Group.isOn = My_Module.Module_bool2;
 
-        // An empty display duration falls back to "2"; the default is only written to this local
-        // data object.
+        // An empty display duration falls back to "2", which is also written into the preset.
         if (My_Module.Module_Text1 == "")
         {
             InputField_Display_Duration.text = "2";
@@ -245,8 +244,7 @@ public class Module2_Preset_UI : MonoBehaviour
 
         Toggle_Allowed_Errors.isOn = My_Module.Module_bool4;
 
-        // Dictation mode needs the voice, so it is forced on for display; like above, this is not
-        // saved here.
+        // Dictation mode needs the voice, so the voice is turned on in the preset as well.
         if (My_Module.Module_bool1 && ! My_Module.Background_Voice)
         {
             My_Module.Background_Voice = true;
