@@ -239,7 +239,7 @@ public class Module2_Preset_UI : MonoBehaviour
         }
         else
         {
-            InputField_Display_Duration.text = My_Module.Module_Text1.ToString();
+            InputField_Display_Duration.text = My_Module.Module_Text1;
         }
 
         Toggle_Allowed_Errors.isOn = My_Module.Module_bool4;

@@ -34,7 +34,7 @@ public class Preset_List1_coma : MonoBehaviour
         string[] ValsSring = content.Split(',');
         foreach(string ValString in ValsSring)
         {
-            My_Preset.Module_List1.Add(ValString.ToString());
+            My_Preset.Module_List1.Add(ValString);
         }
 
         My_Preset.Set_Module_List1();
