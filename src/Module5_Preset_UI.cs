@@ -79,8 +79,8 @@ public class Module5_Preset_UI : MonoBehaviour
             GDEStylesData Data = All_Styles[i];
             if (!Data.Active) { continue; }
 
-            Dropdown.OptionData data = new Dropdown.OptionData(Data.Name);
-            Dropdown_Styles.options.Add(data);
+            Dropdown.OptionData My_Option = new Dropdown.OptionData(Data.Name);
+            Dropdown_Styles.options.Add(My_Option);
             My_Styles.Add(Data.Key);
         }
         // Options added to the list do not show by themselves: the caption shows the chosen one.

@@ -31,7 +31,7 @@ public class Preset_Time : MonoBehaviour
         // Minutes and seconds are combined into total seconds, so 2 and 30 give 150.
         int Minutes, Secondes;
         bool Nombres = int.TryParse(InputField_Duration_M.text, out Minutes) & int.TryParse(InputField_Duration_S.text, out Secondes);
-        int Content = Minutes * 60 + Secondes;
+        int Duree = Minutes * 60 + Secondes;
 
         // Text that is not a number is refused, and so is a zero duration while points and lives
         // are also zero. The fields are restored from the preset.
@@ -39,12 +39,12 @@ public class Preset_Time : MonoBehaviour
         {
             Setup_Content();
         }
-        else if (Content == 0 & My_Preset.End_Points == 0 & My_Preset.Max_Lifes == 0)
+        else if (Duree == 0 & My_Preset.End_Points == 0 & My_Preset.Max_Lifes == 0)
         {
             Setup_Content();
             transform.parent.GetComponent<End_Game_Toggles>().At_Least_One_Message();
         }
-        else { My_Preset.Max_Game_Duration = Content; }
+        else { My_Preset.Max_Game_Duration = Duree; }
 
  
 
