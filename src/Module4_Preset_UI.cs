@@ -295,7 +295,7 @@ public class Module4_Preset_UI : MonoBehaviour
         yield return new WaitForSeconds(1f);
         if (My_Module.Background_Voice) RT_Speaker_Script.Instance().Speak("f", true);
         yield return new WaitForSeconds(2f);
-        // Begin to Lerp to turn off the volume. Start at 100 and take 1s to finish
+        // Begin to Lerp to turn off the volume, from its current level, and take 1s to finish
         float currentTime = 0.0f;
         // Only noises and music are faded; the voice itself is not.
         float start_Noises_Audio_Source = Game_Sounds.Instance().Noises_Audio_Source.volume;

@@ -261,8 +261,8 @@ public class Module5_Preset_UI : MonoBehaviour
     /// </summary>
     private IEnumerator stop_test()
     {
-        // The preset is read again here, so the voice setting is the one saved for this preset,
-        // not the unsaved toggle.
+        // The preset is read once here, so the voice setting is the one stored for this preset
+        // when the test starts.
         GDEModule_PresetsData My_Module = new GDEModule_PresetsData(Ref_Current_Module_Preset);
 
         yield return new WaitForSeconds(1f);
