@@ -230,8 +230,7 @@ public class Module2_Preset_UI : MonoBehaviour
         Toggle_Param_mode1_Time_Group.isOn = ! My_Module.Module_bool2;
         Toggle_Param_mode1_Click_Group.isOn = My_Module.Module_bool2;
 
-        // An empty display duration falls back to "2"; the default is only written to this local
-        // data object.
+        // An empty display duration falls back to "2", which is also written into the preset.
         if (My_Module.Module_Text1 == "")
         {
             InputField_Display_Duration.text = "2";
@@ -240,13 +239,12 @@ public class Module2_Preset_UI : MonoBehaviour
         }
         else
         {
-            InputField_Display_Duration.text = My_Module.Module_Text1.ToString();
+            InputField_Display_Duration.text = My_Module.Module_Text1;
         }
 
         Toggle_Allowed_Errors.isOn = My_Module.Module_bool4;
 
-        // Dictation mode needs the voice, so it is forced on for display; like above, this is not
-        // saved here.
+        // Dictation mode needs the voice, so the voice is turned on in the preset as well.
         if (My_Module.Module_bool1 && ! My_Module.Background_Voice)
         {
             My_Module.Background_Voice = true;
@@ -401,7 +399,7 @@ public class Module2_Preset_UI : MonoBehaviour
         float currentTime = 0.0f;
         // Start volumes are captured once so the Lerp runs linearly from them to 0 over one second
         // of frames.
-        float start_Voices_Audio_Source = Game_Sounds.Instance ().Noises_Audio_Source.volume;
+        float start_Noises_Audio_Source = Game_Sounds.Instance ().Noises_Audio_Source.volume;
         float start_Music_Audio_Source = Game_Sounds.Instance ().Music_Audio_Source.volume;
 
         while (currentTime < 1.0f)
@@ -410,7 +408,7 @@ public class Module2_Preset_UI : MonoBehaviour
 
             // currentTime can pass 1 on the last frame; Mathf.Lerp clamps t, so the volume ends at
             // exactly 0.
-            Game_Sounds.Instance ().Noises_Audio_Source.volume = Mathf.Lerp (start_Voices_Audio_Source, 0, currentTime);
+            Game_Sounds.Instance ().Noises_Audio_Source.volume = Mathf.Lerp (start_Noises_Audio_Source, 0, currentTime);
             Game_Sounds.Instance ().Music_Audio_Source.volume = Mathf.Lerp (start_Music_Audio_Source, 0, currentTime);
 
             yield return null;

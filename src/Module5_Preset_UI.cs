@@ -79,8 +79,8 @@ public class Module5_Preset_UI : MonoBehaviour
             GDEStylesData Data = All_Styles[i];
             if (!Data.Active) { continue; }
 
-            Dropdown.OptionData data = new Dropdown.OptionData(Data.Name);
-            Dropdown_Styles.options.Add(data);
+            Dropdown.OptionData My_Option = new Dropdown.OptionData(Data.Name);
+            Dropdown_Styles.options.Add(My_Option);
             My_Styles.Add(Data.Key);
         }
         // Options added to the list do not show by themselves: the caption shows the chosen one.
@@ -261,8 +261,8 @@ public class Module5_Preset_UI : MonoBehaviour
     /// </summary>
     private IEnumerator stop_test()
     {
-        // The preset is read again here, so the voice setting is the one saved for this preset,
-        // not the unsaved toggle.
+        // The preset is read once here, so the voice setting is the one stored for this preset
+        // when the test starts.
         GDEModule_PresetsData My_Module = new GDEModule_PresetsData(Ref_Current_Module_Preset);
 
         yield return new WaitForSeconds(1f);
@@ -290,14 +290,14 @@ public class Module5_Preset_UI : MonoBehaviour
         yield return new WaitForSeconds(1f);
 
         float currentTime = 0;
-        float start_Voices_Audio_Source = Game_Sounds.Instance().Noises_Audio_Source.volume;
+        float start_Noises_Audio_Source = Game_Sounds.Instance().Noises_Audio_Source.volume;
         float start_Music_Audio_Source = Game_Sounds.Instance().Music_Audio_Source.volume;
         // currentTime is used directly as the Lerp factor, so the fade lasts one second whatever
         // the frame rate.
         while (currentTime < 1)
         {
             currentTime += Time.deltaTime;
-            Game_Sounds.Instance().Noises_Audio_Source.volume = Mathf.Lerp(start_Voices_Audio_Source, 0, currentTime);
+            Game_Sounds.Instance().Noises_Audio_Source.volume = Mathf.Lerp(start_Noises_Audio_Source, 0, currentTime);
             Game_Sounds.Instance().Music_Audio_Source.volume = Mathf.Lerp(start_Music_Audio_Source, 0, currentTime);
             yield return null;
         }
