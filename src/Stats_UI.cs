@@ -329,7 +329,7 @@ public class Stats_UI : MonoBehaviour {
             return;
         }
 
-        // Sorting is ordinal, which orders "YYYY-MM-DD" strings chronologically, so the month
+        // The default string sort orders "YYYY-MM-DD" strings chronologically, so the month
         // labels come out in order; Keep_Best_per_Day puts the points in date order.
         Record_Dates.Sort();
 
@@ -588,8 +588,8 @@ public class Stats_UI : MonoBehaviour {
         // Mathf.Max on an empty array returns 0, but callers only reach this when there is data.
         float Max_Bound = Mathf.Max(Global_Stats_Y.ToArray());
         // Rounds to nearest ten then adds one; e.g. max 47 gives 5+1=6, so the axis tops at 60
-        // with 5 grid lines and 7 labels. A max of 54 also gives 60, so the highest point can sit
-        // at the top edge.
+        // with 5 grid lines and 7 labels. A max of 54 also gives 60, so the top of the axis is
+        // always above the highest point.
         Max_Bound = Mathf.RoundToInt(Max_Bound / 10.0f) + 1;
         chart.AxisConfig.VerticalAxisConfig.Bounds.Max = 10 * Max_Bound;
         chart.GridConfig.HorizontalLinesCount = (int)Max_Bound-1;
@@ -637,9 +637,9 @@ public class Stats_UI : MonoBehaviour {
     /// <returns>Date convertie</returns>
     private float Date2Float(string Date)
     {
-        // Approximate day count using 30-day months and 360-day years counted from 2020, reading
-        // only the last two year digits; e.g. "2023-03-15" gives 15+90+360*3=1185. It is monotonic
-        // only within this scheme, and years before 2020 turn negative.
+        // Approximate day count using 30-day months and 360-day years. Only the last two year
+        // digits are read and 2020 is taken from them, so every value is negative; e.g.
+        // "2023-03-15" gives 15+90+360*(23-2020)=-718815. Dates from 2000 to 2099 keep their order.
         return float.Parse(Date.Substring(8,2))+30*float.Parse(Date.Substring(5,2))+360*(float.Parse(Date.Substring(2,2))-2020);
     }
 
