@@ -71,7 +71,7 @@ public class Achievement_List_Item:MonoBehaviour
 		}
 		for(int i=0;i<Progression_Array.Length;i++)
 		{
-			GameObject listObj = Instantiate(Progress_bar, Progress_bar_container) as GameObject;
+			GameObject listObj = Instantiate(Progress_bar, Progress_bar_container);
 			Progress_bar My_Item = listObj.GetComponent<Progress_bar>();
 			My_Item.Setup_Content(My_Reussite.Objectifs[i],int.Parse(Progression_Array[i]),My_Reussite.Count[i]);
 		}

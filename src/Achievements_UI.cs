@@ -53,7 +53,7 @@ public class Achievements_UI:MonoBehaviour
 		{
 			if (liste_des_Reussites[i].Active) //si active = true
 			{
-				GameObject listObj = Instantiate(Reussite_Prefab, Reussites_Container) as GameObject;
+				GameObject listObj = Instantiate(Reussite_Prefab, Reussites_Container);
 				Achievement_List_Item My_Item = listObj.GetComponent<Achievement_List_Item>();
 				int index_data = My_Profil.reussites.IndexOf(liste_des_Reussites[i].Key);
 				My_Item.Setup_Content(My_Profil.reussites[index_data],My_Profil.reussites[index_data+1],My_Profil.reussites[index_data+2]);				
