@@ -36,14 +36,14 @@ public class Modules_Available_Progress_Auto : MonoBehaviour
 		}else{
 			if(param_button)
 			{
-				this.gameObject.SetActive(module_num == 3);
+				this.gameObject.SetActive(module_num == (int) Modules_UI.Module_Type.Evaluation);
 			}else{
 				if(Support.Instance().Get_Auto_Preset(module_num) == "")
 				{
 					MonBouton.interactable = false;
 					Image_Non_dispo.SetActive(true);
 					Text_Module_bloque_Mode_Auto.SetActive(true);
-					if(module_num == 3)
+					if(module_num == (int) Modules_UI.Module_Type.Evaluation)
 					{
 						Text_Evaluation_Mode_Auto.SetActive(true);
 						MonBouton.interactable = true;
