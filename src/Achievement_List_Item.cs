@@ -52,9 +52,9 @@ public class Achievement_List_Item:MonoBehaviour
 
 		string[] Progression_Array=Progression.Split(";"[0]);
 		string Progression_String="";
-		foreach(string coucou in Progression_Array)
+		foreach(string Progression_Part in Progression_Array)
 		{
-			Progression_String=Progression_String+coucou+";";
+			Progression_String=Progression_String+Progression_Part+";";
 		}
 		Debug.Log("Ref_Achievement : "+Progression_String);
 

@@ -174,27 +174,27 @@ public class Portrait_UI : MonoBehaviour
                 if (Categorie == "Profil")
                 {
                     // Each card sets its own highlight from the profile in its Setup_Content.
-                    GameObject Prefab1 = Instantiate(Profil_Image_Prefab, Profil_Images_Container);
-                    Profil_Image_List_Item_UI Prefab2 = Prefab1.GetComponent<Profil_Image_List_Item_UI>();
-                    Prefab2.Setup_Content(My_Element.Ref, false);
+                    GameObject Card_Object = Instantiate(Profil_Image_Prefab, Profil_Images_Container);
+                    Profil_Image_List_Item_UI Card = Card_Object.GetComponent<Profil_Image_List_Item_UI>();
+                    Card.Setup_Content(My_Element.Ref, false);
                 }
                 else if (Categorie == "Pet")
                 {
-                    GameObject Prefab1 = Instantiate(Pet_Image_Prefab, Profil_Images_Container);
-                    Pet_Image_List_Item_UI Prefab2 = Prefab1.GetComponent<Pet_Image_List_Item_UI>();
-                    Prefab2.Setup_Content(My_Element.Ref);
+                    GameObject Card_Object = Instantiate(Pet_Image_Prefab, Profil_Images_Container);
+                    Pet_Image_List_Item_UI Card = Card_Object.GetComponent<Pet_Image_List_Item_UI>();
+                    Card.Setup_Content(My_Element.Ref);
                 }
                 else if (Categorie == "Frame")
                 {
-                    GameObject Prefab1 = Instantiate(Frame_Image_Prefab, Profil_Images_Container);
-                    Frame_Image_List_Item_UI Prefab2 = Prefab1.GetComponent<Frame_Image_List_Item_UI>();
-                    Prefab2.Setup_Content(My_Element.Ref);
+                    GameObject Card_Object = Instantiate(Frame_Image_Prefab, Profil_Images_Container);
+                    Frame_Image_List_Item_UI Card = Card_Object.GetComponent<Frame_Image_List_Item_UI>();
+                    Card.Setup_Content(My_Element.Ref);
                 }
                 else if (Categorie == "Smiley")
                 {
-                    GameObject Prefab1 = Instantiate(Smiley_Image_Prefab, Profil_Images_Container);
-                    Smiley_Image_List_Item_UI Prefab2 = Prefab1.GetComponent<Smiley_Image_List_Item_UI>();
-                    Prefab2.Setup_Content(My_Element.Ref);
+                    GameObject Card_Object = Instantiate(Smiley_Image_Prefab, Profil_Images_Container);
+                    Smiley_Image_List_Item_UI Card = Card_Object.GetComponent<Smiley_Image_List_Item_UI>();
+                    Card.Setup_Content(My_Element.Ref);
                 }
             }
         }

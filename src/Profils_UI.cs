@@ -216,8 +216,8 @@ public class Profils_UI : MonoBehaviour
         // example after every profile was discarded as incomplete.
         if (nombre_profils_actifs == 0 & !archived)
         {
-            string path = Application.persistentDataPath + "/gde_mod_data_backup.bytes";
-            if (File.Exists(path))
+            string backup_path = Application.persistentDataPath + "/gde_mod_data_backup.bytes";
+            if (File.Exists(backup_path))
             {
                 Dialog_Box_Details newChoice = new Dialog_Box_Details();
                 newChoice.title = Localisation.txt["Dialog_Restaure_Title"];
@@ -229,9 +229,9 @@ public class Profils_UI : MonoBehaviour
                     {
                         // The backup overwrites the live data file, and the app quits so the data
                         // is loaded again from the restored file on the next launch.
-                        string path2 = Application.persistentDataPath + "/gde_mod_data.bytes";
-                        File.Delete(path2);
-                        File.Copy(path, path2);
+                        string data_path = Application.persistentDataPath + "/gde_mod_data.bytes";
+                        File.Delete(data_path);
+                        File.Copy(backup_path, data_path);
                         Application.Quit();
                     }
                 };

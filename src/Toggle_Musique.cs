@@ -11,23 +11,23 @@ public class Toggle_Musique : MonoBehaviour
 
     public void Toggle_Musique_Change()
     {
-		GDEModule_PresetsData prl = new GDEModule_PresetsData(Module_Presets_UI.Instance().Ref_Current_Module_Preset);
+		GDEModule_PresetsData My_Preset = new GDEModule_PresetsData(Module_Presets_UI.Instance().Ref_Current_Module_Preset);
 
 		if (GetComponent<UnityEngine.UI.Toggle>().isOn)
         {
 			// Turning music on from zero restores a volume of 5, so the toggle never leaves music
 			// "on" but silent.
-			if (prl.Background_Music_Volume == 0) prl.Background_Music_Volume = 5;
+			if (My_Preset.Background_Music_Volume == 0) My_Preset.Background_Music_Volume = 5;
 			Bloc_Musique.SetActive(true);
         }
         else
         {
 			// Music off is stored as volume 0, which is the value the toggle-on branch checks for.
-			prl.Background_Music_Volume = 0;
+			My_Preset.Background_Music_Volume = 0;
 			Bloc_Musique.SetActive(false);
         }
 		
-		Monitoring.Instance().Action_Change_Parametre(prl.Module, paramID);
+		Monitoring.Instance().Action_Change_Parametre(My_Preset.Module, paramID);
 		Module_Presets_UI.Instance().Setup_Content(0);
 	}
 }
