@@ -52,9 +52,9 @@ public class Achievement_List_Item:MonoBehaviour
 
 		string[] Progression_Array=Progression.Split(";"[0]);
 		string Progression_String="";
-		foreach(string coucou in Progression_Array)
+		foreach(string Progression_Part in Progression_Array)
 		{
-			Progression_String=Progression_String+coucou+";";
+			Progression_String=Progression_String+Progression_Part+";";
 		}
 		Debug.Log("Ref_Achievement : "+Progression_String);
 
@@ -71,7 +71,7 @@ public class Achievement_List_Item:MonoBehaviour
 		}
 		for(int i=0;i<Progression_Array.Length;i++)
 		{
-			GameObject listObj = Instantiate(Progress_bar, Progress_bar_container) as GameObject;
+			GameObject listObj = Instantiate(Progress_bar, Progress_bar_container);
 			Progress_bar My_Item = listObj.GetComponent<Progress_bar>();
 			My_Item.Setup_Content(My_Reussite.Objectifs[i],int.Parse(Progression_Array[i]),My_Reussite.Count[i]);
 		}
