@@ -14,17 +14,17 @@ public class Preset_Voice_Volume : MonoBehaviour {
 		// An empty reference means no module panel is open, so there is no preset record to write
 		// to.
 		if(Module_Presets_UI.Instance().Ref_Current_Module_Preset=="") return;
-		GDEModule_PresetsData prl = new GDEModule_PresetsData(Module_Presets_UI.Instance().Ref_Current_Module_Preset);
+		GDEModule_PresetsData My_Preset = new GDEModule_PresetsData(Module_Presets_UI.Instance().Ref_Current_Module_Preset);
 		
-		prl.Background_Voice_Volume = (int)GetComponent<Slider>().value;
+		My_Preset.Background_Voice_Volume = (int)GetComponent<Slider>().value;
 		
 		Module_Presets_UI.Instance().Setup_Content(0);
 	}
 	public void Monitoring_Change(){
 		Debug.Log("Monitoring_Change Slider release");
-		GDEModule_PresetsData prl = new GDEModule_PresetsData(Module_Presets_UI.Instance().Ref_Current_Module_Preset);
+		GDEModule_PresetsData My_Preset = new GDEModule_PresetsData(Module_Presets_UI.Instance().Ref_Current_Module_Preset);
 		// Reports which module and which setting changed. It is meant for slider release, not
 		// every value change.
-		Monitoring.Instance().Action_Change_Parametre(prl.Module, paramID);
+		Monitoring.Instance().Action_Change_Parametre(My_Preset.Module, paramID);
 	}
 }
