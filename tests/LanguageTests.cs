@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-public class J02_LanguageTests
+public class LanguageTests
 {
     [Fact]
     public void Switch_saves_the_language_rebuilds_the_table_and_refreshes_texts_images_and_version()

@@ -6,7 +6,7 @@ using UnityEngine.UI;
 using UnityEngine.Video;
 using Xunit;
 
-public class J43_SmallPartsTests
+public class SmallPartsTests
 {
     [Fact]
     public void Dialog_box_shows_its_choices_runs_the_chosen_one_and_closes_on_enter()

@@ -7,7 +7,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>The profile and the prefabs a module 3 to 6 round is played with.</summary>
-static class Rounds_3_6
+static class Round_Parts
 {
     /// <summary>The shared parts of a module scene, then a profile as J4 leaves it (its own preset clone).</summary>
     public static GDEProfilsData Profil(int module)
@@ -49,7 +49,7 @@ static class Rounds_3_6
     }
 }
 
-public class J19_RoundsTests
+public class Evaluation_Text_RoundTests
 {
     static Module_3_Manager Module3_Scene()
     {
@@ -58,7 +58,7 @@ public class J19_RoundsTests
         m.Input_Text_Object = m.Input_Field.gameObject;
         m.Input_Field.verticalScrollbar = m.Input_Field.gameObject.AddComponent<Scrollbar>();
         m.Ref_Text_Object.AddComponent<ScrollRect>().verticalScrollbar = m.Ref_Text_Object.AddComponent<Scrollbar>();
-        m.Start_Game_Feedback = Rounds_3_6.Prefab("Go");
+        m.Start_Game_Feedback = Round_Parts.Prefab("Go");
         m.End_Game_Feedback = Game.Prefab<MPM_End_Game_Feedback>();
         m.gameObject.SetActive(true);
         Game.Run(0.1f);
@@ -68,8 +68,8 @@ public class J19_RoundsTests
     [Fact]
     public void J19_evaluation_text_typed_coloured_ends_on_time_and_records_the_speed()
     {
-        var profil = Rounds_3_6.Profil(3);
-        Rounds_3_6.Preset(profil, 3).Module_bool3 = true;
+        var profil = Round_Parts.Profil(3);
+        Round_Parts.Preset(profil, 3).Module_bool3 = true;
         var m = Module3_Scene();
 
         var setup = Game.Build<Module_3_Setup_Manager>();
@@ -93,7 +93,7 @@ public class J19_RoundsTests
         Assert.NotEqual("", p.last_evaluation);
         Assert.Equal(1, p.Money);
         Assert.Equal(3, p.last_modules[4]);
-        Assert.Equal(speed.ToString("0.0"), Rounds_3_6.End_Window(m.Middle_Feedback_Transform).MPM.text);
+        Assert.Equal(speed.ToString("0.0"), Round_Parts.End_Window(m.Middle_Feedback_Transform).MPM.text);
 
         Game.Run(3f);
         m.Click_Button_Close();
@@ -108,8 +108,8 @@ public class J19_RoundsTests
     [Fact]
     public void An_evaluation_with_nothing_typed_records_nothing_and_pays_nothing()
     {
-        var profil = Rounds_3_6.Profil(3);
-        Rounds_3_6.Preset(profil, 3).Max_Game_Duration = 10;
+        var profil = Round_Parts.Profil(3);
+        Round_Parts.Preset(profil, 3).Max_Game_Duration = 10;
         var m = Module3_Scene();
 
         m.Start_Game();
@@ -118,13 +118,13 @@ public class J19_RoundsTests
         Assert.Empty(p.Module3_Speed_Records);
         Assert.Equal(0f, p.vitesse_de_frappe[1]);
         Assert.Equal(0, p.Money);
-        var window = Rounds_3_6.End_Window(m.Middle_Feedback_Transform);
+        var window = Round_Parts.End_Window(m.Middle_Feedback_Transform);
         Assert.True(window.Block_Zero_MPM.activeSelf);
         Assert.False(window.Image_PO.activeSelf);
     }
 }
 
-public class J20_RoundsTests
+public class Falling_Letters_RoundTests
 {
     static Module4_Manager Module4_Scene()
     {
@@ -132,11 +132,11 @@ public class J20_RoundsTests
         Game.Build<Background_Lettres_event>();
         var m = Game.Build<Module4_Manager>(active: false);
         var capsule = Game.Build<Module4_Sprite_Capsule_Script>("Capsule", null, false);
-        capsule.Success_Game_Feedback = Rounds_3_6.Prefab("Hit");
-        capsule.Failure_Game_Feedback = Rounds_3_6.Prefab("Lost");
+        capsule.Success_Game_Feedback = Round_Parts.Prefab("Hit");
+        capsule.Failure_Game_Feedback = Round_Parts.Prefab("Lost");
         Host.Prefab(capsule.gameObject).SetActive(true);
         m.Sprite_Capsule = capsule.gameObject;
-        m.Start_Game_Feedback = Rounds_3_6.Prefab("Go");
+        m.Start_Game_Feedback = Round_Parts.Prefab("Go");
         m.End_Game_Feedback = Game.Prefab<MPM_End_Game_Feedback>();
         m.Game_InputField.onValueChanged.AddListener(_ => m.Game_InputField_Change());
         m.gameObject.SetActive(true);
@@ -147,8 +147,8 @@ public class J20_RoundsTests
     [Fact]
     public void J20_falling_letters_hit_by_keys_missed_ones_cost_lives_then_records()
     {
-        var profil = Rounds_3_6.Profil(4);
-        var preset = Rounds_3_6.Preset(profil, 4);
+        var profil = Round_Parts.Profil(4);
+        var preset = Round_Parts.Preset(profil, 4);
         preset.Max_Lifes = 3;
         preset.End_Points = 3;
         var m = Module4_Scene();
@@ -184,7 +184,7 @@ public class J20_RoundsTests
         var p = new GDEProfilsData(profil.Key);
         Assert.InRange(Assert.Single(p.Module4_Speed_Records), 1.5f, 2.5f);
         Assert.Equal(new[] { "1", "0;1", "0;1;0;0" }, new[] { "Reussite_07", "Reussite_17", "Reussite_19" }.Select(r => p.reussites[p.reussites.IndexOf(r) + 1]));
-        var window = Rounds_3_6.End_Window(m.Middle_Feedback_Transform);
+        var window = Round_Parts.End_Window(m.Middle_Feedback_Transform);
         Assert.Equal("3 / 3", window.Points_Data.text);
         Assert.Equal("1 / 3", window.Lifes_Data.text);
         Assert.Equal(1, p.Money);
@@ -193,8 +193,8 @@ public class J20_RoundsTests
     [Fact]
     public void In_casino_mode_a_hit_brings_the_next_letter_and_of_two_keys_at_once_only_the_last_counts()
     {
-        var profil = Rounds_3_6.Profil(4);
-        var preset = Rounds_3_6.Preset(profil, 4);
+        var profil = Round_Parts.Profil(4);
+        var preset = Round_Parts.Preset(profil, 4);
         preset.Module_bool1 = false;
         preset.Module_bool2 = true;
         preset.Max_Lifes = 3;
@@ -216,8 +216,8 @@ public class J20_RoundsTests
     [Fact]
     public void The_last_life_lost_as_the_next_letter_is_due_ends_the_round_once()
     {
-        var profil = Rounds_3_6.Profil(4);
-        Rounds_3_6.Preset(profil, 4).Max_Lifes = 1;
+        var profil = Round_Parts.Profil(4);
+        Round_Parts.Preset(profil, 4).Max_Lifes = 1;
         var m = Module4_Scene();
 
         m.Start_Game();
@@ -230,7 +230,7 @@ public class J20_RoundsTests
     }
 }
 
-public class J21_RoundsTests
+public class Word_Prompts_RoundTests
 {
     static GameObject Vehicle(string name)
     {
@@ -245,8 +245,8 @@ public class J21_RoundsTests
     {
         var m = Game.Build<Module5_Manager>(active: false);
         m.Mode2_Sprite_Capsule = Game.Prefab<Module5_Sprite_Capsule_Script>();
-        m.Error_Text = Rounds_3_6.Prefab("Error");
-        m.Start_Game_Feedback = Rounds_3_6.Prefab("Go");
+        m.Error_Text = Round_Parts.Prefab("Error");
+        m.Start_Game_Feedback = Round_Parts.Prefab("Go");
         m.End_Game_Feedback = Game.Prefab<MPM_End_Game_Feedback>();
         m.Player_Vehicle_Prefab = Vehicle("Player");
         m.Opponent_Vehicle_Prefab = Vehicle("Opponent");
@@ -259,8 +259,8 @@ public class J21_RoundsTests
     [Fact]
     public void J21_word_prompts_validated_by_length_or_enter_score_race_and_record()
     {
-        var profil = Rounds_3_6.Profil(5);
-        var preset = Rounds_3_6.Preset(profil, 5);
+        var profil = Round_Parts.Profil(5);
+        var preset = Round_Parts.Preset(profil, 5);
         preset.Max_Lifes = 3;
         preset.End_Points = 30;
         preset.UI_Bg_Color = new System.Collections.Generic.List<string> { "0", "0.5", "1", "1" };
@@ -306,7 +306,7 @@ public class J21_RoundsTests
         var p = new GDEProfilsData(profil.Key);
         Assert.Equal(60f / m.Timer * (m.Letters_Count / 6f), Assert.Single(p.Module5_Speed_Records));
         Assert.Equal(new[] { "1", "0;1", "0;0;0;1" }, new[] { "Reussite_13", "Reussite_18", "Reussite_19" }.Select(r => p.reussites[p.reussites.IndexOf(r) + 1]));
-        var window = Rounds_3_6.End_Window(m.Middle_Feedback_Transform);
+        var window = Round_Parts.End_Window(m.Middle_Feedback_Transform);
         Assert.Equal("30 sur 30", window.Points_Data.text);
         Assert.Equal("2 sur 3", window.Lifes_Data.text);
     }
@@ -314,8 +314,8 @@ public class J21_RoundsTests
     [Fact]
     public void An_answer_past_the_word_length_is_judged_and_a_wrong_word_at_the_buzzer_ends_the_round_once()
     {
-        var profil = Rounds_3_6.Profil(5);
-        var preset = Rounds_3_6.Preset(profil, 5);
+        var profil = Round_Parts.Profil(5);
+        var preset = Round_Parts.Preset(profil, 5);
         preset.Max_Lifes = 2;
         preset.Max_Game_Duration = 10;
         var m = Module5_Scene();
@@ -336,7 +336,7 @@ public class J21_RoundsTests
     }
 }
 
-public class J22_RoundsTests
+public class Click_Targets_RoundTests
 {
     static Module6_Sprite_Capsule_Script[] Targets(Module6_Manager m)
     {
@@ -345,15 +345,15 @@ public class J22_RoundsTests
 
     static void Click_At(Vector3 world)
     {
-        Host.Click(0, Rounds_3_6.Screen_Point(world));
+        Host.Click(0, Round_Parts.Screen_Point(world));
         Game.Run(0.1f);
     }
 
     [Fact]
     public void J22_clicks_pop_targets_or_miss_them_for_points_lives_and_end()
     {
-        var profil = Rounds_3_6.Profil(6);
-        var preset = Rounds_3_6.Preset(profil, 6);
+        var profil = Round_Parts.Profil(6);
+        var preset = Round_Parts.Preset(profil, 6);
         preset.Max_Lifes = 3;
         preset.End_Points = 2;
         Initialization.Active_Event = "Event_Noel";
@@ -373,7 +373,7 @@ public class J22_RoundsTests
             deploy.transform.SetParent(m.Sprite_Capsule_Container, false);
             deploy.transform.position = new Vector3(-6f + i * 1.5f, i % 2 == 0 ? 2f : -2f, 0);
         }
-        m.Start_Game_Feedback = Rounds_3_6.Prefab("Go");
+        m.Start_Game_Feedback = Round_Parts.Prefab("Go");
         m.End_Game_Feedback = Game.Prefab<MPM_End_Game_Feedback>();
         m.gameObject.SetActive(true);
         Game.Build<MouseClickDetector>().My_Manager = m;
@@ -400,7 +400,7 @@ public class J22_RoundsTests
         Assert.True(line.enabled);
         Assert.Equal(new Vector3(0, 4.5f, 0), line.GetPosition(1));
 
-        Host.Click(1, Rounds_3_6.Screen_Point(Targets(m)[0].transform.position));
+        Host.Click(1, Round_Parts.Screen_Point(Targets(m)[0].transform.position));
         Game.Run(0.4f);
         Assert.Equal(0, m.Points);
         Assert.Equal(2, m.Lifes);
@@ -414,7 +414,7 @@ public class J22_RoundsTests
         Game.Run(1f);
         Assert.False(m.GameOn);
         Assert.Empty(Targets(m));
-        var window = Rounds_3_6.End_Window(m.Middle_Feedback_Transform);
+        var window = Round_Parts.End_Window(m.Middle_Feedback_Transform);
         Assert.Equal("2 sur 2", window.Points_Data.text);
         Assert.Equal("2 sur 3", window.Lifes_Data.text);
     }

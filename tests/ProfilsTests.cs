@@ -103,7 +103,7 @@ public class Profils_Scene
     public static List<GDEProfilsData> Profils() { return GDEDataManager.GetAllItems<GDEProfilsData>().Where(p => p.Active).ToList(); }
 }
 
-public class J03_ProfilsTests
+public class ProfilsTests
 {
     [Fact]
     public void J3_list_shows_live_or_archived_purges_incomplete_and_migrates_older_profiles()

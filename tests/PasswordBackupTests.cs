@@ -7,7 +7,7 @@ using UnityEngine.SceneManagement;
 using Xunit;
 
 /// <summary>Password box, access settings, backups and the reset of preferences (J10-J13).</summary>
-public class J10_PasswordBackupTests
+public class PasswordBackupTests
 {
     static Dialog_Box_UI Dialog()
     {

@@ -8,7 +8,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>J28 statistics, J29 CSV export, J30 achievements, J31 store.</summary>
-public class J28_StatsAchievementsStoreTests
+public class StatsAchievementsStoreTests
 {
     /// <summary>An active profile cloned from Empty_Profil, as profile creation makes it.</summary>
     static GDEProfilsData Profil()

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-public class J23_EvaluationTests
+public class EvaluationTests
 {
     /// <summary>A live profile at the given school level, made the active one.</summary>
     static GDEProfilsData Profil(string level)

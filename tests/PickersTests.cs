@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-public class J09_PickersTests
+public class PickersTests
 {
     [Fact]
     public void J9_first_run_pickers_store_school_system_and_keyboard_and_name_the_level()

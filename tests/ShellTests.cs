@@ -8,7 +8,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-public class J36_ShellTests
+public class ShellTests
 {
     [Fact]
     public void Terms_show_until_accepted_and_the_policy_link_opens()
@@ -150,7 +150,7 @@ public class J36_ShellTests
     [Fact]
     public void File_panel_saves_lists_and_deletes_in_its_documents_folder()
     {
-        string documents = J27_WordListTests.Documents(Game.Fresh());
+        string documents = WordListTests.Documents(Game.Fresh());
         var item = Game.Build<File_List_Item_Script>(active: false);
         Host.Prefab(item.gameObject).SetActive(true);
         var files = Game.Build<File_manager>();

@@ -54,7 +54,7 @@ static class Presets_Scene
     public static int Messages() { return UnityEngine.Object.FindObjectsOfType<Panel_Message_UI>().Length; }
 }
 
-public class J25_PresetsTests
+public class PresetsTests
 {
     [Fact]
     public void Settings_window_shows_the_profile_preset_of_the_module_and_close_saves()
@@ -125,7 +125,7 @@ public class J25_PresetsTests
     }
 }
 
-public class J26_PresetEditorsTests
+public class PresetEditorsTests
 {
     [Fact]
     public void Editors_write_their_field_and_keep_one_end_condition()

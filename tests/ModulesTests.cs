@@ -7,7 +7,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>J14 modules screen, J15 launching a module, J16 round menu and end window.</summary>
-public class J14_ModulesTests
+public class ModulesTests
 {
     /// <summary>An active profile cloned from Empty_Profil, as profile creation makes it.</summary>
     static GDEProfilsData Profil(string niveau = "School_Level_CE1")

@@ -89,7 +89,7 @@ static class Round_Scene
     }
 }
 
-public class J17_Letter_RoundTests
+public class Letter_RoundTests
 {
     static Module1_Sprite_Capsule_Script Capsule(Module1_Manager m)
     {
@@ -165,7 +165,7 @@ public class J17_Letter_RoundTests
     }
 }
 
-public class J17_Letter_Round_ModesTests
+public class Letter_Round_ModesTests
 {
     [Fact]
     public void Module1_in_automatic_mode_shows_capsules_of_the_automatic_preset()
@@ -206,7 +206,7 @@ public class J17_Letter_Round_ModesTests
     }
 }
 
-public class J18_Word_RoundTests
+public class Word_RoundTests
 {
     [Fact]
     public void Module2_round_shows_then_hides_each_word_judges_the_answer_and_records()

@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-public class J01_StartTests
+public class StartTests
 {
     [Fact]
     public void Start_loads_data_picks_language_then_asks_for_the_main_menu()

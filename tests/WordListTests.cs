@@ -5,7 +5,7 @@ using GameDataEditor;
 using UnityEngine;
 using Xunit;
 
-public class J27_WordListTests
+public class WordListTests
 {
     /// <summary>The documents folder of this run, inside its fresh data folder.</summary>
     public static string Documents(string dir)

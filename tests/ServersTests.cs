@@ -11,7 +11,7 @@ using Xunit;
 /// The licence and demo-date servers are not replaced: unreachable, they give no licence and no
 /// trial days. The version file is served on this machine.
 /// </summary>
-public class J33_ServersTests
+public class ServersTests
 {
     [Fact]
     public void Licence_with_no_reachable_server_stores_no_key_and_shows_its_panels()

@@ -6,7 +6,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-public class J32_StylesTests
+public class StylesTests
 {
     static Dialog_Box_UI box;
     static Toggle outline;
