@@ -41,7 +41,7 @@ public class EvaluationTests
     }
 
     [Fact]
-    public void J23_Evaluation_test_counts_faults_pauses_and_writes_the_speeds()
+    public void Evaluation_test_counts_faults_pauses_and_writes_the_speeds()
     {
         var (menu, eval, res) = Evaluateur("School_Level_CE1");
         Assert.True(menu.Start_Button.activeSelf);
@@ -91,7 +91,7 @@ public class EvaluationTests
     }
 
     [Fact]
-    public void J23_A_speed_over_the_target_is_shown_but_saved_at_the_target()
+    public void A_speed_over_the_target_is_shown_but_saved_at_the_target()
     {
         var (menu, eval, res) = Evaluateur("School_Level_CE2");
         menu.Click_Start_Button();
@@ -107,7 +107,7 @@ public class EvaluationTests
     }
 
     [Fact]
-    public void J23_Stop_returns_to_the_start_menu_a_new_start_begins_from_zero_and_Close_leaves()
+    public void Stop_returns_to_the_start_menu_a_new_start_begins_from_zero_and_Close_leaves()
     {
         var (menu, eval, res) = Evaluateur("School_Level_CE1");
         menu.Click_Start_Button();
@@ -130,7 +130,7 @@ public class EvaluationTests
     static string Shown(float v) { return v.ToString("0.0"); }
 
     [Fact]
-    public void J24_Speed_bar_counts_up_to_each_new_best_and_the_target_moves_the_profile_up_a_level()
+    public void Speed_bar_counts_up_to_each_new_best_and_the_target_moves_the_profile_up_a_level()
     {
         Game.Fresh();
         var p = Profil("School_Level_CE1");

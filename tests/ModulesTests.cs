@@ -52,7 +52,7 @@ public class ModulesTests
     static bool Ouvert(Modules_UI ui, int n) { return ui.boutons_modules.First(b => b.module_num == n).GetComponent<Button>().interactable; }
 
     [Fact]
-    public void J14_Modules_screen_shows_profile_unlocked_modules_gold_speed_and_welcomes_the_event_once()
+    public void Modules_screen_shows_profile_unlocked_modules_gold_speed_and_welcomes_the_event_once()
     {
         Game.Fresh();
         var p = Profil();
@@ -89,7 +89,7 @@ public class ModulesTests
     }
 
     [Fact]
-    public void J14_Without_a_school_level_the_pick_opens_refuses_the_blank_entry_and_writes_the_level()
+    public void Without_a_school_level_the_pick_opens_refuses_the_blank_entry_and_writes_the_level()
     {
         Game.Fresh();
         var p = Profil(niveau: "");
@@ -155,7 +155,7 @@ public class ModulesTests
     }
 
     [Fact]
-    public void J15_Load_Module_sets_the_module_asks_for_its_scene_and_gives_an_empty_word_preset_the_default_list()
+    public void Load_Module_sets_the_module_asks_for_its_scene_and_gives_an_empty_word_preset_the_default_list()
     {
         Game.Fresh();
         var p = Profil();
@@ -176,7 +176,7 @@ public class ModulesTests
     }
 
     [Fact]
-    public void J15_Over_the_repeat_limit_the_password_box_opens_and_the_right_password_launches()
+    public void Over_the_repeat_limit_the_password_box_opens_and_the_right_password_launches()
     {
         Game.Fresh();
         var p = Profil();
@@ -205,7 +205,7 @@ public class ModulesTests
     }
 
     [Fact]
-    public void J16_End_window_shows_the_round_pays_gold_records_the_play_and_the_menu_reaches_the_manager()
+    public void End_window_shows_the_round_pays_gold_records_the_play_and_the_menu_reaches_the_manager()
     {
         Game.Fresh();
         var p = Profil();

@@ -55,7 +55,7 @@ public class PasswordBackupTests
     }
 
     [Fact]
-    public void J10_Right_password_opens_each_guarded_screen_wrong_one_warns_Escape_closes()
+    public void Right_password_opens_each_guarded_screen_wrong_one_warns_Escape_closes()
     {
         Game.Fresh();
         new GDEPasswordData("Password").MDP = "chat";
@@ -124,7 +124,7 @@ public class PasswordBackupTests
     }
 
     [Fact]
-    public void J11_Access_settings_write_the_password_and_what_it_guards_then_those_screens_ask()
+    public void Access_settings_write_the_password_and_what_it_guards_then_those_screens_ask()
     {
         Game.Fresh();
         Dialog();
@@ -174,7 +174,7 @@ public class PasswordBackupTests
     }
 
     [Fact]
-    public void J12_Backup_is_made_once_a_day_shown_restored_exported_and_imported()
+    public void Backup_is_made_once_a_day_shown_restored_exported_and_imported()
     {
         string dir = Game.Fresh();
         var dialog = Dialog();
@@ -251,7 +251,7 @@ public class PasswordBackupTests
     }
 
     [Fact]
-    public void J13_Reset_empties_the_preferences_only_after_Yes_then_asks_to_quit()
+    public void Reset_empties_the_preferences_only_after_Yes_then_asks_to_quit()
     {
         Game.Fresh();
         var dialog = Dialog();

@@ -64,7 +64,7 @@ public class StatsAchievementsStoreTests
     }
 
     [Fact]
-    public void J28_Stats_button_charts_the_best_speed_per_day_overall_and_per_module_or_says_there_is_none()
+    public void Stats_button_charts_the_best_speed_per_day_overall_and_per_module_or_says_there_is_none()
     {
         Game.Fresh();
         var p = Profil();
@@ -106,7 +106,7 @@ public class StatsAchievementsStoreTests
     }
 
     [Fact]
-    public void J29_Export_writes_one_row_per_record_to_the_chosen_file_and_nothing_when_cancelled()
+    public void Export_writes_one_row_per_record_to_the_chosen_file_and_nothing_when_cancelled()
     {
         string dir = Game.Fresh();
         var p = Profil();
@@ -152,7 +152,7 @@ public class StatsAchievementsStoreTests
     static string Etat(GDEProfilsData p, string cle, int decalage) { return new GDEProfilsData(p.Key).reussites[p.reussites.IndexOf(cle) + decalage]; }
 
     [Fact]
-    public void J30_Rounds_fill_achievements_the_list_shows_them_and_a_reward_is_paid_once()
+    public void Rounds_fill_achievements_the_list_shows_them_and_a_reward_is_paid_once()
     {
         Game.Fresh();
         var p = Profil();
@@ -235,7 +235,7 @@ public class StatsAchievementsStoreTests
     static string Dernier_Message() { return Object.FindObjectsOfType<Panel_Message_UI>().Last().Message_Text.text; }
 
     [Fact]
-    public void J31_Store_lists_a_category_with_price_and_state_and_a_confirmed_buy_takes_the_gold()
+    public void Store_lists_a_category_with_price_and_state_and_a_confirmed_buy_takes_the_gold()
     {
         Game.Fresh();
         var p = Profil();

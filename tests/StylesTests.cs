@@ -57,7 +57,7 @@ public class StylesTests
     }
 
     [Fact]
-    public void J32_Style_editor_lists_creates_edits_duplicates_and_deletes_styles()
+    public void Style_editor_lists_creates_edits_duplicates_and_deletes_styles()
     {
         var ui = Styles_Scene();
         ui.Styles_Authorization();
@@ -119,7 +119,7 @@ public class StylesTests
     }
 
     [Fact]
-    public void J32_Apply_Style_gives_size_case_bold_italic_colour_font_outline_and_Get_Style_finds_by_name()
+    public void Apply_Style_gives_size_case_bold_italic_colour_font_outline_and_Get_Style_finds_by_name()
     {
         Game.Fresh();
         Game.Build<Support>();
@@ -154,7 +154,7 @@ public class StylesTests
     }
 
     [Fact]
-    public void J32_Guarded_styles_open_only_after_the_right_password()
+    public void Guarded_styles_open_only_after_the_right_password()
     {
         var ui = Styles_Scene();
         var mdp = Game.Build<MDP_Box_UI>();
