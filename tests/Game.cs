@@ -10,7 +10,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Builds what a job's scene would hold: a fresh engine and data folder, the game's static state
+/// Builds what a test's scene would hold: a fresh engine and data folder, the game's static state
 /// as at launch, and script objects whose UI fields are filled with new UI objects.
 /// </summary>
 public static class Game

@@ -6,7 +6,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>J14 modules screen, J15 launching a module, J16 round menu and end window.</summary>
+/// <summary>The modules screen, launching a module, the round menu and the end window.</summary>
 public class ModulesTests
 {
     /// <summary>An active profile cloned from Empty_Profil, as profile creation makes it.</summary>

@@ -6,7 +6,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-/// <summary>Password box, access settings, backups and the reset of preferences (J10-J13).</summary>
+/// <summary>Password box, access settings, backups and the reset of preferences.</summary>
 public class PasswordBackupTests
 {
     static Dialog_Box_UI Dialog()

@@ -9,7 +9,7 @@ using Xunit;
 /// <summary>The profile and the prefabs a module 3 to 6 round is played with.</summary>
 static class Round_Parts
 {
-    /// <summary>The shared parts of a module scene, then a profile as J4 leaves it (its own preset clone).</summary>
+    /// <summary>The shared parts of a module scene, then a profile as profile creation leaves it (its own preset clone).</summary>
     public static GDEProfilsData Profil(int module)
     {
         Game.Fresh();

@@ -7,7 +7,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>J28 statistics, J29 CSV export, J30 achievements, J31 store.</summary>
+/// <summary>Statistics, CSV export, achievements and the store.</summary>
 public class StatsAchievementsStoreTests
 {
     /// <summary>An active profile cloned from Empty_Profil, as profile creation makes it.</summary>
