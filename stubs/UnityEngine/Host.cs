@@ -250,9 +250,7 @@ namespace UnityEngine
             {
                 if (co.owner.destroyed) { co.done = true; return; }
                 var top = co.stack.Peek();
-                bool more;
-                more = top.MoveNext();
-                if (!more)
+                if (!top.MoveNext())
                 {
                     co.stack.Pop();
                     if (co.stack.Count == 0) { co.done = true; return; }
