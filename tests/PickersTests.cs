@@ -4,7 +4,7 @@ using Xunit;
 public class PickersTests
 {
     [Fact]
-    public void first_run_pickers_store_school_system_and_keyboard_and_name_the_level()
+    public void First_run_pickers_store_school_system_and_keyboard_and_name_the_level()
     {
         Game.Fresh();
         var ecole = Game.Build<School_System_UI>();

@@ -106,7 +106,7 @@ public class Profils_Scene
 public class ProfilsTests
 {
     [Fact]
-    public void list_shows_live_or_archived_purges_incomplete_and_migrates_older_profiles()
+    public void List_shows_live_or_archived_purges_incomplete_and_migrates_older_profiles()
     {
         var s = new Profils_Scene();
         var lea = s.Creer("Léa", 3, "Profile_Image_01");
@@ -140,7 +140,7 @@ public class ProfilsTests
     }
 
     [Fact]
-    public void with_no_profile_left_the_daily_backup_is_offered_and_restored()
+    public void With_no_profile_left_the_daily_backup_is_offered_and_restored()
     {
         var s = new Profils_Scene();
         var lea = s.Creer("Léa", 3, "Profile_Image_01");
@@ -159,7 +159,7 @@ public class ProfilsTests
     }
 
     [Fact]
-    public void create_clones_template_and_presets_saves_name_level_picture_and_caps_at_two()
+    public void Create_clones_template_and_presets_saves_name_level_picture_and_caps_at_two()
     {
         var s = new Profils_Scene();
         s.Liste.Profil_Creation_Authorization();
@@ -193,7 +193,7 @@ public class ProfilsTests
     }
 
     [Fact]
-    public void edit_saves_new_name_and_level_and_keeps_the_profiles_own_picture()
+    public void Edit_saves_new_name_and_level_and_keeps_the_profiles_own_picture()
     {
         var s = new Profils_Scene();
         s.Creer("Léa", 3, "Profile_Image_01");
@@ -217,7 +217,7 @@ public class ProfilsTests
     }
 
     [Fact]
-    public void delete_after_yes_removes_profile_and_presets_from_list_and_saved_data()
+    public void Delete_after_yes_removes_profile_and_presets_from_list_and_saved_data()
     {
         var s = new Profils_Scene();
         var lea = s.Creer("Léa", 3, "Profile_Image_01");
@@ -249,7 +249,7 @@ public class ProfilsTests
     }
 
     [Fact]
-    public void teacher_options_after_password_write_every_field_and_refuse_an_empty_name()
+    public void Teacher_options_after_password_write_every_field_and_refuse_an_empty_name()
     {
         var s = new Profils_Scene();
         s.Creer("Léa", 3, "Profile_Image_01");
@@ -297,7 +297,7 @@ public class ProfilsTests
     }
 
     [Fact]
-    public void avatar_chooser_lists_owned_and_starting_items_and_writes_and_redraws_a_pick()
+    public void Avatar_chooser_lists_owned_and_starting_items_and_writes_and_redraws_a_pick()
     {
         var s = new Profils_Scene();
         var lea = s.Creer("Léa", 3, "Profile_Image_01");

@@ -66,7 +66,7 @@ public class Evaluation_Text_RoundTests
     }
 
     [Fact]
-    public void evaluation_text_typed_coloured_ends_on_time_and_records_the_speed()
+    public void Evaluation_text_typed_coloured_ends_on_time_and_records_the_speed()
     {
         var profil = Round_Parts.Profil(3);
         Round_Parts.Preset(profil, 3).Module_bool3 = true;
@@ -145,7 +145,7 @@ public class Falling_Letters_RoundTests
     }
 
     [Fact]
-    public void falling_letters_hit_by_keys_missed_ones_cost_lives_then_records()
+    public void Falling_letters_hit_by_keys_missed_ones_cost_lives_then_records()
     {
         var profil = Round_Parts.Profil(4);
         var preset = Round_Parts.Preset(profil, 4);
@@ -257,7 +257,7 @@ public class Word_Prompts_RoundTests
     }
 
     [Fact]
-    public void word_prompts_validated_by_length_or_enter_score_race_and_record()
+    public void Word_prompts_validated_by_length_or_enter_score_race_and_record()
     {
         var profil = Round_Parts.Profil(5);
         var preset = Round_Parts.Preset(profil, 5);
@@ -350,7 +350,7 @@ public class Click_Targets_RoundTests
     }
 
     [Fact]
-    public void clicks_pop_targets_or_miss_them_for_points_lives_and_end()
+    public void Clicks_pop_targets_or_miss_them_for_points_lives_and_end()
     {
         var profil = Round_Parts.Profil(6);
         var preset = Round_Parts.Preset(profil, 6);
