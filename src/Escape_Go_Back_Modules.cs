@@ -5,8 +5,6 @@ public class Escape_Go_Back_Modules : MonoBehaviour
 
     void Update()
     {
-        //src_presets_to_evaluator15
-
         //si le window de preset du module est actif on sort
         if (Module_Presets_UI.Instance().Module1_Preset_Panel.activeInHierarchy)
         return;

@@ -177,7 +177,7 @@ public class Module2_Manager : MonoBehaviour
             Debug.Log("Word_List AVANT " + Word_List);
             Debug.Log("Word_List.EndsWith(\"_main\") " + item.EndsWith("_main"));
 
-            // EndsWith also takes list names shorter than five characters.
+            // A list key ending in "_main" is looked up without that suffix.
             if (item.EndsWith("_main"))
             {
                 Word_List = item.Substring(0, item.Length - 5);

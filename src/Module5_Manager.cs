@@ -563,8 +563,8 @@ public class Module5_Manager : MonoBehaviour
 
     public void Click_Button_Retry()
     {
-        // GameStarted is false only after End_Game, so the words-per-minute entry is logged only
-        // for a finished round, and "not finished" otherwise.
+        // GameStarted is false and Timer above zero only after End_Game, so the words-per-minute
+        // entry is logged only for a finished round, and "not finished" otherwise.
         if (!GameStarted && Timer > 0)
         {
             My_Profil.logs.Insert(0, (System.DateTime.Now).ToString(Localisation.txt["Logs_Profil_Format_Date"]) + "\t\t" + Localisation.txt["Module_RepetitiondeMots_Titre_LABEL"] + "\t\t" + (60 / Timer * (Letters_Count / 6f)).ToString("0.0") + " " + Localisation.txt["Logs_Profil_MPM"]);
