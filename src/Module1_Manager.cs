@@ -467,7 +467,7 @@ public class Module1_Manager : MonoBehaviour
         yield return new WaitForSeconds(0.5f);
 
         //feedback
-        MPM_End_Game_Feedback Off = Instantiate(End_Game_Feedback, Middle_Feedback_Transform).GetComponent<MPM_End_Game_Feedback>();
+        MPM_End_Game_Feedback Feedback = Instantiate(End_Game_Feedback, Middle_Feedback_Transform).GetComponent<MPM_End_Game_Feedback>();
 
         string Point = "";
         if (My_Module.End_Points > 0)
@@ -481,7 +481,7 @@ public class Module1_Manager : MonoBehaviour
             Vie = Lifes.ToString() + " sur " + My_Module.Max_Lifes.ToString();
         }
 
-        Off.Setup_Content(My_Profil.Key, Top_Speed, Speed, Timer, Point, Vie);
+        Feedback.Setup_Content(My_Profil.Key, Top_Speed, Speed, Timer, Point, Vie);
     }
 
 

@@ -456,9 +456,9 @@ public class Module4_Manager : MonoBehaviour
         // raises this change again, which judges the kept character.
         if (Game_InputField.text.Length > 1) { Game_InputField.text = Game_InputField.text[Game_InputField.text.Length - 1].ToString(); return; }
 
-        string Yolo = Game_InputField.text;
+        string Tapped_Caractere = Game_InputField.text;
 
-        if (!Active_Letters.Contains(Yolo))
+        if (!Active_Letters.Contains(Tapped_Caractere))
         {
             Lifes -= 1;
             Camera.main.GetComponent<AudioSource>().PlayOneShot(Error_Sound, 1f);
@@ -467,12 +467,12 @@ public class Module4_Manager : MonoBehaviour
         {
             if (Caractere_Event != null)
             {
-                Caractere_Event(Yolo);
+                Caractere_Event(Tapped_Caractere);
             }
 
             // Removes the first match only, so duplicate letters on screen each need their own key
             // press.
-            Active_Letters.Remove(Yolo);
+            Active_Letters.Remove(Tapped_Caractere);
         }
 
         Game_InputField.text = "";
