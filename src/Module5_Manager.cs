@@ -496,17 +496,17 @@ public class Module5_Manager : MonoBehaviour
         // On envoie à monitoring
         Monitoring.Instance().Action_End_Module(5);
 
-        float Speed = -1;
+        float Top_Speed = -1;
         if (My_Profil.Module5_Speed_Records.Count > 0)
         {
-            // Speed stays -1 when the profile has no record yet; this lets the end screen tell a
+            // Top_Speed stays -1 when the profile has no record yet; this lets the end screen tell a
             // first run from a real best score.
-            Speed = Mathf.Max(My_Profil.Module5_Speed_Records.ToArray());
+            Top_Speed = Mathf.Max(My_Profil.Module5_Speed_Records.ToArray());
         }
         // Words per minute uses the usual five-letters-plus-space word of 6 characters: 300
         // letters in 120 s gives 60 / 120 * (300 / 6) = 25. Timer is zero if the round ends on its
         // first frame, which would make this value infinite.
-        StartCoroutine(End_Game_Event(60 / Timer * (Letters_Count / 6f), Speed));
+        StartCoroutine(End_Game_Event(60 / Timer * (Letters_Count / 6f), Top_Speed));
 
         Achievements_Manager.Instance().Add_Achievement("Reussite_01", 1);
         Achievements_Manager.Instance().Add_Achievement("Reussite_02", 1);

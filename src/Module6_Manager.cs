@@ -241,15 +241,15 @@ public class Module6_Manager : MonoBehaviour
         }
 
         Debug.Log("FEEDBACK FIN MODULE");
-        float Speed = -1f;
+        float Top_Speed = -1f;
         // Best speed so far, or -1 when there is no record yet.
         if(My_Profil.Module6_Speed_Records.Count > 0)
         {
-            Speed = Mathf.Max(My_Profil.Module6_Speed_Records.ToArray());
+            Top_Speed = Mathf.Max(My_Profil.Module6_Speed_Records.ToArray());
         }
         // Words per minute, counting 6 letters as one word: 300 letters in 120 s gives 0.5 × 50 =
         // 25.
-        StartCoroutine(End_Game_Event((60f / Timer) * (Letters_Count / 6f), Speed));
+        StartCoroutine(End_Game_Event((60f / Timer) * (Letters_Count / 6f), Top_Speed));
         
         // A round with no letters shows feedback but saves no record.
         if (Letters_Count == 0) { return; }
@@ -272,12 +272,12 @@ public class Module6_Manager : MonoBehaviour
         yield return new WaitForSeconds(0.5f);
 
         MPM_End_Game_Feedback My_Feedback = Instantiate(End_Game_Feedback, Middle_Feedback_Transform).GetComponent<MPM_End_Game_Feedback>();
-        string Top_String = "";
-        if(My_Module.End_Points > 0) {  Top_String = Points.ToString() + " sur " + My_Module.End_Points.ToString(); }
+        string Points_String = "";
+        if(My_Module.End_Points > 0) {  Points_String = Points.ToString() + " sur " + My_Module.End_Points.ToString(); }
 
-        string Top_String_2 = "";
-        if(My_Module.Max_Lifes > 0) {  Top_String_2 = Lifes.ToString() + " sur " + My_Module.Max_Lifes.ToString(); }
-        My_Feedback.Setup_Content(My_Profil.Key, Top_Speed, Speed, Timer, Top_String, Top_String_2);
+        string Lifes_String = "";
+        if(My_Module.Max_Lifes > 0) {  Lifes_String = Lifes.ToString() + " sur " + My_Module.Max_Lifes.ToString(); }
+        My_Feedback.Setup_Content(My_Profil.Key, Top_Speed, Speed, Timer, Points_String, Lifes_String);
     }
 
     /// <summary>
