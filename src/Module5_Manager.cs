@@ -379,7 +379,7 @@ public class Module5_Manager : MonoBehaviour
 
         // Old capsules are removed with Destroy, which only takes effect at the end of the frame,
         // so the new capsule briefly shares the container with them.
-        GameObject Mode2_New_Capsule = (GameObject)Instantiate(Mode2_Sprite_Capsule, Sprite_Capsule_Container);
+        GameObject Mode2_New_Capsule = Instantiate(Mode2_Sprite_Capsule, Sprite_Capsule_Container);
         Mode2_Current_Capsule = Mode2_New_Capsule.GetComponent<Module5_Sprite_Capsule_Script>();
         Mode2_Current_Capsule.Setup(My_Module.Key);
 
@@ -410,14 +410,14 @@ public class Module5_Manager : MonoBehaviour
         }
 
         //Creation du véhicule départ
-        GameObject Player_Vehicle_Creation = (GameObject)Instantiate(Player_Vehicle_Prefab, Player_Vehicle_Transform);
+        GameObject Player_Vehicle_Creation = Instantiate(Player_Vehicle_Prefab, Player_Vehicle_Transform);
         Player_Vehicle = Player_Vehicle_Creation;
 
         //Wait pour disproportion taille
         yield return new WaitForSeconds(1.0f);
 
         //Creation du progo vehicule
-        GameObject Oppponent_Vehicle_Creation = (GameObject)Instantiate(Opponent_Vehicle_Prefab, Opponent_Vehicle_Transform);
+        GameObject Oppponent_Vehicle_Creation = Instantiate(Opponent_Vehicle_Prefab, Opponent_Vehicle_Transform);
         Opponent_Vehicle = Oppponent_Vehicle_Creation;
     }
 
@@ -443,7 +443,7 @@ public class Module5_Manager : MonoBehaviour
         }
 
         //Apparition d'un nouveau progo
-        GameObject new_opponent = (GameObject)Instantiate(Opponent_Vehicle_Prefab, Opponent_Vehicle_Transform);
+        GameObject new_opponent = Instantiate(Opponent_Vehicle_Prefab, Opponent_Vehicle_Transform);
         Opponent_Vehicle = new_opponent;
 
     }
