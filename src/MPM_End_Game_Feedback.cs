@@ -55,7 +55,7 @@ public class MPM_End_Game_Feedback : MonoBehaviour
 		}
 
 		// Only module 3 updates the overall typing speed and the evaluation date.
-		if (Initialization.Active_Module == 3) {
+		if (Initialization.Active_Module == (int) Modules_UI.Module_Type.Evaluation) {
 			Typing_Speed.Change(Speed, "");
 			prfldt.last_evaluation = System.DateTime.Now.ToString();
 		}
