@@ -379,7 +379,7 @@ public class Module5_Manager : MonoBehaviour
 
         // Old capsules are removed with Destroy, which only takes effect at the end of the frame,
         // so the new capsule briefly shares the container with them.
-        GameObject Mode2_New_Capsule = (GameObject)Instantiate(Mode2_Sprite_Capsule, Sprite_Capsule_Container);
+        GameObject Mode2_New_Capsule = Instantiate(Mode2_Sprite_Capsule, Sprite_Capsule_Container);
         Mode2_Current_Capsule = Mode2_New_Capsule.GetComponent<Module5_Sprite_Capsule_Script>();
         Mode2_Current_Capsule.Setup(My_Module.Key);
 
@@ -410,14 +410,14 @@ public class Module5_Manager : MonoBehaviour
         }
 
         //Creation du véhicule départ
-        GameObject Player_Vehicle_Creation = (GameObject)Instantiate(Player_Vehicle_Prefab, Player_Vehicle_Transform);
+        GameObject Player_Vehicle_Creation = Instantiate(Player_Vehicle_Prefab, Player_Vehicle_Transform);
         Player_Vehicle = Player_Vehicle_Creation;
 
         //Wait pour disproportion taille
         yield return new WaitForSeconds(1.0f);
 
         //Creation du progo vehicule
-        GameObject Oppponent_Vehicle_Creation = (GameObject)Instantiate(Opponent_Vehicle_Prefab, Opponent_Vehicle_Transform);
+        GameObject Oppponent_Vehicle_Creation = Instantiate(Opponent_Vehicle_Prefab, Opponent_Vehicle_Transform);
         Opponent_Vehicle = Oppponent_Vehicle_Creation;
     }
 
@@ -443,7 +443,7 @@ public class Module5_Manager : MonoBehaviour
         }
 
         //Apparition d'un nouveau progo
-        GameObject new_opponent = (GameObject)Instantiate(Opponent_Vehicle_Prefab, Opponent_Vehicle_Transform);
+        GameObject new_opponent = Instantiate(Opponent_Vehicle_Prefab, Opponent_Vehicle_Transform);
         Opponent_Vehicle = new_opponent;
 
     }
@@ -496,17 +496,17 @@ public class Module5_Manager : MonoBehaviour
         // On envoie à monitoring
         Monitoring.Instance().Action_End_Module(5);
 
-        float Speed = -1;
+        float Top_Speed = -1;
         if (My_Profil.Module5_Speed_Records.Count > 0)
         {
-            // Speed stays -1 when the profile has no record yet; this lets the end screen tell a
+            // Top_Speed stays -1 when the profile has no record yet; this lets the end screen tell a
             // first run from a real best score.
-            Speed = Mathf.Max(My_Profil.Module5_Speed_Records.ToArray());
+            Top_Speed = Mathf.Max(My_Profil.Module5_Speed_Records.ToArray());
         }
         // Words per minute uses the usual five-letters-plus-space word of 6 characters: 300
         // letters in 120 s gives 60 / 120 * (300 / 6) = 25. Timer is zero if the round ends on its
         // first frame, which would make this value infinite.
-        StartCoroutine(End_Game_Event(60 / Timer * (Letters_Count / 6f), Speed));
+        StartCoroutine(End_Game_Event(60 / Timer * (Letters_Count / 6f), Top_Speed));
 
         Achievements_Manager.Instance().Add_Achievement("Reussite_01", 1);
         Achievements_Manager.Instance().Add_Achievement("Reussite_02", 1);
@@ -563,8 +563,8 @@ public class Module5_Manager : MonoBehaviour
 
     public void Click_Button_Retry()
     {
-        // GameStarted is false only after End_Game, so the words-per-minute entry is logged only
-        // for a finished round, and "not finished" otherwise.
+        // GameStarted is false and Timer above zero only after End_Game, so the words-per-minute
+        // entry is logged only for a finished round, and "not finished" otherwise.
         if (!GameStarted && Timer > 0)
         {
             My_Profil.logs.Insert(0, (System.DateTime.Now).ToString(Localisation.txt["Logs_Profil_Format_Date"]) + "\t\t" + Localisation.txt["Module_RepetitiondeMots_Titre_LABEL"] + "\t\t" + (60 / Timer * (Letters_Count / 6f)).ToString("0.0") + " " + Localisation.txt["Logs_Profil_MPM"]);
