@@ -91,14 +91,14 @@ public class Load_save_manager : MonoBehaviour
 
         // Only modules 2 and 5 have a word-list field; for any other module the file is read but
         // not used.
-        if (Module_Presets_UI.Instance().Current_Module == (int)Modules_UI.Module_Type.Mots_Flash)
+        if (Module_Presets_UI.Instance().Current_Module == (int) Modules_UI.Module_Type.Mots_Flash)
         {
             Module2_Preset_UI.Instance().InputField_Module_List.text = content;
             // Preset_Change is called so the loaded text is taken into the preset rather than only
             // being displayed.
             Module2_Preset_UI.Instance().InputField_Module_List.GetComponent<Preset_List1_coma>().Preset_Change();
         }
-        else if (Module_Presets_UI.Instance().Current_Module == (int)Modules_UI.Module_Type.Repetition_de_Mots)
+        else if (Module_Presets_UI.Instance().Current_Module == (int) Modules_UI.Module_Type.Repetition_de_Mots)
         {
             Module5_Preset_UI.Instance().InputField_Module_List.text = content;
             Module5_Preset_UI.Instance().InputField_Module_List.GetComponent<Preset_List1_coma>().Preset_Change();
@@ -146,11 +146,11 @@ public class Load_save_manager : MonoBehaviour
         // CreateText overwrites any existing file; WriteLine adds a line break that a later open
         // removes.
         StreamWriter file = File.CreateText(Target_Path);
-        if (Module_Presets_UI.Instance().Current_Module == (int)Modules_UI.Module_Type.Mots_Flash)
+        if (Module_Presets_UI.Instance().Current_Module == (int) Modules_UI.Module_Type.Mots_Flash)
         {
             file.WriteLine(Module2_Preset_UI.Instance().InputField_Module_List.text);
         }
-        else if (Module_Presets_UI.Instance().Current_Module == (int)Modules_UI.Module_Type.Repetition_de_Mots)
+        else if (Module_Presets_UI.Instance().Current_Module == (int) Modules_UI.Module_Type.Repetition_de_Mots)
         {
             file.WriteLine(Module5_Preset_UI.Instance().InputField_Module_List.text);
         }

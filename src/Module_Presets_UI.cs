@@ -207,7 +207,7 @@ public class Module_Presets_UI : MonoBehaviour {
 		GDEPasswordData pswdt = new GDEPasswordData("Password");
 		// && binds tighter than ||. A password is asked if settings protection is on, or for
 		// the evaluation module in automatic mode even when no password is enabled.
-		if(pswdt.MDP_Activated && pswdt.Module_Parameters || Module==(int)Modules_UI.Module_Type.Evaluation && prfldt.mode_automatique){
+		if(pswdt.MDP_Activated && pswdt.Module_Parameters || Module==(int) Modules_UI.Module_Type.Evaluation && prfldt.mode_automatique){
 			// The "moduleN" key lets the password box reopen this module after success. The early
 			// return skips opening it now.
 			MDP_Box_UI.Instance().New_MDP("module"+Module.ToString(),false);

@@ -74,7 +74,7 @@ public class Preset_Dictionnary_Words : MonoBehaviour
     {
         // Dictation lists are used only when Module_bool1 is set and the module is neither 5 nor
         // 2. Every Add_ method applies the same rule.
-        if(!My_Preset.Module_bool1 || My_Preset.Module == (int)Modules_UI.Module_Type.Repetition_de_Mots || My_Preset.Module == (int)Modules_UI.Module_Type.Mots_Flash)
+        if(!My_Preset.Module_bool1 || My_Preset.Module == (int) Modules_UI.Module_Type.Repetition_de_Mots || My_Preset.Module == (int) Modules_UI.Module_Type.Mots_Flash)
         {
             My_Preset.Module_List2.Add("List_2_Letters_words");
         }
@@ -86,7 +86,7 @@ public class Preset_Dictionnary_Words : MonoBehaviour
 
     void Add_3_Letters_Words(GDEModule_PresetsData My_Preset)
     {
-        if (!My_Preset.Module_bool1 || My_Preset.Module == (int)Modules_UI.Module_Type.Repetition_de_Mots || My_Preset.Module == (int)Modules_UI.Module_Type.Mots_Flash)
+        if (!My_Preset.Module_bool1 || My_Preset.Module == (int) Modules_UI.Module_Type.Repetition_de_Mots || My_Preset.Module == (int) Modules_UI.Module_Type.Mots_Flash)
         {
             My_Preset.Module_List2.Add("List_3_Letters_words");
         }
@@ -98,7 +98,7 @@ public class Preset_Dictionnary_Words : MonoBehaviour
 
     void Add_4_Letters_Words(GDEModule_PresetsData My_Preset)
     {
-        if (!My_Preset.Module_bool1 || My_Preset.Module == (int)Modules_UI.Module_Type.Repetition_de_Mots || My_Preset.Module == (int)Modules_UI.Module_Type.Mots_Flash)
+        if (!My_Preset.Module_bool1 || My_Preset.Module == (int) Modules_UI.Module_Type.Repetition_de_Mots || My_Preset.Module == (int) Modules_UI.Module_Type.Mots_Flash)
         {
             My_Preset.Module_List2.Add("List_4_Letters_words");
         }
@@ -110,7 +110,7 @@ public class Preset_Dictionnary_Words : MonoBehaviour
 
     void Add_5_Letters_Words(GDEModule_PresetsData My_Preset)
     {
-        if (!My_Preset.Module_bool1 || My_Preset.Module == (int)Modules_UI.Module_Type.Repetition_de_Mots || My_Preset.Module == (int)Modules_UI.Module_Type.Mots_Flash)
+        if (!My_Preset.Module_bool1 || My_Preset.Module == (int) Modules_UI.Module_Type.Repetition_de_Mots || My_Preset.Module == (int) Modules_UI.Module_Type.Mots_Flash)
         {
             My_Preset.Module_List2.Add("List_5_Letters_words");
         }
@@ -122,7 +122,7 @@ public class Preset_Dictionnary_Words : MonoBehaviour
 
     void Add_6_Letters_Words(GDEModule_PresetsData My_Preset)
     {
-        if (!My_Preset.Module_bool1 || My_Preset.Module == (int)Modules_UI.Module_Type.Repetition_de_Mots || My_Preset.Module == (int)Modules_UI.Module_Type.Mots_Flash)
+        if (!My_Preset.Module_bool1 || My_Preset.Module == (int) Modules_UI.Module_Type.Repetition_de_Mots || My_Preset.Module == (int) Modules_UI.Module_Type.Mots_Flash)
         {
             My_Preset.Module_List2.Add("List_6_Letters_words");
         }
@@ -134,7 +134,7 @@ public class Preset_Dictionnary_Words : MonoBehaviour
 
     void Add_7_Letters_Words(GDEModule_PresetsData My_Preset)
     {
-        if (!My_Preset.Module_bool1 || My_Preset.Module == (int)Modules_UI.Module_Type.Repetition_de_Mots || My_Preset.Module == (int)Modules_UI.Module_Type.Mots_Flash)
+        if (!My_Preset.Module_bool1 || My_Preset.Module == (int) Modules_UI.Module_Type.Repetition_de_Mots || My_Preset.Module == (int) Modules_UI.Module_Type.Mots_Flash)
         {
             My_Preset.Module_List2.Add("List_7_Letters_words");
         }
@@ -146,7 +146,7 @@ public class Preset_Dictionnary_Words : MonoBehaviour
 
     void Add_Special_words(GDEModule_PresetsData My_Preset)
     {
-        if (!My_Preset.Module_bool1 || My_Preset.Module == (int)Modules_UI.Module_Type.Repetition_de_Mots || My_Preset.Module == (int)Modules_UI.Module_Type.Mots_Flash)
+        if (!My_Preset.Module_bool1 || My_Preset.Module == (int) Modules_UI.Module_Type.Repetition_de_Mots || My_Preset.Module == (int) Modules_UI.Module_Type.Mots_Flash)
         {
             My_Preset.Module_List2.Add("List_Special_words");
         }
